@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class FixGrid : MonoBehaviour
+{
+    public ToolsID goodtype;
+
+    public UISprite icon;
+
+    public UILabel label;
+}

@@ -1,0 +1,179 @@
+using UnityEngine;
+
+/// <summary>
+/// OnUse means a tool is in use. BoxOnUse means that tool is the box, which keeps the game
+/// unpaused.
+/// </summary>
+public class ToolsForm : MonoBehaviour
+{
+
+
+    /// <summary>
+    /// //用道具
+    /// </summary>
+    private bool OnUse = false;
+    private bool BoxOnUse = false;
+
+    public GameObject use;
+    public GameObject nouse;
+    public GameObject drop;
+   public GameObject boxBtn;
+   public GameObject moneyBtn;
+
+    public void Init()
+    {
+        ChangeGoodsNum();
+    }
+
+    public void BeUsed()
+    {
+        BoxOnUse = false;
+        OnUse = false;
+        Pause.isPause = false;
+
+        Transform p = transform.FindChild("Scroll View").FindChild("UIGrid");
+        foreach (Transform child in p)
+        {
+            if (child.GetComponent<GridBox>().select)
+            {
+                child.FindChild("yellowbar").gameObject.SetActive(false);
+                child.GetComponent<GridBox>().select = false;
+            }
+        }
+    }
+
+    void OnReturn()
+    {
+        Global.ToolsFormMgr.CloseForm();
+        // Stays paused while a tool other than the box is in use. Having the box in use or no tool
+        // in use unpauses.
+        if (!OnUse || BoxOnUse)
+        {
+            Pause.isPause = false;
+        }
+    }
+
+	void ChangeGoodsNum()
+	{
+        Transform p = transform.FindChild("Scroll View").FindChild("UIGrid");
+
+        // Counts are shown as sprite names, so only values that have a matching sprite display.
+        p.FindChild("box").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[0].toolsCount + "";
+		p.FindChild("money").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[1].toolsCount + "";
+		p.FindChild("snail").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[2].toolsCount + "";
+		p.FindChild("bone").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[3].toolsCount + "";
+	}
+
+    void OnUseTools()
+    {
+        Transform p = transform.FindChild("Scroll View").FindChild("UIGrid");
+        foreach (Transform child in p)
+        {
+            // The !OnUse check allows only one tool at a time until it is dropped.
+            if (child.gameObject.GetComponent<GridBox>().select && !OnUse)
+            {
+                switch(child.name)
+                {
+                    case "box":
+                        Global.RoleMgr.UseToolsByBox(false, false, false, 3);
+                        // The count is taken when a tool is used. OnDrop gives it back for every
+                        // tool except the box.
+                        Global.CRole.ToolsInfo[0].toolsCount--;
+                        Pause.isPause = false;
+                        OnUse = true;
+                        BoxOnUse = true;
+                        break;
+                    case "money":
+                        Pause.isPause = true;
+                        Global.RoleMgr.UseToolsByKind(ToolsID.money3, false);
+                        Global.CRole.ToolsInfo[1].toolsCount--;
+                        OnUse = true;
+                        break;
+                    case "snail":
+                        Pause.isPause = true;
+                        Global.RoleMgr.UseToolsByKind(ToolsID.tuding, false);
+                        Global.CRole.ToolsInfo[2].toolsCount--;
+                        OnUse = true;
+                        break;
+                    case "bone":
+                        Pause.isPause = true;
+                        Global.RoleMgr.UseToolsByKind(ToolsID.bone, false);
+                        Global.CRole.ToolsInfo[3].toolsCount--;
+                        OnUse = true;
+                        break;
+                }
+            }
+        }
+        ChangeGoodsNum();
+        OnReturn();
+    }
+
+    void OnDrop()
+    {
+        Transform p = transform.FindChild("Scroll View").FindChild("UIGrid");
+        foreach (Transform child in p)
+        {
+            if (child.gameObject.GetComponent<GridBox>().select && OnUse)
+            {
+                switch (child.name)
+                {
+                    case "box":
+                        Global.RoleMgr.UseToolsByBox(false, true, false, 3);
+                        OnUse = false;
+                        break;
+                    case "money":
+                        Global.RoleMgr.GiveUpUsingTools();
+                        Global.CRole.ToolsInfo[1].toolsCount++;
+                        OnUse = false;
+                        break;
+                    case "snail":
+                        Global.RoleMgr.GiveUpUsingTools();
+                        Global.CRole.ToolsInfo[2].toolsCount++;
+                        OnUse = false;
+                        break;
+                    case "bone":
+                        Global.RoleMgr.GiveUpUsingTools();
+                        Global.CRole.ToolsInfo[3].toolsCount++;
+                        OnUse = false;
+                        break;
+                }
+            }
+        }
+        ChangeGoodsNum();
+        OnReturn();
+    }
+}
+
+public class ToolsFormManager
+{
+    ToolsForm tf;
+
+    public void OpenForm()
+    {
+        Global.UIMgr.OpenPanelView("ToolsForm", null, false);
+        // tf is refreshed only when the form is registered; Init runs only if a ToolsForm is
+        // found.
+        if (Global.UIMgr.Forms.ContainsKey("ToolsForm"))
+        {
+            tf = Global.UIMgr.Forms["ToolsForm"].gameObject.GetComponent<ToolsForm>();
+        }
+
+        if (tf == null)
+        {
+            return;
+        }
+
+        tf.Init();
+    }
+
+    public void CloseForm()
+    {
+        Global.UIMgr.ClosePanelView("ToolsForm", true);
+        tf = null;
+    }
+
+    public void BeUsed()
+    {
+        Pause.isPause = false;
+    }
+}

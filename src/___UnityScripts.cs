@@ -1,0 +1,441 @@
+#pragma warning disable 109
+#pragma warning disable 114
+
+#pragma warning restore 109
+#pragma warning restore 114
+
+/// <summary>
+/// Pre-level item picker: nine owned-item buttons (toolsInfo, ids 1 to 9), one free gift button
+/// (index 10) and two chosen slots (usingTool). Whether a button's label is active doubles as its
+/// state: an active label means the item is on offer, or that a slot is filled.
+/// </summary>
+public class GoodsForm : UnityEngine.MonoBehaviour {
+    [UnityEngine.HideInInspector]
+    public System.Collections.Generic.List<ToolInfo> ChooseToolsInfo = new System.Collections.Generic.List<ToolInfo>();
+    public ToolInfo[]  toolsInfo;
+    public ToolInfo freeTool;
+    public ToolInfo[]  usingTool;
+    public UISprite spFreeBg;
+    public UnityEngine.GameObject freeTools;
+    public UnityEngine.GameObject ToolsPos;
+    public UnityEngine.GameObject Go;
+    private bool lockBtn;
+	[UnityEngine.HideInInspector]
+	public System.Boolean isGuideBox;
+	[UnityEngine.HideInInspector]
+	public System.Boolean isOpenShop;
+    private bool isTest = true;
+    private void aOnGUI () {
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(100f, 50f, 100f, 70f), "+道具")) {
+            for (int item = 0; item < 9; item++) {
+                Global.DataMgr.IM.AddItme(item + 1, item + 1);
+            }
+        }
+    }
+    public void Init ( System.String  pass , System.Boolean  isGuide ) {
+        // With isTest true the level is fixed at 29, which is at least every unlock level below,
+        // so all nine items are offered whatever the real progress.
+        int level = isTest ? 29 : Global.CRole.MaxLevelPass + 1;
+        // unlockLevels[i] is the first level at which item id i+1 is offered. Item 8 (index 7),
+        // for example, stays hidden before level 9.
+        int[] unlockLevels = { 1, 1, 1, 2, 2, 2, 4, 9, 13 };
+        for (int i = 0; i < unlockLevels.Length; i++) {
+            if (level < unlockLevels[i]) {
+                toolsInfo[i].label.gameObject.SetActive(false);
+                continue;
+            }
+            int count = Global.DataMgr.IM.GetItmeValue(i + 1);
+            if (count <= 0) {
+                toolsInfo[i].label.gameObject.SetActive(false);
+            } else {
+                toolsInfo[i].label.gameObject.SetActive(true);
+                toolsInfo[i].toolCount = count;
+                toolsInfo[i].label.text = toolsInfo[i].toolCount.ToString();
+            }
+        }
+
+        // Level id is read from the leading digits of pass. "3-2" gives 3 and "12-4" gives 12,
+        // while "0-1" is mapped to 1. Any other length leaves 0.
+        ushort levelId = 0;
+        if (pass == "0-1") {
+            levelId = 1;
+        } else if (pass.Length == 3) {
+            levelId = (ushort)int.Parse(pass.Substring(0, 1));
+        } else if (pass.Length == 4) {
+            levelId = (ushort)int.Parse(pass.Substring(0, 2));
+        }
+
+        RItemData itemData = Global.ReadFormDataMgr.GetItemDataByLevelID(levelId);
+        if (itemData.ItemNum == 0) {
+            freeTool.label.gameObject.SetActive(false);
+        } else {
+            freeTool.label.gameObject.SetActive(true);
+            // ItemId is 1-based like the owned items, so the gift borrows its icon from
+            // toolsInfo[ItemId - 1].
+            freeTool.sprite.spriteName = toolsInfo[itemData.ItemId - 1].sprite.spriteName;
+            freeTool.sprite.MakePixelPerfect();
+            freeTool.sprite.transform.localScale = new UnityEngine.Vector3(0.7f, 0.7f, 1f);
+            // The background sprite name is the item sprite name with "bg" inserted after the
+            // first four characters, so sprite names must be at least four characters long.
+            spFreeBg.spriteName = freeTool.sprite.spriteName.Insert(4, "bg");
+            spFreeBg.MakePixelPerfect();
+            spFreeBg.transform.localScale = new UnityEngine.Vector3(0.7f, 0.7f, 1f);
+            freeTool.toolCount = itemData.ItemNum;
+            freeTool.toolId = (ToolsID)itemData.ItemId;
+            freeTool.isBought = false;
+            freeTool.label.text = itemData.ItemNum.ToString();
+        }
+
+        // Both slots start empty on each Init.
+        usingTool[0].label.gameObject.SetActive(false);
+        usingTool[1].label.gameObject.SetActive(false);
+        // Level "0-1" runs the guided choice. The short delay lets the form finish opening before
+        // the guide dialog is placed.
+        if (pass == "0-1") {
+            Invoke("ChooseToolGuide", 0.12f);
+        }
+    }
+    private void OnClickItem ( System.Byte  index ) {
+        Global.audioMgr.PlayAudio("btn", true, false);
+        if (lockBtn) {
+            return;
+        }
+        // Index 10 is the free gift and skips the stock check. Other indices are 1-based, so index
+        // 3 reads toolsInfo[2]. An owned item with zero count opens the shop prompt instead of
+        // filling a slot.
+        if (index != 10 && toolsInfo[index - 1].toolCount == 0) {
+            Global.TipsFormMgr.OpenForm(gameObject, CConstString.Shop_Goto, true, CConstString.Shop_goShop, "gotoShop", "取消", "OnClickNo");
+            return;
+        }
+        // Two slots is the limit; a third pick is ignored while both labels are active.
+        if (usingTool[0].label.gameObject.activeSelf && usingTool[1].label.gameObject.activeSelf) {
+            return;
+        }
+
+        // Fills slot 0 first, and slot 1 only when slot 0 is taken.
+        ToolInfo slot = usingTool[0].label.gameObject.activeSelf ? usingTool[1] : usingTool[0];
+        ToolInfo source = index != 10 ? toolsInfo[index - 1] : freeTool;
+
+        slot.label.gameObject.SetActive(true);
+        slot.sprite.spriteName = source.sprite.spriteName;
+        slot.sprite.MakePixelPerfect();
+        slot.sprite.transform.localScale = new UnityEngine.Vector3(0.6f, 0.6f, 1f);
+        slot.isBought = source.isBought;
+        slot.label.text = source.label.text;
+        slot.toolId = source.toolId;
+        slot.toolCount = source.toolCount;
+        // Hiding the source label takes the item off offer, so the same button cannot fill both
+        // slots.
+        source.label.gameObject.SetActive(false);
+    }
+    private void OnClickBorder ( System.Byte  index ) {
+        Global.audioMgr.PlayAudio("btn", true, false);
+        if (lockBtn) {
+            return;
+        }
+        // Only the free gift keeps isBought false, since Init sets it so. Removing such a slot
+        // returns it to the gift button rather than the owned list.
+        if (!usingTool[index].isBought) {
+            freeTool.label.gameObject.SetActive(true);
+            usingTool[index].label.gameObject.SetActive(false);
+            return;
+        }
+        // Owned items are matched back to their button by sprite name, so each of the nine buttons
+        // needs a distinct sprite name. With no match the slot stays filled.
+        for (int i = 0; i < 9; i++) {
+            if (usingTool[index].sprite.spriteName == toolsInfo[i].sprite.spriteName) {
+                toolsInfo[i].label.gameObject.SetActive(true);
+                usingTool[index].label.gameObject.SetActive(false);
+                return;
+            }
+        }
+    }
+    private void gotoShop () {
+        Global.audioMgr.PlayAudio("btn", true, false);
+        if (lockBtn) {
+            return;
+        }
+        Global.ShopFormMgr.OpenForm(2);
+        Global.GoodsFormMgr.CloseForm();
+        Global.SceneMgr.DestroyScence(true);
+    }
+    /// <summary>
+    /// The byte overload lets a SendMessage that passes an index reach the same shop jump.
+    /// </summary>
+    private void gotoShop ( System.Byte  index ) {
+        Global.audioMgr.PlayAudio("btn", true, false);
+        if (lockBtn) {
+            return;
+        }
+        Global.ShopFormMgr.OpenForm(2);
+        Global.GoodsFormMgr.CloseForm();
+        Global.SceneMgr.DestroyScence(true);
+    }
+    /// <summary>
+    /// Copies only the filled slots into plain ToolInfo objects, so the list may hold 0, 1 or 2
+    /// entries, in slot order.
+    /// </summary>
+    private void OnStart () {
+        if (lockBtn) {
+            return;
+        }
+        ChooseToolsInfo.Clear();
+        for (int i = 0; i < 2; i++) {
+            if (!usingTool[i].label.gameObject.activeSelf) {
+                continue;
+            }
+            ToolInfo chosen = new ToolInfo();
+            chosen.name = usingTool[i].sprite.spriteName;
+            chosen.toolId = usingTool[i].toolId;
+            chosen.isBought = usingTool[i].isBought;
+            chosen.toolCount = usingTool[i].toolCount;
+            ChooseToolsInfo.Add(chosen);
+        }
+        // The flag is cleared before closing so the manager no longer reports this form as open.
+        Global.GoodsFormMgr.isOpenGoodsForm = false;
+        Global.GoodsFormMgr.CloseForm();
+        Global.MainFormMgr.OpenForm(ChooseToolsInfo, true);
+    }
+    /// <summary>
+    /// First guide step: it locks every button and highlights the free gift button. The dialog then
+    /// reports back through OnClickDialogReturn with step 1.
+    /// </summary>
+    private void ChooseToolGuide () {
+        lockBtn = true;
+        System.Collections.Generic.List<CarveInfo> carves = new System.Collections.Generic.List<CarveInfo>();
+        CarveInfo carve = new CarveInfo();
+        carve.carveType = CarveFigureType.Circle;
+        carve.widthOrRadius = 45;
+        carve.position = freeTools.transform.position;
+        carve.isNGUI = true;
+        carve.id = 2;
+        carves.Add(carve);
+        Global.NewbinGuideMgr.ChooseToolsGuide = true;
+        Global.NewbinGuideMgr.ShowDialog(gameObject, "點擊選擇每關贈給你的道具吧！", 1, DialogType.LeftUp, true, true, carves);
+    }
+    private void OnClickDialogReturn ( System.Byte  idx ) {
+        switch (idx) {
+        case 1: {
+            // Widens the dialog's collider, which appears to block taps on the form while the
+            // guide runs.
+            Global.NewbinGuideMgr.dialog.collider2D[2].size = new UnityEngine.Vector2(800f, 480f);
+            Global.NewbinGuideMgr.dialog.collider2D[2].transform.localPosition = new UnityEngine.Vector3(0f, 0f, -0.36f);
+            // Briefly unlocks so the guide can pick the gift itself, then relocks so the player
+            // cannot change the choice.
+            lockBtn = false;
+            OnClickItem(10);
+            lockBtn = true;
+            System.Collections.Generic.List<CarveInfo> carves = new System.Collections.Generic.List<CarveInfo>();
+            CarveInfo carve = new CarveInfo();
+            carve.carveType = CarveFigureType.Circle;
+            carve.widthOrRadius = 50;
+            carve.position = ToolsPos.transform.position;
+            carve.isNGUI = true;
+            carve.id = 2;
+            carves.Add(carve);
+            Global.NewbinGuideMgr.ShowDialog(gameObject, "這個位置就是你使用道具的地方！", 2, DialogType.LeftUp, true, true, carves);
+            break;
+        }
+        case 2: {
+            System.Collections.Generic.List<CarveInfo> carves = new System.Collections.Generic.List<CarveInfo>();
+            CarveInfo carve = new CarveInfo();
+            carve.carveType = CarveFigureType.Circle;
+            carve.widthOrRadius = 80;
+            carve.position = Go.transform.position;
+            carve.isNGUI = true;
+            carve.id = 2;
+            carves.Add(carve);
+            Global.NewbinGuideMgr.ShowDialog(gameObject, "點擊GO就可以開始遊戲了。", 3, DialogType.RightUp, true, true, carves);
+            break;
+        }
+        case 3:
+            Global.NewbinGuideMgr.dialog.handsClick.Close();
+            // Unlocks before OnStart, since OnStart returns early while lockBtn is set.
+            lockBtn = false;
+            OnStart();
+            break;
+        }
+    }
+}
+public class GoodsFormGoods : UnityEngine.MonoBehaviour {
+    public void Init () {
+        GoodsGrid[] grids = GetComponentsInChildren<GoodsGrid>();
+        foreach (GoodsGrid grid in grids) {
+            grid.Init();
+        }
+    }
+    /// <summary>
+    /// Puts the tool into the first empty grid and hides its source button. When every grid is
+    /// full, nothing happens and the tool stays visible.
+    /// </summary>
+    private void ChooseAndChange ( ToolsGrid  tg ) {
+        GoodsGrid[] grids = GetComponentsInChildren<GoodsGrid>();
+        foreach (GoodsGrid grid in grids) {
+            if (!grid.isFull) {
+                grid.goodtype = tg.goodtype;
+                grid.label.text = tg.label.text;
+                grid.icon.spriteName = tg.icon.spriteName;
+                grid.isFull = true;
+                grid.tg = tg;
+                tg.hide();
+                return;
+            }
+        }
+    }
+    /// <summary>
+    /// Compacts filled grids toward the front. Each empty grid pulls the next filled one after it,
+    /// and that one is then Reset. Grid order comes from GetComponentsInChildren.
+    /// </summary>
+    public void Rank () {
+        GoodsGrid[] grids = GetComponentsInChildren<GoodsGrid>();
+        for (int i = 0; i < grids.Length; i++) {
+            if (grids[i].isFull) {
+                continue;
+            }
+            GoodsGrid empty = grids[i];
+            for (int j = i + 1; j < grids.Length; j++) {
+                if (grids[j].isFull) {
+                    empty.goodtype = grids[j].goodtype;
+                    empty.label.text = grids[j].label.text;
+                    empty.icon.spriteName = grids[j].icon.spriteName;
+                    empty.isFull = true;
+                    empty.tg = grids[j].tg;
+                    grids[j].Reset();
+                    break;
+                }
+            }
+        }
+    }
+}
+public class GoodsFormManager {
+    private System.String  Pass = string.Empty;
+    public GoodsForm goodForm;
+    public System.Boolean isOpenGoodsForm;
+    private System.Boolean  IsGuide;
+    private System.Boolean  isFirst;
+    public void OpenForm ( System.String  pass , System.Boolean  isGuide = false ) {
+        Pass = pass;
+        IsGuide = isGuide;
+        DownLoadCallback callback = new DownLoadCallback(GoodsFormCallBack);
+        Global.UIMgr.OpenPanelView("GoodsForm", callback, false);
+        isOpenGoodsForm = true;
+    }
+    /// <summary>
+    /// The view loads asynchronously, so Init runs here once the form object exists, using the pass
+    /// saved in OpenForm.
+    /// </summary>
+    private void GoodsFormCallBack ( UnityEngine.GameObject  obj ) {
+        if (Global.UIMgr.Forms.ContainsKey("GoodsForm")) {
+            goodForm = Global.UIMgr.Forms["GoodsForm"].gameObject.GetComponent<GoodsForm>();
+        }
+        if (goodForm == null) {
+            return;
+        }
+        goodForm.Init(Pass, IsGuide);
+    }
+    public void CloseForm () {
+        goodForm = null;
+        Global.UIMgr.ClosePanelView("GoodsForm", true);
+    }
+    public GoodsFormManager () { }
+}
+public class GoodsGrid : UnityEngine.MonoBehaviour {
+    public ToolsID goodtype;
+    public UISprite icon;
+    public UILabel label;
+    public ToolsGrid tg;
+    public GoodsFormGoods gfg;
+    public System.Boolean  isFull;
+    public void Init () {
+        Reset();
+    }
+    private void OnPress ( System.Boolean  isDown ) {
+        if (!isDown) {
+            return;
+        }
+        Global.audioMgr.PlayAudio("choosegoods", true, false);
+        // Clearing a full grid shows its source tool again, then Rank closes the gap.
+        if (isFull) {
+            isFull = false;
+            goodtype = ToolsID.none;
+            icon.spriteName = string.Empty;
+            label.text = string.Empty;
+            tg.show();
+            gfg.Rank();
+        }
+    }
+    public void Reset () {
+        goodtype = ToolsID.none;
+        icon.spriteName = string.Empty;
+        label.text = string.Empty;
+        tg = null;
+        isFull = false;
+    }
+}
+public class IndexMgs : UnityEngine.MonoBehaviour {
+    public UnityEngine.GameObject target;
+    public System.Boolean  isPress;
+    public System.String  name;
+    public System.Byte  index;
+    private void Start () {
+    }
+    /// <summary>
+    /// isPress chooses the mode. In click mode the index is sent; in press mode the isDown flag is
+    /// sent. The method named in name must take that argument type.
+    /// </summary>
+    private void OnClick () {
+        if (target != null && !isPress) {
+            target.SendMessage(name, index);
+        }
+    }
+    private void OnPress ( System.Boolean  isDown ) {
+        if (target != null && isPress) {
+            target.SendMessage(name, isDown);
+        }
+    }
+    private void Update () {
+    }
+}
+public class ToolInfo : UnityEngine.MonoBehaviour {
+    public System.String  name = string.Empty;
+    public ToolsID toolId;
+    public System.Boolean  isBought;
+    public System.Int32  toolCount;
+    public UISprite sprite;
+    public UILabel label;
+}
+public class ToolsGrid : UnityEngine.MonoBehaviour {
+    public ToolsID goodtype;
+    public UISprite icon;
+    public UILabel label;
+    public GoodsFormGoods gfg;
+    public void Init () {
+        // Count comes from the role's ToolsInfo indexed by the ToolsID value, not by id minus one.
+        GetComponentInChildren<UILabel>().text = Global.CRole.ToolsInfo[(int)goodtype].toolsCount + string.Empty;
+        show();
+    }
+    public void OnPress ( System.Boolean  isDown ) {
+        if (!isDown) {
+            return;
+        }
+        // Stock is judged from the label text, so a count of "0" sends the player to the shop
+        // prompt.
+        if (label.text != "0") {
+            gfg.SendMessage("ChooseAndChange", this);
+        } else {
+            Global.TipsFormMgr.OpenForm(gameObject, "您當前還沒有此道具，去商城看看吧！", true, "去商城", "GotoShop", "取消", string.Empty);
+        }
+        Global.audioMgr.PlayAudio("choosegoods", true, false);
+    }
+    private void GotoShop () {
+        Global.ShopFormMgr.OpenForm(2);
+        Global.GoodsFormMgr.CloseForm();
+        Global.SceneMgr.DestroyScence(true);
+    }
+    public void hide () {
+        gameObject.SetActive(false);
+    }
+    public void show () {
+        gameObject.SetActive(true);
+    }
+}

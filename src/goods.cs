@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class goods : MonoBehaviour {
+	
+	public string id;
+	
+	/// <summary>
+	/// Full alpha marks the collectible as found.
+	/// </summary>
+	public void Change() {
+		SpriteRenderer[] obj = this.GetComponentsInChildren<SpriteRenderer>();
+		foreach(SpriteRenderer _element in obj) {
+			_element.color = new Color32(255,255,255,255);
+		}
+	}
+	
+	/// <summary>
+	/// Alpha 123 of 255 shows it faded, as not yet found.
+	/// </summary>
+	public void ChangeBack() {
+		SpriteRenderer[] obj = this.GetComponentsInChildren<SpriteRenderer>();
+		foreach(SpriteRenderer _element in obj) {
+			_element.color = new Color32(255,255,255,123);
+		}
+	}
+	
+}
