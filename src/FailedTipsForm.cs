@@ -215,7 +215,7 @@ public class FailedTipsForm : MonoBehaviour {
         {
             if (Global.RoleMgr.isCanBoxNext == false)
             {
-                Global.RoleMgr.UseToolsByBox(false, true, true, ToolsID.box1);
+                Global.RoleMgr.UseToolsByBox(false, true, true, 1);
             }
             Global.SceneMgr.SceneInit(Global.SceneMgr.SceneNameNow, new Vector3(100, 100, 100),false);
             Global.SceneMgr.loadingForm.isRepayTools = true;

@@ -68,7 +68,7 @@ namespace DataStruct
                 LoadData();
                 // The opening cartoon plays while guide step 1 is still pending. Otherwise the
                 // start screen opens directly.
-                if (Global.NewbinGuideMgr.CheckGuide(1))
+                if (Global.NewbinGuideMgr.CheckGuide(1, ""))
                 {
                     Global.CartoonFormMgr.OpenForm();
                 }

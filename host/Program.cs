@@ -1,0 +1,128 @@
+// The start: does Unity's part and no more. It makes the objects of the first scene that the game's code
+// finds by name, runs the frame loop at 60 frames a second of game time, and reads typed commands from
+// standard input (or a file given as the argument) as a player's input.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+public static class Host
+{
+    public static int Main(string[] args)
+    {
+        Debug.Output = Console.Out;
+        BuildScene();
+        Engine.Step(0.1f);
+        TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+        string line;
+        while (!Application.isQuitting && (line = input.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) continue;
+            Console.WriteLine("> " + line);
+            try { Execute(line); }
+            catch (Exception e) { Console.WriteLine("host: " + e.Message); }
+        }
+        if (!Application.isQuitting) Application.Quit();
+        return 0;
+    }
+
+    /// <summary>The first scene: the camera with the game's start-up scripts, "UI Root" with the UI camera and
+    /// the loading form, and "MainObject" where rooms are drawn.</summary>
+    public static void BuildScene()
+    {
+        GameObject cam = Placeholders.Create("Main Camera", typeof(Camera), typeof(Main), typeof(Pause), typeof(MapScale),
+            typeof(CameraFollow), typeof(CameraData), typeof(StoreManager), typeof(TapjoyAd));
+        cam.tag = "MainCamera";
+        cam.transform.position = new Vector3(0, 0, -10);
+        GameObject root = Placeholders.Create("UI Root");
+        GameObject ui = Placeholders.Create("Camera", typeof(Camera), typeof(UICamera));
+        ui.transform.parent = root.transform;
+        cam.GetComponent<Main>().uicamera = ui.GetComponent<Camera>();
+        GameObject loading = Placeholders.Create("LoadingForm", typeof(LoadingForm));
+        loading.transform.parent = root.transform;
+        GameObject main = Placeholders.Create("MainObject", typeof(SceneDraw));
+        foreach (string child in new[] { "BG", "GameObject" }) main.transform.Find(child);
+    }
+
+    /// <summary>One typed command; each ends with one frame, as a player's input is seen on the next frame.</summary>
+    public static void Execute(string line)
+    {
+        string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        switch (w[0])
+        {
+            case "click": Click(w[1], w[2], w.Length > 3 ? string.Join(" ", w, 3, w.Length - 3) : null); break;
+            case "wait": Engine.Step(Float(w[1])); return;
+            case "show": Console.Write(Show()); return;
+            case "prefs": foreach (KeyValuePair<string, object> kv in PlayerPrefs.All()) Console.WriteLine(kv.Key + " = " + kv.Value); return;
+            case "key":
+                KeyCode k = (KeyCode)Enum.Parse(typeof(KeyCode), w[1], true);
+                Input.SetKey(k, true); Engine.Step(0); Input.SetKey(k, false);
+                break;
+            case "touch":
+                Vector2 p = new Vector2(Float(w[1]), Float(w[2]));
+                Input.SetTouches(new Touch { position = p, phase = TouchPhase.Began, tapCount = 1 });
+                Engine.Step(0);
+                Input.SetTouches(new Touch { position = p, phase = TouchPhase.Ended, tapCount = 1 });
+                break;
+            case "quit": Application.Quit(); return;
+            default: Console.WriteLine("host: unknown command " + w[0]); return;
+        }
+        Engine.Step(0);
+    }
+
+    static float Float(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+    /// <summary>An active object by name or path; a form loaded as a prefab also answers to its plain name.</summary>
+    public static GameObject Find(string name)
+    {
+        return GameObject.Find(name) ?? GameObject.Find(name + "(Clone)");
+    }
+
+    /// <summary>An NGUI button press: the message goes to the object by name, with the argument converted to the
+    /// type that the receiving method takes.</summary>
+    public static void Click(string target, string message, string arg)
+    {
+        GameObject go = Find(target);
+        if (go == null) throw new ArgumentException("no active object " + target);
+        object value = null;
+        if (arg != null)
+            foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
+                foreach (MethodInfo m in b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                    if (m.Name == message && m.GetParameters().Length == 1 && value == null)
+                    {
+                        Type t = m.GetParameters()[0].ParameterType;
+                        value = t.IsEnum ? Enum.Parse(t, arg) : Convert.ChangeType(arg, t, CultureInfo.InvariantCulture);
+                    }
+        go.SendMessage(message, value);
+    }
+
+    /// <summary>The screen: each active form under "UI Root" with its labels' text and its sprites' names.</summary>
+    public static string Show()
+    {
+        StringWriter o = new StringWriter();
+        GameObject root = GameObject.Find("UI Root");
+        foreach (Transform form in root.transform)
+        {
+            if (!form.gameObject.activeInHierarchy || form.GetComponent<Camera>() != null) continue;
+            o.WriteLine("[" + form.name.Replace("(Clone)", "") + "]");
+            Widgets(form, "", o);
+        }
+        return o.ToString();
+    }
+    static void Widgets(Transform t, string path, StringWriter o)
+    {
+        foreach (Transform c in t)
+        {
+            if (!c.gameObject.activeSelf) continue;
+            string p = path + c.name;
+            UILabel label = c.GetComponent<UILabel>();
+            UISprite sprite = c.GetComponent<UISprite>();
+            if (label != null && !string.IsNullOrEmpty(label.text)) o.WriteLine("  " + p + ": \"" + label.text.Replace("\n", "\\n") + "\"");
+            if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) o.WriteLine("  " + p + ": <" + sprite.spriteName + ">");
+            Widgets(c, p + "/", o);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// HTTP method of AndriodNativeManager's requests.
+/// </summary>
+public enum RequestType
+{
+    Get,
+    Post,
+}
+
+/// <summary>
+/// Result of an HTTP request: the reply text, or null on an error.
+/// </summary>
+public delegate void HttpCallback(string text);

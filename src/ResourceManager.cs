@@ -1,0 +1,52 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Called with the loaded instance; GUIManager calls it with null for a form that is already loaded.
+/// </summary>
+public delegate void DownLoadCallback(GameObject obj);
+
+/// <summary>
+/// 游戏资源下载管理器: loads prefabs from Resources and hands the instances to the callers.
+/// </summary>
+public class ResourceManager
+{
+    /// <summary>
+    /// Loads folder + name on a later frame, instantiates it and calls callBack with the instance.
+    /// A UI form is put under "UI Root" and registered in GUIManager.Forms before the callback,
+    /// since every form callback reads the form from there. Other objects are placed by their
+    /// callers. isLoading is passed false by every caller and is not used.
+    /// </summary>
+    public void LoadResource(bool isUI, string folder, string name, DownLoadCallback callBack, bool isLoading)
+    {
+        // The coroutine runs on Main, as SceneManager's delayed steps do.
+        Camera.main.GetComponent<Main>().mono.StartCoroutine(Load(isUI, folder, name, callBack));
+    }
+
+    private IEnumerator Load(bool isUI, string folder, string name, DownLoadCallback callBack)
+    {
+        // Finishing on a later frame matters: GUIManager.OpenPanelView calls the callback itself
+        // when the form is already registered once LoadResource returns.
+        yield return null;
+        GameObject obj = LoadByResource(folder, name);
+        if (isUI)
+        {
+            obj.transform.parent = GameObject.Find("UI Root").transform;
+            obj.transform.localPosition = Vector3.zero;
+            obj.transform.localScale = Vector3.one;
+            Global.UIMgr.Forms[name] = obj;
+        }
+        if (callBack != null)
+        {
+            callBack(obj);
+        }
+    }
+
+    /// <summary>
+    /// 同步加载: loads folder + name and returns a new instance of it.
+    /// </summary>
+    public GameObject LoadByResource(string folder, string name)
+    {
+        return Object.Instantiate(Resources.Load(folder + name)) as GameObject;
+    }
+}
