@@ -68,6 +68,7 @@ public static class Host
                 Input.SetTouches(new Touch { position = p, phase = TouchPhase.Ended, tapCount = 1 });
                 break;
             case "quit": Application.Quit(); return;
+            case "tree": foreach (Transform t in GameObject.Find(line.Substring(5)).transform) Console.WriteLine(t.name + " active=" + t.gameObject.activeSelf + " " + string.Join(",", Array.ConvertAll(t.GetComponents<Component>(), c => c.GetType().Name))); return;
             default: Console.WriteLine("host: unknown command " + w[0]); return;
         }
         Engine.Step(0);
@@ -106,7 +107,7 @@ public static class Host
         GameObject root = GameObject.Find("UI Root");
         foreach (Transform form in root.transform)
         {
-            if (!form.gameObject.activeInHierarchy || form.GetComponent<Camera>() != null) continue;
+            if (!form.gameObject.activeInHierarchy || form.GetComponents<Camera>().Length > 0) continue;
             o.WriteLine("[" + form.name.Replace("(Clone)", "") + "]");
             Widgets(form, "", o);
         }
@@ -118,8 +119,9 @@ public static class Host
         {
             if (!c.gameObject.activeSelf) continue;
             string p = path + c.name;
-            UILabel label = c.GetComponent<UILabel>();
-            UISprite sprite = c.GetComponent<UISprite>();
+            // GetComponents: a lookup that does not make the component on a placeholder
+            UILabel label = c.GetComponents<UILabel>().Length > 0 ? c.GetComponents<UILabel>()[0] : null;
+            UISprite sprite = c.GetComponents<UISprite>().Length > 0 ? c.GetComponents<UISprite>()[0] : null;
             if (label != null && !string.IsNullOrEmpty(label.text)) o.WriteLine("  " + p + ": \"" + label.text.Replace("\n", "\\n") + "\"");
             if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) o.WriteLine("  " + p + ": <" + sprite.spriteName + ">");
             Widgets(c, p + "/", o);
