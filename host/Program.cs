@@ -67,8 +67,19 @@ public static class Host
                 Engine.Step(0);
                 Input.SetTouches(new Touch { position = p, phase = TouchPhase.Ended, tapCount = 1 });
                 break;
+            case "joystick":
+                EasyJoystick stick = null;
+                foreach (EasyJoystick j in UnityEngine.Object.FindObjectsOfType<EasyJoystick>()) if (j.name == "New joystick") stick = j;
+                if (stick == null) throw new InvalidOperationException("no joystick on the screen");
+                stick.SetAxis(new Vector2(Float(w[1]), Float(w[2])));
+                Engine.Step(Float(w[3]));
+                stick.Release();
+                break;
+            case "pinch": EasyTouch.Pinch(60, w[1] == "in"); break;
+            case "type":
+                if (!TouchScreenKeyboard.Type(line.Substring(5))) throw new InvalidOperationException("no keyboard is open");
+                break;
             case "quit": Application.Quit(); return;
-            case "tree": foreach (Transform t in GameObject.Find(line.Substring(5)).transform) Console.WriteLine(t.name + " active=" + t.gameObject.activeSelf + " " + string.Join(",", Array.ConvertAll(t.GetComponents<Component>(), c => c.GetType().Name))); return;
             default: Console.WriteLine("host: unknown command " + w[0]); return;
         }
         Engine.Step(0);
