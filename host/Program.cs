@@ -54,6 +54,7 @@ public static class Host
         switch (w[0])
         {
             case "click": Click(w[1], w[2], w.Length > 3 ? string.Join(" ", w, 3, w.Length - 3) : null); break;
+            case "slide": Slide(w[1], Float(w[2]), w[3]); break;
             case "wait": Engine.Step(Float(w[1])); return;
             case "show": Console.Write(Show()); return;
             case "prefs": foreach (KeyValuePair<string, object> kv in PlayerPrefs.All()) Console.WriteLine(kv.Key + " = " + kv.Value); return;
@@ -111,6 +112,26 @@ public static class Host
         go.SendMessage(message, value);
     }
 
+    /// <summary>Drags an NGUI slider to a value (0 to 1): the slider at the path (form/child/...) takes it and, as
+    /// its change notification does, the message goes to the form that holds it.</summary>
+    public static void Slide(string path, float value, string message)
+    {
+        string[] parts = path.Split('/');
+        GameObject form = Find(parts[0]);
+        if (form == null) throw new ArgumentException("no active object " + parts[0]);
+        Transform t = form.transform;
+        for (int i = 1; i < parts.Length && t != null; i++)
+        {
+            Transform next = null;
+            foreach (Transform c in t) if (c.name == parts[i]) next = c;
+            t = next;
+        }
+        UISlider[] sliders = t == null ? new UISlider[0] : t.GetComponents<UISlider>();
+        if (sliders.Length == 0) throw new ArgumentException("no slider " + path);
+        sliders[0].value = value;
+        form.SendMessage(message);
+    }
+
     /// <summary>The screen: each active form under "UI Root" with its labels' text and its sprites' names.</summary>
     public static string Show()
     {
@@ -124,6 +145,12 @@ public static class Host
         }
         return o.ToString();
     }
+    /// <summary>A widget's tint, when it is not plain white (e.g. a greyed-out icon).</summary>
+    static string Tint(Color c)
+    {
+        Color32 t = c;
+        return t.r == 255 && t.g == 255 && t.b == 255 ? "" : " (tint " + t.r + "," + t.g + "," + t.b + ")";
+    }
     static void Widgets(Transform t, string path, StringWriter o)
     {
         foreach (Transform c in t)
@@ -134,7 +161,11 @@ public static class Host
             UILabel label = c.GetComponents<UILabel>().Length > 0 ? c.GetComponents<UILabel>()[0] : null;
             UISprite sprite = c.GetComponents<UISprite>().Length > 0 ? c.GetComponents<UISprite>()[0] : null;
             if (label != null && !string.IsNullOrEmpty(label.text)) o.WriteLine("  " + p + ": \"" + label.text.Replace("\n", "\\n") + "\"");
-            if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) o.WriteLine("  " + p + ": <" + sprite.spriteName + ">");
+            if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) o.WriteLine("  " + p + ": <" + sprite.spriteName + ">" + Tint(sprite.color));
+            UITexture texture = c.GetComponents<UITexture>().Length > 0 ? c.GetComponents<UITexture>()[0] : null;
+            if (texture != null) o.WriteLine("  " + p + ": {" + (texture.mainTexture != null ? texture.mainTexture.name : texture.material != null && texture.material.mainTexture != null ? texture.material.mainTexture.name : "") + "}");
+            UISlider slider = c.GetComponents<UISlider>().Length > 0 ? c.GetComponents<UISlider>()[0] : null;
+            if (slider != null) o.WriteLine("  " + p + ": [" + slider.value.ToString("0.00", CultureInfo.InvariantCulture) + "]");
             Widgets(c, p + "/", o);
         }
     }

@@ -42,7 +42,7 @@ public class AndroidProductInfo
 		}
 		case EImsi.Googleplay :
 		{
-			m_CurProduct.ID = "lb_1";
+			m_CurProduct.ID = "lb_1_2";
 			break;
 		}
 		default:
@@ -97,7 +97,7 @@ public class AndroidProductInfo
 		}
 		case EImsi.Googleplay :
 		{
-			m_CurProduct.ID = "lb_2";
+			m_CurProduct.ID = "lb_2_2";
 			break;
 		}
 		default:
@@ -152,7 +152,7 @@ public class AndroidProductInfo
 		}
 		case EImsi.Googleplay :
 		{
-			m_CurProduct.ID = "lb_3";
+			m_CurProduct.ID = "lb_3_2";
 			break;
 		}
 		default:
@@ -208,7 +208,7 @@ public class AndroidProductInfo
 		}
 		case EImsi.Googleplay :
 		{
-			m_CurProduct.ID = "lb_4";
+			m_CurProduct.ID = "lb_4_2";
 			break;
 		}
 		default:
@@ -263,7 +263,7 @@ public class AndroidProductInfo
 		}
 		case EImsi.Googleplay :
 		{
-			m_CurProduct.ID = "758";
+			m_CurProduct.ID = "648_2";
 			break;
 		}
 		default:
@@ -319,7 +319,7 @@ public class AndroidProductInfo
 		}
 		case EImsi.Googleplay :
 		{
-			m_CurProduct.ID = "1318";
+			m_CurProduct.ID = "1318_2";
 			break;
 		}
 		default:
@@ -375,7 +375,7 @@ public class AndroidProductInfo
 		}
 		case EImsi.Googleplay :
 		{
-			m_CurProduct.ID = "2228";
+			m_CurProduct.ID = "1998_2";
 			break;
 		}
 		default:
@@ -431,7 +431,7 @@ public class AndroidProductInfo
 		}
 		case EImsi.Googleplay :
 		{
-			m_CurProduct.ID = "7688";
+			m_CurProduct.ID = "7688_2";
 			break;
 		}
 		default:

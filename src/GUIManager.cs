@@ -43,10 +43,9 @@ public class GUIManager
         {
             if (isDestroy)
             {
-                // Destroying the form skips the camera-mask refresh, which only happens when the
-                // form is hidden.
                 GameObject.Destroy(Global.UIMgr.Forms[viewName]);
                 Global.UIMgr.Forms.Remove(viewName);
+                AutoAddCameraMask();
             }
             else
             {

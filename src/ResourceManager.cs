@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -11,6 +12,8 @@ public delegate void DownLoadCallback(GameObject obj);
 /// </summary>
 public class ResourceManager
 {
+    private Dictionary<string, List<DownLoadCallback>> m_Waiting = new Dictionary<string, List<DownLoadCallback>>();
+
     /// <summary>
     /// Loads folder + name on a later frame, instantiates it and calls callBack with the instance.
     /// A UI form is put under "UI Root" and registered in GUIManager.Forms before the callback,
@@ -19,6 +22,22 @@ public class ResourceManager
     /// </summary>
     public void LoadResource(bool isUI, string folder, string name, DownLoadCallback callBack, bool isLoading)
     {
+        // A form asked for again while it is still loading is loaded once; each distinct callback
+        // runs once when it arrives and reads its manager's latest request, as GUIManager does for a
+        // form that is already loaded.
+        if (isUI)
+        {
+            List<DownLoadCallback> waiting;
+            if (m_Waiting.TryGetValue(name, out waiting))
+            {
+                if (!waiting.Contains(callBack))
+                {
+                    waiting.Add(callBack);
+                }
+                return;
+            }
+            m_Waiting[name] = new List<DownLoadCallback> { callBack };
+        }
         // The coroutine runs on Main, as SceneManager's delayed steps do.
         Camera.main.GetComponent<Main>().mono.StartCoroutine(Load(isUI, folder, name, callBack));
     }
@@ -35,6 +54,18 @@ public class ResourceManager
             obj.transform.localPosition = Vector3.zero;
             obj.transform.localScale = Vector3.one;
             Global.UIMgr.Forms[name] = obj;
+            List<DownLoadCallback> waiting = m_Waiting[name];
+            m_Waiting.Remove(name);
+            foreach (DownLoadCallback cb in waiting)
+            {
+                if (cb != null)
+                {
+                    cb(obj);
+                }
+            }
+            // As GUIManager.OpenPanelView does after opening a form that is already loaded.
+            Global.UIMgr.AutoAddCameraMask();
+            yield break;
         }
         if (callBack != null)
         {

@@ -106,11 +106,11 @@ namespace GameService
                         reply = next.ToString("D2") + DateTime.Today.ToString("MMdd") + signCoins[next - 1].ToString("D3");
                         break;
                     case "CodeExchange.aspx":
-                        // "0" unknown code, "-1" this device has this gift already, "-2" code used, else the gift
+                        // "0" unknown code, "-2" code used (by any device), "-1" this device redeemed another code of this gift, else the gift
                         Gift gift = codes.GetValueOrDefault(code);
                         if (device == "" || gift == null) return "0";
-                        if (state.Used.Any(u => u.Value == device && codes.GetValueOrDefault(u.Key)?.Name == gift.Name)) return "-1";
                         if (state.Used.ContainsKey(code)) return "-2";
+                        if (state.Used.Any(u => u.Value == device && codes.GetValueOrDefault(u.Key)?.Name == gift.Name)) return "-1";
                         state.Used[code] = device;
                         reply = gift.Reply;
                         break;

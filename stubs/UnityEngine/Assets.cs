@@ -6,6 +6,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -83,7 +84,8 @@ namespace UnityEngine
             Apply(go, own);
             Fill(go, own, 0, new HashSet<Type>());
             List<string> paths = new List<string>(spec.Keys);
-            paths.Sort((a, b) => a.Split('/').Length.CompareTo(b.Split('/').Length));
+            // stable: children of the same depth are made in the file's order
+            paths = paths.OrderBy(a => a.Split('/').Length).ToList();
             foreach (string p in paths)
             {
                 if (p.Length == 0) continue;
@@ -100,6 +102,9 @@ namespace UnityEngine
             if (spec.TryGetValue("tag", out v)) go.tag = v;
             if (spec.TryGetValue("layer", out v)) go.layer = int.Parse(v);
             if (spec.TryGetValue("active", out v)) go.m_ActiveSelf = v == "true";
+            if (spec.TryGetValue("position", out v)) go.transform.localPosition = (Vector3)Vector(v, typeof(Vector3));
+            if (spec.TryGetValue("enabled", out v))
+                foreach (Component c in go.m_Components) if (c is Behaviour) ((Behaviour)c).m_Enabled = v == "true";
             if (spec.TryGetValue("add", out v))
                 foreach (string t in v.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
@@ -114,11 +119,13 @@ namespace UnityEngine
             foreach (Component c in go.m_Components.ToArray())
             {
                 Type type = c.GetType();
-                if (type.Assembly == typeof(Object).Assembly || path.Contains(type)) continue;
+                // the engine's and NGUI's own components take only the plain values the file gives them
+                bool engine = type.Assembly == typeof(Object).Assembly;
+                if ((engine && spec == null) || path.Contains(type)) continue;
                 path.Add(type);
                 for (Type t = type; t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (Serialized(f)) FillField(go, c, f, spec, depth, path);
+                        if (Serialized(f) && (!engine || spec.ContainsKey(f.Name) && !IsRef(f.FieldType) && !f.FieldType.IsArray)) FillField(go, c, f, spec, depth, path);
                 path.Remove(type);
             }
         }
@@ -137,7 +144,7 @@ namespace UnityEngine
             if (IsRef(ft))
             {
                 if (hidden || f.GetValue(c) as Object != null) return;
-                f.SetValue(c, Child(go, f.Name, ft, depth, path));
+                f.SetValue(c, Child(go, v ?? f.Name, ft, depth, path));
                 return;
             }
             Type elem = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
@@ -149,7 +156,7 @@ namespace UnityEngine
                 int n = int.Parse(parts[0]);
                 if (current != null && current.Count == n) return;
                 string pattern = parts.Length > 1 ? parts[1] : f.Name + "{0}";
-                int first = pattern.Contains("{1}") ? 1 : 0;
+                int open = pattern.IndexOf('{'), first = open < 0 ? 0 : int.Parse(pattern.Substring(open + 1, pattern.IndexOf('}') - open - 1));
                 Array items = Array.CreateInstance(elem, n);
                 for (int i = 0; i < n; i++)
                     items.SetValue(Child(go, pattern.Replace("{" + first + "}", (i + first).ToString()), elem, depth, path), i);
@@ -158,20 +165,46 @@ namespace UnityEngine
                 return;
             }
             if (v == null) return;
+            if (typeof(Texture).IsAssignableFrom(ft))
+            {
+                // a blank texture; "r,g,b,a" gives its pixels that colour
+                Texture2D t = new Texture2D(2, 2) { name = f.Name };
+                float[] rgba = Array.ConvertAll(v.Split(','), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
+                if (rgba.Length == 4) for (int i = 0; i < 4; i++) t.SetPixel(i % 2, i / 2, new Color(rgba[0], rgba[1], rgba[2], rgba[3]));
+                f.SetValue(c, t);
+                return;
+            }
+            if (ft.IsArray && typeof(Texture).IsAssignableFrom(elem))
+            {
+                // an array of blank textures, as many as the file gives
+                Array tex = Array.CreateInstance(elem, int.Parse(v));
+                for (int i = 0; i < tex.Length; i++) tex.SetValue(new Texture2D(2, 2) { name = f.Name + i }, i);
+                f.SetValue(c, tex);
+                return;
+            }
             if (ft == typeof(string)) f.SetValue(c, v);
             else if (ft.IsEnum) f.SetValue(c, Enum.Parse(ft, v));
             else if (ft.IsPrimitive) f.SetValue(c, Convert.ChangeType(v, ft, System.Globalization.CultureInfo.InvariantCulture));
-            else if (ft == typeof(Vector2) || ft == typeof(Vector3))
-            {
-                string[] p = v.Split(',');
-                float x = float.Parse(p[0], System.Globalization.CultureInfo.InvariantCulture), y = float.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture);
-                f.SetValue(c, ft == typeof(Vector2) ? (object)new Vector2(x, y) : new Vector3(x, y, p.Length > 2 ? float.Parse(p[2], System.Globalization.CultureInfo.InvariantCulture) : 0));
-            }
+            else if (ft == typeof(Vector2) || ft == typeof(Vector3)) f.SetValue(c, Vector(v, ft));
+        }
+        static object Vector(string v, Type ft)
+        {
+            string[] p = v.Split(',');
+            float x = float.Parse(p[0], System.Globalization.CultureInfo.InvariantCulture), y = float.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture);
+            return ft == typeof(Vector2) ? (object)new Vector2(x, y) : new Vector3(x, y, p.Length > 2 ? float.Parse(p[2], System.Globalization.CultureInfo.InvariantCulture) : 0);
         }
         static bool IsRef(Type t) { return t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract); }
 
         static Object Child(GameObject go, string name, Type type, int depth, HashSet<Type> path)
         {
+            // "." is the object itself and ".." its parent (a reference up the prefab's tree, also "../.." or "../Other")
+            if (name == "." || name.StartsWith(".."))
+            {
+                GameObject up = go;
+                foreach (string part in name.Split('/'))
+                    up = part == ".." ? up.transform.parent.gameObject : part == "." ? up : up.transform.Find(part).gameObject;
+                return type == typeof(GameObject) ? (Object)up : up.GetComponent(type);
+            }
             GameObject child = go.transform.Find(name).gameObject;
             if (type == typeof(GameObject)) return child;
             Component c = child.GetComponent(type);

@@ -11,14 +11,17 @@ namespace UnityEngine
     {
         volatile bool done;
         string body = "", fault;
+        readonly Task request;
 
         public WWW(string url) : this(url, null) { }
-        public WWW(string url, WWWForm form) { Task.Run(() => Send(url, form)); }
+        public WWW(string url, WWWForm form) { request = Task.Run(() => Send(url, form)); }
 
         public bool isDone { get { return done; } }
         public string text { get { return done ? body : ""; } }
         public string error { get { return done ? fault : null; } }
-        public override bool keepWaiting { get { return !done; } }
+        // Game time runs ahead of the clock (the host and tests step frames at once), so a coroutine that yields
+        // this waits for the reply, which ends within the request's timeout: it resumes on the next frame.
+        public override bool keepWaiting { get { request.Wait(); return !done; } }
 
         async Task Send(string url, WWWForm form)
         {
@@ -29,7 +32,7 @@ namespace UnityEngine
             if (handler.UseProxy) handler.Proxy = new WebProxy(proxy.Contains("://") ? proxy : "http://" + proxy);
             try
             {
-                using (HttpClient client = new HttpClient(handler))
+                using (HttpClient client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(10) })
                 {
                     HttpResponseMessage response = form == null ? await client.GetAsync(url) : await client.PostAsync(url, new FormUrlEncodedContent(form.fields));
                     body = await response.Content.ReadAsStringAsync();
