@@ -29,6 +29,8 @@ public static class Host
         return 0;
     }
 
+    const int UILayer = 5;
+
     /// <summary>The first scene: the camera with the game's start-up scripts, "UI Root" with the UI camera and
     /// the loading form, and "MainObject" where rooms are drawn.</summary>
     public static void BuildScene()
@@ -36,10 +38,12 @@ public static class Host
         GameObject cam = Placeholders.Create("Main Camera", typeof(Camera), typeof(Main), typeof(Pause), typeof(MapScale),
             typeof(CameraFollow), typeof(CameraData), typeof(StoreManager), typeof(TapjoyAd));
         cam.tag = "MainCamera";
+        cam.GetComponent<Camera>().cullingMask = ~(1 << UILayer);
         cam.transform.position = new Vector3(0, 0, -10);
         GameObject root = Placeholders.Create("UI Root");
         GameObject ui = Placeholders.Create("Camera", typeof(Camera), typeof(UICamera));
         ui.transform.parent = root.transform;
+        root.layer = ui.layer = UILayer;
         cam.GetComponent<Main>().uicamera = ui.GetComponent<Camera>();
         GameObject loading = Placeholders.Create("LoadingForm", typeof(LoadingForm));
         loading.transform.parent = root.transform;
@@ -57,6 +61,7 @@ public static class Host
             case "slide": Slide(w[1], Float(w[2]), w[3]); break;
             case "wait": Engine.Step(Float(w[1])); return;
             case "show": Console.Write(Show()); return;
+            case "room": Console.Write(Room()); return;
             case "prefs": foreach (KeyValuePair<string, object> kv in PlayerPrefs.All()) Console.WriteLine(kv.Key + " = " + kv.Value); return;
             case "key":
                 KeyCode k = (KeyCode)Enum.Parse(typeof(KeyCode), w[1], true);
@@ -131,6 +136,22 @@ public static class Host
         sliders[0].value = value;
         form.SendMessage(message);
     }
+
+    /// <summary>The room in play, as the game computed it: the role's position and heading, the camera, and the
+    /// objects made in the room while it is played (thrown items, NPC copies).</summary>
+    public static string Room()
+    {
+        StringWriter o = new StringWriter();
+        o.WriteLine("room " + Global.SceneMgr.SceneNameNow + ": role at " + F(Global.CRole.PlayerPosX) + ", " + F(Global.CRole.PlayerPosY) +
+            " heading " + F(Global.CRole.PlayerDirection.x) + ", " + F(Global.CRole.PlayerDirection.y));
+        Camera cam = Camera.main;
+        o.WriteLine("camera at " + F(cam.transform.position.x) + ", " + F(cam.transform.position.y) + " size " + F(cam.orthographicSize));
+        foreach (GameObject go in Global.NpcMgr.AddObjectForScene)
+            if (go != null && go.activeInHierarchy)
+                o.WriteLine("  " + go.name.Replace("(Clone)", "") + " [" + go.tag + "] at " + F(go.transform.position.x) + ", " + F(go.transform.position.y));
+        return o.ToString();
+    }
+    static string F(float v) { return v.ToString("0.00", CultureInfo.InvariantCulture); }
 
     /// <summary>The screen: each active form under "UI Root" with its labels' text and its sprites' names.</summary>
     public static string Show()

@@ -166,7 +166,7 @@ public class AniDoor : MonoBehaviour {
                 // world units.
                 float x = -(SceneManager.BlockWidth / 2f) * (ME.position.x - ME.position.y) / 100f;
                 float y = (SceneManager.BlockHeight / 2f) * (ME.position.y + ME.position.x) / 100f;
-                Global.SceneMgr.SceneInit(ME.aim, new Vector3(x, y, 0f));
+                Global.SceneMgr.SceneInit(ME.aim, new Vector3(x, y, 0f), false);
                 Global.RoleMgr.RoleModel.transform.localPosition = new Vector3(x, y, 0f);
             }
         }
@@ -178,7 +178,7 @@ public class AniDoor : MonoBehaviour {
         Global.SceneMgr.LastRoomName = Global.SceneMgr.SceneNameNow;
         float x = -(SceneManager.BlockWidth / 2f) * (ME.position.x - ME.position.y) / 100f;
         float y = (SceneManager.BlockHeight / 2f) * (ME.position.y + ME.position.x) / 100f;
-        Global.SceneMgr.SceneInit(ME.aim, new Vector3(x, y, 0f));
+        Global.SceneMgr.SceneInit(ME.aim, new Vector3(x, y, 0f), false);
         Global.RoleMgr.RoleModel.transform.localPosition = new Vector3(x, y, 0f);
     }
 

@@ -109,6 +109,11 @@ public class DataManager
     /// </summary>
     public void ModefyHideItemData(int levelIndex, int itemIndex)
     {
+        // The tutorial's treasure ("0-1") gives -1: the tutorial keeps no saved progress.
+        if (levelIndex < 0)
+        {
+            return;
+        }
         m_SavedData.LData[levelIndex].HideItem[itemIndex] = 1;
     }
 }

@@ -731,7 +731,7 @@ public class MainForm : MonoBehaviour {
         if (isTrue)
         {
             Global.NewbinGuideMgr.dialog.ToolsName.text = "金條";
-            Global.NewbinGuideMgr.dialog.ToolsSprite.name = "box";
+            Global.NewbinGuideMgr.dialog.ToolsSprite.spriteName = "box";
             Global.NewbinGuideMgr.ShowDialog(this.gameObject, "类型：投擲型道具\n功能：" + CConstString.ItemInfo_Money, 10, DialogType.ToolsAny, true, true, null);
 
             GuideBox.SetActive(true);

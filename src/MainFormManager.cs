@@ -267,7 +267,7 @@ public class MainFormManager
                     // If the remainder is 0 (for example 24 minutes left), RefreshPowerShow(0)
                     // leaves any countdown running from before unchanged.
                     Global.CRole.PowerValue = (maxMinute - sumMinutes) / 12;
-                    RefreshPowerShow((maxMinute - sumMinutes) % 12);
+                    RefreshPowerShow(sumMinutes % 12);
                 }
             }
         }

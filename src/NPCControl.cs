@@ -1318,6 +1318,7 @@ public class NPCControl : MonoBehaviour
         if (moneyCollider == null)
         {
             NeedleLater();
+            return;
         }
         npcView.gameObject.SetActive(false);
         mAnimNpc.Play("Take faint");

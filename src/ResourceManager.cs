@@ -53,6 +53,8 @@ public class ResourceManager
             obj.transform.parent = GameObject.Find("UI Root").transform;
             obj.transform.localPosition = Vector3.zero;
             obj.transform.localScale = Vector3.one;
+            // A form takes the UI layer of its root, as NGUI's children do.
+            foreach (Transform t in obj.GetComponentsInChildren<Transform>(true)) t.gameObject.layer = obj.transform.parent.gameObject.layer;
             Global.UIMgr.Forms[name] = obj;
             List<DownLoadCallback> waiting = m_Waiting[name];
             m_Waiting.Remove(name);

@@ -19,7 +19,7 @@ public class ShowInScene : MonoBehaviour
 	
 	void Start()
 	{
-		levelId = int.Parse(id.Substring(id.Length-3, 1));
+		levelId = int.Parse(id.Substring(0, id.Length-2));
 		goodsID = int.Parse(id.Substring(id.Length-1, 1));
 		if(Global.DataMgr.GetSavedData().LData[levelId - 1].HideItem[goodsID - 1] == 1)//获得该物品
 		{

@@ -68,16 +68,6 @@ public class WinForm : MonoBehaviour {
         // 10*10)*1.5 = 15150, plus 8000 + 3000 = 11000, plus 12000, for a total of 38150.
         total = (int)((baseScore_time + tempTime * 10) * Coefficient) + (baseScore_enemy + (6 - ((Global.RoleMgr.DiscoveredEvaluate >= 6) ? 6 : Global.RoleMgr.DiscoveredEvaluate)) * 500) + baseScore_treasure;
 
-        // This adds one hundredth of the total to the label's current number, then snaps the label
-        // to the total once it is reached. It runs once here, so the label needs a numeric
-        // starting text or int.Parse throws.
-        PassScore.text = (int.Parse(PassScore.text) + (total / 100)) + "";
-        if (int.Parse(PassScore.text) >= total)
-        {
-            Global.audioMgr.PlayAudio("Score", false, false);
-            PassScore.text = total.ToString();
-        }
-
         //存储关卡最优Score
         string tempString = Global.SceneMgr.SceneNameNow;
         int tempInt = 0;
@@ -302,6 +292,18 @@ public class WinForm : MonoBehaviour {
         // is 0, so the slide would stop at once.
         if (PanelStar.clipOffset.x >= offset)
             CancelInvoke("Displacement");
+
+        // The score counts up each frame by one hundredth of the total from the label's number (the
+        // label needs a numeric starting text), then snaps to the total once it is reached.
+        if (total > 0 && PassScore.text != total.ToString())
+        {
+            PassScore.text = (int.Parse(PassScore.text) + (total / 100)) + "";
+            if (int.Parse(PassScore.text) >= total)
+            {
+                Global.audioMgr.PlayAudio("Score", false, false);
+                PassScore.text = total.ToString();
+            }
+        }
     }
 
     void GetLevelInfo(int playinglevel)
@@ -623,6 +625,18 @@ public class WinForm : MonoBehaviour {
         {
             Global.TipsFormMgr.OpenForm(this.gameObject, CConstString.Shop_BuyPower, true, CConstString.Shop_goShop, "OnClickYes", "取消", "OnClickNo");
         }
+    }
+
+    void OnClickYes()
+    {
+        Global.MainFormMgr.CloseForm();
+        Global.WinFormMgr.CloseForm();
+        Global.SceneMgr.DestroyScence(true);
+        Global.ShopFormMgr.OpenForm(3);
+    }
+    void OnClickNo()
+    {
+        OnReTurn();
     }
     //返回关卡地图
     void OnReTurn()

@@ -44,7 +44,8 @@ public class WinFormManager
                 TalkingDataManager.PassLevel(Global.CRole.MaxLevelPass.ToString() + "关");
             }
 
-            if (PlayerPrefs.HasKey("NpcPassedCount"))
+            // The tutorial (level 0) has no flag in NpcPassedCount, whose entries are levels 1-30.
+            if (LevelPassed > 0 && PlayerPrefs.HasKey("NpcPassedCount"))
             {
                 int tempNpcNum = 0;
                 for (int j = 0; j < Global.NpcMgr.NpcModel.Length; j++)

@@ -103,8 +103,6 @@ namespace UnityEngine
             if (spec.TryGetValue("layer", out v)) go.layer = int.Parse(v);
             if (spec.TryGetValue("active", out v)) go.m_ActiveSelf = v == "true";
             if (spec.TryGetValue("position", out v)) go.transform.localPosition = (Vector3)Vector(v, typeof(Vector3));
-            if (spec.TryGetValue("enabled", out v))
-                foreach (Component c in go.m_Components) if (c is Behaviour) ((Behaviour)c).m_Enabled = v == "true";
             if (spec.TryGetValue("add", out v))
                 foreach (string t in v.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
@@ -112,6 +110,13 @@ namespace UnityEngine
                     if (type == null) throw new InvalidDataException("prefabs.txt: no component type " + t);
                     if (go.GetComponentNoFill<Component>() == null || go.GetComponent(type) == null || !go.m_Placeholder) go.AddComponent(type);
                 }
+            if (spec.TryGetValue("enabled", out v))
+            {
+                // "enabled = false" switches off all its components, "enabled = false Type ..." only those named
+                string[] e = v.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                foreach (Component c in go.m_Components)
+                    if (c is Behaviour && (e.Length == 1 || Array.IndexOf(e, c.GetType().Name, 1) > 0)) ((Behaviour)c).m_Enabled = e[0] == "true";
+            }
         }
 
         static void Fill(GameObject go, Dictionary<string, string> spec, int depth, HashSet<Type> path)
@@ -141,6 +146,14 @@ namespace UnityEngine
             if (v == "null") return;
             Type ft = f.FieldType;
             bool hidden = f.IsDefined(typeof(HideInInspector), false);
+            // "<field>.<member> = value": a member of the serializable class that the field holds (an NPC's path)
+            if (spec != null && ft.IsClass && ft.IsDefined(typeof(SerializableAttribute), false) && f.GetValue(c) != null)
+                foreach (KeyValuePair<string, string> kv in spec)
+                    if (kv.Key.StartsWith(f.Name + "."))
+                    {
+                        FieldInfo m = ft.GetField(kv.Key.Substring(f.Name.Length + 1));
+                        m.SetValue(f.GetValue(c), Plain(kv.Value, m.FieldType));
+                    }
             if (IsRef(ft))
             {
                 if (hidden || f.GetValue(c) as Object != null) return;
@@ -186,6 +199,14 @@ namespace UnityEngine
             else if (ft.IsEnum) f.SetValue(c, Enum.Parse(ft, v));
             else if (ft.IsPrimitive) f.SetValue(c, Convert.ChangeType(v, ft, System.Globalization.CultureInfo.InvariantCulture));
             else if (ft == typeof(Vector2) || ft == typeof(Vector3)) f.SetValue(c, Vector(v, ft));
+        }
+        // a plain value; a List<Vector2> is written "x,y x,y ..."
+        static object Plain(string v, Type ft)
+        {
+            if (ft == typeof(List<Vector2>)) return new List<Vector2>(Array.ConvertAll(v.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), p => (Vector2)Vector(p, typeof(Vector2))));
+            if (ft == typeof(Vector2) || ft == typeof(Vector3)) return Vector(v, ft);
+            if (ft.IsEnum) return Enum.Parse(ft, v);
+            return Convert.ChangeType(v, ft, System.Globalization.CultureInfo.InvariantCulture);
         }
         static object Vector(string v, Type ft)
         {

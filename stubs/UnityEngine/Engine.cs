@@ -69,6 +69,7 @@ namespace UnityEngine
                     object r = Messages.Call(b, "Start", null);
                     if (r is IEnumerator) StartCoroutine(b, (IEnumerator)r);
                 }
+            MouseDown();
             foreach (MonoBehaviour b in all) if (Alive(b)) Messages.Call(b, "FixedUpdate", null);
             Physics2D.Simulate(Time.deltaTime);
             foreach (MonoBehaviour b in all) if (Alive(b) && b.m_Started) Messages.Call(b, "Update", null);
@@ -78,6 +79,15 @@ namespace UnityEngine
             RunCoroutines(true);
             RunDestroys();
             Input.EndFrame();
+        }
+
+        // a touch that begins on a collider that the main camera sees sends OnMouseDown to the nearest one
+        static void MouseDown()
+        {
+            Camera cam = Camera.main;
+            if (cam == null || Input.touchCount == 0 || Input.GetTouch(0).phase != TouchPhase.Began) return;
+            Collider2D[] hits = Physics2D.OverlapPointAll(cam.ScreenToWorldPoint(Input.GetTouch(0).position), cam.cullingMask);
+            if (hits.Length > 0) hits[0].gameObject.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
         }
 
         static bool Alive(MonoBehaviour b) { return !b.m_Destroyed && b.m_Enabled && b.m_GameObject.activeInHierarchy; }
@@ -198,15 +208,15 @@ namespace UnityEngine
         }
         static void RunInvokes()
         {
+            // a repeating invoke faster than the frame runs as often as it fell due
             foreach (Invocation i in s_Invokes.ToArray())
-            {
-                if (!s_Invokes.Contains(i)) continue;
-                if (i.target.m_Destroyed) { s_Invokes.Remove(i); continue; }
-                if (i.due > Time.time) continue;
-                if (i.repeat > 0) i.due += i.repeat; else s_Invokes.Remove(i);
-                if (!i.target.m_GameObject.activeInHierarchy && i.repeat > 0) continue;
-                Messages.Call(i.target, i.method, null);
-            }
+                while (s_Invokes.Contains(i) && i.due <= Time.time)
+                {
+                    if (i.target.m_Destroyed) { s_Invokes.Remove(i); break; }
+                    if (i.repeat > 0) i.due += i.repeat; else s_Invokes.Remove(i);
+                    if (!i.target.m_GameObject.activeInHierarchy && i.repeat > 0) continue;
+                    Messages.Call(i.target, i.method, null);
+                }
         }
 
         // ---- coroutines ----
