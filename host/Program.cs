@@ -82,6 +82,13 @@ public static class Host
                 stick.Release();
                 break;
             case "pinch": EasyTouch.Pinch(60, w[1] == "in"); break;
+            case "drag":
+                // a finger drags the object by dx, dy (its parent's units) over the time given, then lets go
+                Transform dragged = Find(w[1]).transform;
+                Vector3 by = new Vector3(Float(w[2]), Float(w[3])) * (Engine.FrameTime / Float(w[4]));
+                for (float t = 0; t < Float(w[4]); t += Engine.FrameTime) { dragged.localPosition += by; Engine.Step(0); }
+                dragged.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
+                break;
             case "type":
                 if (!TouchScreenKeyboard.Type(line.Substring(5))) throw new InvalidOperationException("no keyboard is open");
                 break;
