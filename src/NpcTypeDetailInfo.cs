@@ -35,6 +35,7 @@ namespace CStructs
             public bool isPoisonEffective;      //毒针
             public bool isMoneyEffective;       //金钱
             public bool isBoneEffective;        //骨头
+            public bool isFlowerEffective;      //众生花
         }
     }
 }

@@ -41,6 +41,14 @@ public class PickUpItem : MonoBehaviour
             {
                 m_viewers.Add(view.npcCon);
             }
+            // A flower's bees daze an NPC it works on that can see (as NPCControl's view does),
+            // until TOOL_MAX_FLOWER_LAST_TIME ends it.
+            NPCControl npc = view != null ? view.npcCon : null;
+            if (type == toolsType.flower && npc != null && npc.npcTypeInfo.npcToolsType.isFlowerEffective && (npc.modelIsReally || npc.m_isRunningUp || npc.isDogRunningUp))
+            {
+                npc.SeeFlowerLater();
+                npc.Invoke("MakeOtherMiss", ConstPreference.TOOL_MAX_FLOWER_LAST_TIME);
+            }
         }
     }
 

@@ -40,13 +40,19 @@ public class PlayTests
     }
 
     /// <summary>An NPC of the room with its path, started as the room draw starts its NPCs.</summary>
-    static NPCControl Npc(params Vector2[] path)
+    static NPCControl Npc(params Vector2[] path) { return Npc(NpcType.npc_Nor, path); }
+
+    /// <summary>An NPC that stands where it is (points 1 and 2 of its path are equal).</summary>
+    static NPCControl Stand(NpcType type, Vector2 at) { return Npc(type, at, at, at); }
+
+    static NPCControl Npc(NpcType type, params Vector2[] path)
     {
         GameObject room = new GameObject("NPCs");
         room.transform.parent = GameObject.Find("MainObject").transform.FindChild("GameObject");
         GameObject npc = (GameObject)Object.Instantiate(Resources.Load("NPC"));
         npc.transform.parent = room.transform;
         npc.transform.localPosition = path[0];
+        npc.GetComponent<NPCControl>().npcType = type;
         npc.GetComponent<NPCControl>().npcTypeInfo.pathGather = new List<Vector2>(path);
         GameObject.Find("MainObject").SendMessage("LoadNpc", room);
         return npc.GetComponent<NPCControl>();
@@ -181,6 +187,50 @@ public class PlayTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    static ToolInfo Tool(ToolsID id)
+    {
+        ToolInfo tool = new GameObject(id.ToString()).AddComponent<ToolInfo>();
+        tool.toolId = id;
+        return tool;
+    }
+
+    static NPCControl Copy() { return Global.NpcMgr.AddObjectForScene.Find(o => o != null && o.CompareTag("Enemy")).GetComponent<NPCControl>(); }
+
+    [Fact]
+    public void FlowerDazesTheNpcsThatSeeItForItsTime()
+    {
+        Level();
+        Put(new Vector2(-1f, 0.9f));
+        NPCControl npc = Stand(NpcType.npc_Nor, new Vector2(1.4f, 2.2f));
+        Host.Execute("wait 0.5");
+        Global.SceneMgr.castItem(new Vector2(0.4f, 1.8f), Tool(ToolsID.flower));
+        Host.Execute("wait 1");
+        // landed in its view: a dazed copy stands in the NPC's place while the NPC itself hides
+        NPCControl copy = Copy();
+        Assert.Equal("Take mifeng", copy.mAnimNpc.playing);
+        Assert.False(npc.modelIsReally);
+        Host.Execute("wait 14");
+        Assert.True(copy);
+        // after TOOL_MAX_FLOWER_LAST_TIME the copy fades out and the NPC comes back
+        Host.Execute("wait 4");
+        Assert.False(copy);
+        Assert.True(npc.modelIsReally);
+
+        // seen now, the role sends a chaser, which the flower still lying there dazes at once
+        Put(new Vector2(0.5f, 1.5f));
+        NPCControl chaser = Copy();
+        Assert.Equal("mifeng", chaser.mAnimNpc.playing);
+        Assert.False(chaser.m_isRunningUp);
+        Assert.False(chaser.GetComponent<NPCRunUp>().enabled);
+        Host.Execute("wait 2");
+        Assert.Null(Harness.Form<FailedTipsForm>("FailedTipsForm"));
+        Put(new Vector2(-2.5f, 0.9f));
+        Host.Execute("wait 17");
+        Assert.False(chaser);
+        Assert.True(npc.modelIsReally);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void PotionHidesTheRoleFromNpcsAndANeedleFaintsThem()
     {
@@ -206,6 +256,211 @@ public class PlayTests
         // it lies 5 s, then fades out as the NPC comes back
         Host.Execute("wait 7");
         Assert.False(copy);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void DogGoesForAThrownBoneAndIsHappyForItsTime()
+    {
+        Level();
+        Put(new Vector2(-1f, 0.9f));
+        NPCControl dog = Stand(NpcType.npc_Dog, new Vector2(1.4f, 2.2f));
+        Host.Execute("wait 0.5");
+        Global.SceneMgr.castItem(new Vector2(0.4f, 1.8f), Tool(ToolsID.bone));
+        Host.Execute("wait 3");
+        // it doubts, runs to the bone and takes it; a bone counts as a middle coin: 6 s happy
+        NPCControl copy = Copy();
+        Assert.Null(Global.NpcMgr.AddObjectForScene.Find(o => o != null && o.name == "bone(Clone)"));
+        Assert.True(copy.mAnimHappy.activeSelf);
+        Assert.False(dog.modelIsReally);
+        Host.Execute("wait 4.5");
+        Assert.True(copy);
+        Host.Execute("wait 5");
+        Assert.False(copy);
+        Assert.True(dog.modelIsReally);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void VertigoNailMakesAnNpcAHelperThatStopsAChaser()
+    {
+        Level();
+        Put(new Vector2(-2.5f, 0.9f));
+        NPCControl npc = Stand(NpcType.npc_Nor, new Vector2(1.4f, 2.2f));
+        Global.SceneMgr.castItem(new Vector2(1.4f, 2.2f), Tool(ToolsID.duzhen));
+        Host.Execute("wait 2");
+        // hit, the NPC fades and a copy of it follows the role as its helper
+        Assert.Null(Global.NpcMgr.AddObjectForScene.Find(o => o != null && o.name == "vertigoNail(Clone)"));
+        GameObject helper = Assert.Single(Global.RoleMgr.npcHelpObj);
+        Assert.Equal(1, helper.GetComponent<NPCRunUp>().RankForNail);
+        Assert.False(npc.modelIsReally);
+        Vector2 at = helper.transform.position;
+        Host.Execute("wait 1");
+        Assert.True(Vector2.Distance(helper.transform.position, at) > 1f);
+
+        // a dog sees the role: the helper runs at its chaser and both leave
+        NPCControl dog = Stand(NpcType.npc_Dog, new Vector2(-2.5f, 2.2f));
+        Host.Execute("wait 0.2");
+        Assert.True(helper.GetComponent<NPCRunUp>().isGoToFight);
+        Host.Execute("wait 2.5");
+        Assert.Empty(Global.RoleMgr.npcHelpObj);
+        Assert.Null(Global.NpcMgr.AddObjectForScene.Find(o => o != null && o.CompareTag("Enemy")));
+        Put(new Vector2(1, 0.4f));
+        Host.Execute("wait 3");
+        Assert.True(npc.modelIsReally);
+        Assert.True(dog.modelIsReally);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void NpcPassingATelevisionWatchesItForItsTimeThenGoesBack()
+    {
+        Level();
+        Put(new Vector2(-2.5f, 0.9f));
+        GameObject tv = RoomObject("TV", new Vector2(2.6f, 2.5f), typeof(BoxCollider2D), typeof(Rigidbody2D), typeof(NpcTelevision));
+        tv.tag = "TV";
+        tv.GetComponent<BoxCollider2D>().size = new Vector2(0.4f, 0.4f);
+        tv.GetComponent<BoxCollider2D>().isTrigger = true;
+        tv.GetComponent<Rigidbody2D>().isKinematic = true;
+        NPCControl npc = Npc(new Vector2(1, 2.5f), new Vector2(2, 2.5f), new Vector2(2, 3));
+        Host.Execute("wait 2");
+        // from where it met the TV a copy walked up to watch it, its view off, while the NPC itself hides
+        NPCControl copy = Copy();
+        Assert.True(copy.isSeeTv);
+        Assert.Equal(2.1f, copy.transform.position.x, 1);
+        Assert.False(copy.npcView.activeSelf);
+        Assert.False(npc.modelIsReally);
+        Host.Execute("wait 46");
+        Assert.True(copy);
+        // after TV_LAST_TIME the copy fades out and the NPC comes back
+        Host.Execute("wait 6");
+        Assert.False(copy);
+        Assert.True(npc.modelIsReally);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void DogBarksAtTheRoleThroughAWallAndAlertsTheRoom()
+    {
+        Level();
+        Put(new Vector2(-2.5f, 0.9f));
+        NPCControl dog = Stand(NpcType.npc_Dog, new Vector2(-2.5f, 2.2f));
+        GameObject wall = RoomObject("wall", new Vector2(-2.5f, 1.4f), typeof(BoxCollider2D));
+        wall.GetComponent<BoxCollider2D>().size = new Vector2(1, 0.1f);
+        Host.Execute("wait 0.1");
+        Put(new Vector2(-2.5f, 1.0f));
+        // a barking copy stands in its place instead of a chaser
+        NPCControl copy = Copy();
+        Assert.Equal("stand shout", copy.mAnimNpc.playing);
+        Assert.False(copy.GetComponent<NPCRunUp>().isCanFollow);
+        Assert.True(Global.RoleMgr.isDogFoundState);
+        Host.Execute("wait 1.5");
+        Assert.True(dog.npcViewLong.enabled);
+        // out of its sight it stops, and the dog comes back
+        Put(new Vector2(-2.5f, -1f));
+        Assert.False(Global.RoleMgr.isDogFoundState);
+        Host.Execute("wait 3");
+        Assert.False(copy);
+        Assert.True(dog.modelIsReally);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    static MapEnterance Trigger(string name, Vector2 at, MapEnterance.type type, string aim, params System.Type[] more)
+    {
+        GameObject go = RoomObject(name, at, typeof(BoxCollider2D), typeof(MapEnterance), typeof(TriggarObject));
+        go.GetComponent<BoxCollider2D>().isTrigger = true;
+        foreach (System.Type t in more) go.AddComponent(t);
+        MapEnterance me = go.GetComponent<MapEnterance>();
+        me.eventType = type;
+        me.aim = aim;
+        return me;
+    }
+
+    [Fact]
+    public void LockedDoorSlidesOpenOnATouchOnlyWithItsKey()
+    {
+        Level();
+        MapEnterance me = Trigger("lockeddoor", new Vector2(-1, 1.6f), MapEnterance.type.锁门, "1-2", typeof(LockedDoor), typeof(AniDoor));
+        me.NeedID = "key1";
+        me.position = new Vector2(2, 3);
+        Transform door2 = new GameObject("door2").transform;
+        door2.parent = me.transform;
+        door2.localPosition = Vector3.zero;
+        LockedDoor door = me.GetComponent<LockedDoor>();
+
+        Put(new Vector2(-1, 1.6f));
+        Touch(new Vector2(-1, 1.6f));
+        Host.Execute("wait 2.5");
+        Assert.Equal(0, door.State);
+        Assert.Equal(0f, door2.localPosition.y);
+
+        Global.CRole.AddKey(1);
+        Put(new Vector2(1, 0.6f));
+        Put(new Vector2(-1, 1.6f));
+        Touch(new Vector2(-1, 1.6f));
+        // the panel slides up 0.01 a frame for 142 frames, then the door is open for the level
+        Host.Execute("wait 1");
+        Assert.Equal(1, door.State);
+        Assert.InRange(door2.localPosition.y, 0.55f, 0.65f);
+        Assert.False(Global.CRole.DoorUnlocked("1-2"));
+        Host.Execute("wait 1.5");
+        Assert.Equal(2, door.State);
+        Assert.Equal(1.42f, door2.localPosition.y, 3);
+        Assert.True(Global.CRole.DoorUnlocked("1-2"));
+        // walked into again, the open door takes the role to its room
+        Put(new Vector2(1, 0.6f));
+        Put(new Vector2(-1, 1.6f));
+        Host.Execute("wait 1");
+        Assert.Equal("1-2", Global.SceneMgr.SceneNameNow);
+        Assert.Equal(new Vector2(0.35f, 1f), Role);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void FakeDoorTellsTheRoleInItOfTheTrick()
+    {
+        Level();
+        GameObject fake = RoomObject("fake", new Vector2(-1, 1.6f), typeof(BoxCollider2D), typeof(FakeDoor));
+        fake.GetComponent<BoxCollider2D>().isTrigger = true;
+        Touch(new Vector2(-1, 1.6f));
+        Assert.Null(Harness.Form<TipsForm>("TipsForm"));
+        Put(new Vector2(-1, 1.6f));
+        Touch(new Vector2(-1, 1.6f));
+        Host.Execute("wait 0.1");
+        Assert.Equal("你被騙了,假門！", Harness.Form<TipsForm>("TipsForm").label.text);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void TeleportTakesTheRoleToTheNextRoomAndAsksBeforeGoingBack()
+    {
+        Level();
+        Trigger("teleport", new Vector2(-1, 1.6f), MapEnterance.type.传送门, "1-2").position = new Vector2(2, 3);
+        Put(new Vector2(-1, 1.6f));
+        Host.Execute("wait 1");
+        Assert.Equal("1-2", Global.SceneMgr.SceneNameNow);
+        Assert.Equal("1-1", Global.SceneMgr.LastRoomName);
+        Assert.Equal(new Vector2(0.35f, 1.42f), Role);
+
+        Trigger("back", new Vector2(-1.5f, 0.5f), MapEnterance.type.传送门, "1-1").position = new Vector2(1, 1);
+        Put(new Vector2(-1.5f, 0.5f));
+        Host.Execute("wait 0.1");
+        Assert.Equal("您確定要返回？", Harness.Form<TipsForm>("TipsForm").label.text);
+        Assert.True(Pause.isPause);
+        Assert.Null(Host.Find("New joystick"));
+        Host.Execute("click TipsForm OnClickNo");
+        Assert.False(Pause.isPause);
+        Assert.NotNull(Host.Find("New joystick"));
+        Assert.Equal("1-2", Global.SceneMgr.SceneNameNow);
+
+        Put(new Vector2(0.35f, 1.42f));
+        Put(new Vector2(-1.5f, 0.5f));
+        Host.Execute("click TipsForm OnClickOK");
+        Host.Execute("wait 1");
+        Assert.Equal("1-1", Global.SceneMgr.SceneNameNow);
+        Assert.Equal("1-2", Global.SceneMgr.LastRoomName);
+        Assert.False(Pause.isPause);
+        Assert.Equal(new Vector2(0, 0.82f), Role);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -293,12 +548,12 @@ public class PlayTests
         GameObject exit = RoomObject("ExitDoor", new Vector2(2, 1));
         foreach (string n in new[] { "door1", "door2" }) { GameObject d = new GameObject(n); d.transform.parent = exit.transform; }
         exit.transform.FindChild("door2").gameObject.SetActive(false);
-        GameObject chest = RoomObject("chest", new Vector2(-1, 2), typeof(PolygonCollider2D), typeof(MapEnterance), typeof(TriggarObject), typeof(SendMySelf));
+        GameObject chest = RoomObject("Chest", new Vector2(-1, 2), typeof(PolygonCollider2D), typeof(MapEnterance), typeof(TriggarObject), typeof(SendMySelf));
         chest.GetComponent<PolygonCollider2D>().isTrigger = true;
         chest.GetComponent<MapEnterance>().eventType = MapEnterance.type.宝箱;
         Put(new Vector2(-1, 2));
         // the player taps the chest (Unity's touch on a collider: OnMouseDown)
-        chest.SendMessage("OnMouseDown");
+        Touch(new Vector2(-1, 2));
         Host.Execute("wait 0.2");
         return chest;
     }
@@ -315,8 +570,7 @@ public class PlayTests
         box.localPosition = new Vector3(0, 2, 0);
         Host.Execute("wait 0.1");
         Assert.Equal(new Vector3(-2, 0, 0), box.localPosition);
-        box.localPosition = new Vector3(2, 0, 0);
-        Host.Execute("wait 0.1");
+        Host.Execute("drag chest 4 0 1");
 
         Assert.Null(Harness.Form<StealForm>("StealForm"));
         Assert.False(Pause.isStop);
