@@ -41,7 +41,6 @@ namespace UnityEngine
             s_Cache[key] = asset;
             return asset;
         }
-        public static void UnloadUnusedAssets() { }
     }
 
     /// <summary>Blank placeholders for prefabs and the scene's objects: a GameObject named as the asset, carrying the

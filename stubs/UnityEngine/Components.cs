@@ -6,23 +6,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     public partial class Camera : Behaviour
     {
         public bool orthographic = true;
         public float orthographicSize = 5f;
         public float depth;
-        public float nearClipPlane = 0.3f, farClipPlane = 1000f;
         public int cullingMask = -1;
-        public Color backgroundColor;
-        public CameraClearFlags clearFlags = CameraClearFlags.SolidColor;
         public RenderTexture targetTexture;
-        public Rect rect = new Rect(0, 0, 1, 1);
         public float aspect { get { return (float)Screen.width / Screen.height; } }
-        public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
-        public float pixelWidth { get { return Screen.width; } }
-        public float pixelHeight { get { return Screen.height; } }
 
         public static Camera main
         {
@@ -39,7 +31,6 @@ namespace UnityEngine
         }
         public static Camera mainCamera { get { return main; } }
         public static Camera current { get { return main; } }
-        public static Camera[] allCameras { get { return Object.FindObjectsOfType<Camera>(); } }
 
         // orthographic projection about the camera's position (the cameras of the game are not rotated)
         public Vector3 ViewportToWorldPoint(Vector3 v)
@@ -58,9 +49,6 @@ namespace UnityEngine
             Vector3 v = WorldToViewportPoint(w);
             return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
         }
-        public Vector3 ScreenToViewportPoint(Vector3 s) { return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
-        public Vector3 ViewportToScreenPoint(Vector3 v) { return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z); }
-        public void Render() { }
     }
 
     public partial class Shader : Object
@@ -72,22 +60,15 @@ namespace UnityEngine
         public Shader shader;
         public Texture mainTexture;
         public Color color = Color.white;
-        public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
         public Material(Shader shader) { this.shader = shader; name = shader == null ? "" : shader.name; }
         public Material(Material source) { shader = source.shader; mainTexture = source.mainTexture; color = source.color; name = source.name; }
-        public void SetColor(string property, Color c) { if (property == "_Color") color = c; }
-        public void SetTexture(string property, Texture t) { if (property == "_MainTex") mainTexture = t; }
     }
 
     public partial class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode;
-        public TextureWrapMode wrapMode;
     }
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp }
     public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 
     /// <summary>A texture with real pixels (row 0 at the bottom, as in Unity).</summary>
@@ -110,8 +91,6 @@ namespace UnityEngine
             if (x < 0 || y < 0 || x >= width || y >= height) return;
             m_Pixels[y * width + x] = c;
         }
-        public Color[] GetPixels() { return (Color[])m_Pixels.Clone(); }
-        public void SetPixels(Color[] colors) { Array.Copy(colors, m_Pixels, Math.Min(colors.Length, m_Pixels.Length)); }
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
     }
@@ -131,11 +110,6 @@ namespace UnityEngine
         public bool enabled = true;
         Material m_Material;
         public Material material { get { return m_Material ?? (m_Material = new Material((Shader)null)); } set { m_Material = value; } }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
-        public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
-        public int sortingOrder;
-        public string sortingLayerName = "Default";
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
     }
     public partial class SpriteRenderer : Renderer
     {
@@ -151,7 +125,6 @@ namespace UnityEngine
     {
         Mesh m_Mesh;
         public Mesh mesh { get { return m_Mesh ?? (m_Mesh = new Mesh()); } set { m_Mesh = value; } }
-        public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
     }
     /// <summary>A mesh with four vertices (a quad) unless the code sets others; colours follow the vertex count.</summary>
     public partial class Mesh : Object
@@ -159,7 +132,6 @@ namespace UnityEngine
         Vector3[] m_Vertices = { new Vector3(-0.5f, -0.5f, 0), new Vector3(0.5f, -0.5f, 0), new Vector3(-0.5f, 0.5f, 0), new Vector3(0.5f, 0.5f, 0) };
         Color[] m_Colors;
         public Vector3[] vertices { get { return (Vector3[])m_Vertices.Clone(); } set { m_Vertices = (Vector3[])value.Clone(); } }
-        public int vertexCount { get { return m_Vertices.Length; } }
         public Color[] colors
         {
             get
@@ -176,7 +148,6 @@ namespace UnityEngine
     }
 
     public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
     public partial class AnimationClip : Object
     {
         public float length = 1f;
@@ -189,7 +160,6 @@ namespace UnityEngine
         public float time;
         public float length = 1f;
         public WrapMode wrapMode;
-        public float weight = 1f;
     }
     /// <summary>Legacy animation: remembers the clip that plays; a clip that does not loop stops after its length.</summary>
     public partial class Animation : Behaviour
@@ -197,7 +167,6 @@ namespace UnityEngine
         readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
         public AnimationClip clip;
         public WrapMode wrapMode;
-        public bool playAutomatically = true;
         string m_Playing;
         float m_Start;
         public AnimationState this[string name]
@@ -223,15 +192,12 @@ namespace UnityEngine
             }
         }
         public bool Play() { return Play(clip == null ? "" : clip.name); }
-        public bool Play(string name) { return Play(name, PlayMode.StopSameLayer); }
-        public bool Play(string name, PlayMode mode)
+        public bool Play(string name)
         {
             if (playing != name) m_Start = Time.time;
             m_Playing = name;
             return true;
         }
-        public void CrossFade(string name) { Play(name); }
-        public void CrossFade(string name, float fade) { Play(name); }
         public void Stop() { m_Playing = null; }
         public void Stop(string name) { if (m_Playing == name) Stop(); }
         public bool isPlaying { get { return playing != null; } }
@@ -242,13 +208,8 @@ namespace UnityEngine
         readonly Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
         public float speed = 1f;
         public void SetInteger(string name, int value) { m_Parameters[name] = value; }
-        public int GetInteger(string name) { object v; return m_Parameters.TryGetValue(name, out v) ? (int)v : 0; }
         public void SetFloat(string name, float value) { m_Parameters[name] = value; }
         public float GetFloat(string name) { object v; return m_Parameters.TryGetValue(name, out v) ? (float)v : 0; }
-        public void SetBool(string name, bool value) { m_Parameters[name] = value; }
-        public bool GetBool(string name) { object v; return m_Parameters.TryGetValue(name, out v) && (bool)v; }
-        public void SetTrigger(string name) { m_Parameters[name] = true; }
-        public void Play(string state) { m_Parameters["@state"] = state; }
     }
 
     public partial class AudioClip : Object
@@ -266,9 +227,6 @@ namespace UnityEngine
         public bool isPlaying { get { return m_Playing && clip != null && (loop || Time.time - m_Start < clip.length); } }
         public void Play() { m_Playing = true; m_Start = Time.time; }
         public void Stop() { m_Playing = false; }
-        public void Pause() { m_Playing = false; }
-        public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
-        public void PlayOneShot(AudioClip c, float volumeScale) { }
     }
 
     public partial class GUIText : Behaviour

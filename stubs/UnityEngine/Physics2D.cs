@@ -33,7 +33,7 @@ namespace UnityEngine
     }
     public partial class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
         internal override Vector2[] WorldShape()
         {
             float x = size.x / 2, y = size.y / 2;
@@ -67,11 +67,8 @@ namespace UnityEngine
     public partial class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float angularVelocity, gravityScale = 1f, mass = 1f;
-        public bool isKinematic, fixedAngle;
+        public bool isKinematic;
         public Vector2 position { get { return transform.position; } }
-        public void MovePosition(Vector2 p) { Vector3 o = transform.position; transform.position = new Vector3(p.x, p.y, o.z); }
-        public void AddForce(Vector2 f) { velocity += f / mass; }
     }
 
     public partial class Collider : Component { public bool enabled = true; public bool isTrigger; }

@@ -15,8 +15,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float fixedDeltaTime { get { return deltaTime; } }
-        public static float timeSinceLevelLoad { get { return time; } }
         public static int frameCount { get; private set; }
         internal static void Advance(float dt)
         {
@@ -30,8 +28,6 @@ namespace UnityEngine
     {
         public static int width = 800;
         public static int height = 480;
-        public static float dpi { get { return 160; } }
-        public static int sleepTimeout;
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -57,14 +53,12 @@ namespace UnityEngine
     public static class Input
     {
         static Touch[] s_Touches = new Touch[0];
-        static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>(), s_Down = new HashSet<KeyCode>(), s_Up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>(), s_Down = new HashSet<KeyCode>();
         public static Vector3 mousePosition;
         public static int touchCount { get { return s_Touches.Length; } }
-        public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
         public static Touch GetTouch(int i) { return s_Touches[i]; }
         public static bool GetKey(KeyCode k) { return s_Held.Contains(k); }
         public static bool GetKeyDown(KeyCode k) { return s_Down.Contains(k); }
-        public static bool GetKeyUp(KeyCode k) { return s_Up.Contains(k); }
         public static bool GetKey(string name)
         {
             switch (name)
@@ -77,9 +71,6 @@ namespace UnityEngine
             KeyCode k;
             return Enum.TryParse(name, true, out k) && GetKey(k);
         }
-        public static bool GetMouseButton(int b) { return b == 0 && s_Touches.Length > 0 && s_Touches[0].phase != TouchPhase.Ended; }
-        public static bool GetMouseButtonDown(int b) { return b == 0 && s_Touches.Length > 0 && s_Touches[0].phase == TouchPhase.Began; }
-        public static bool GetMouseButtonUp(int b) { return b == 0 && s_Touches.Length > 0 && s_Touches[0].phase == TouchPhase.Ended; }
 
         /// <summary>The host: the touches that the next frames see (an empty call lifts every finger).</summary>
         public static void SetTouches(params Touch[] touches)
@@ -91,11 +82,11 @@ namespace UnityEngine
         public static void SetKey(KeyCode k, bool pressed)
         {
             if (pressed) { if (s_Held.Add(k)) s_Down.Add(k); }
-            else if (s_Held.Remove(k)) s_Up.Add(k);
+            else s_Held.Remove(k);
         }
         internal static void EndFrame()
         {
-            s_Down.Clear(); s_Up.Clear();
+            s_Down.Clear();
             // a touch that began is moving or resting after its first frame; an ended one is gone
             List<Touch> next = new List<Touch>();
             foreach (Touch t in s_Touches)
@@ -108,7 +99,7 @@ namespace UnityEngine
             }
             s_Touches = next.ToArray();
         }
-        internal static void Reset() { s_Touches = new Touch[0]; s_Held.Clear(); s_Down.Clear(); s_Up.Clear(); mousePosition = Vector3.zero; }
+        internal static void Reset() { s_Touches = new Touch[0]; s_Held.Clear(); s_Down.Clear(); mousePosition = Vector3.zero; }
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -121,8 +112,6 @@ namespace UnityEngine
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate = -1;
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static string persistentDataPath { get { return PlayerPrefs.Folder; } }
         /// <summary>Set once Quit ran: the host stops its loop.</summary>
         public static bool isQuitting { get; private set; }
         public static void Quit()
@@ -134,7 +123,6 @@ namespace UnityEngine
                     if (c is MonoBehaviour) Messages.Call(c, "OnApplicationQuit", null);
             PlayerPrefs.Save();
         }
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
         internal static void ResetQuit() { isQuitting = false; }
     }
 
@@ -144,12 +132,8 @@ namespace UnityEngine
         public static TextWriter Output = Console.Error;
         public static void Log(object message) { Output.WriteLine(message); }
         public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Output.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Output.WriteLine("Error: " + message); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogException(Exception e) { LogError(e); }
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
     }
 
     /// <summary>PlayerPrefs kept in one file, prefs.txt, in the folder named by UNITY_PREFS_DIR
