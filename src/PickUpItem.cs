@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// A thrown item lying on the floor. While the role stands on it the pickup button is shown over
-/// it (MainForm.ShowPickUp); picking it up gives it back to its slot (MainForm.OnPickUp).
+/// it (MainForm.ShowPickUp); picking it up gives it back to its slot (MainForm.OnPickUp). A flower
+/// is not given back there, so it is not offered and stays on the floor.
 /// </summary>
 public class PickUpItem : MonoBehaviour
 {
@@ -29,7 +30,8 @@ public class PickUpItem : MonoBehaviour
     {
         if (other.CompareTag("Role"))
         {
-            Global.MainFormMgr.ShowPickUp(gameObject);
+            if (type != toolsType.flower)
+                Global.MainFormMgr.ShowPickUp(gameObject);
             return;
         }
         // A chaser whose view meets the item may leave the chase for it; every NPC that sees it is
@@ -54,7 +56,7 @@ public class PickUpItem : MonoBehaviour
 
     void OnTriggerExit2D(Collider2D other)
     {
-        if (other.CompareTag("Role"))
+        if (other.CompareTag("Role") && type != toolsType.flower)
         {
             Global.MainFormMgr.HidePickUp();
         }

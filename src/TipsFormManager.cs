@@ -129,6 +129,12 @@ public class TipsFormManager
 
     public void OpenActivityForm(int activityId)
     {
+        // 界面还在加载时，后来的活动排在后面，点"确定"后再播放
+        if (ActivityId != 0 && activityform == null)
+        {
+            BothActivityId = activityId;
+            return;
+        }
         ActivityId = activityId;
         Global.UIMgr.OpenPanelView("ActivityTipsForm", this.ActivityTipsFormCallBack, false);
         Global.audioMgr.PlayAudio("popup", true, false);
@@ -156,6 +162,7 @@ public class TipsFormManager
         // Clearing the reference lets the next open fetch the live component again.
         Global.UIMgr.ClosePanelView("ActivityTipsForm", true);
         activityform = null;
+        ActivityId = 0;
     }
     #endregion
 }

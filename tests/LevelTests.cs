@@ -338,7 +338,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void WinsGiveTheActivityRewardsOnPassingLevelFiveAndOnReachingTwentyStars()
+    public void WinsGiveTheActivityRewardsOnPassingLevelsFiveAndFifteenAndOnReachingTwentyAndFortyFiveStars()
     {
         Harness.Start();
         for (int k = 0; k < 3; k++)
@@ -366,6 +366,25 @@ public class LevelTests
         Assert.Equal(1, PlayerPrefs.GetInt("Activity4"));
         Assert.Equal(gold + 150, Global.DataMgr.IM.MoneyValue);
         Assert.Equal(1, Global.DataMgr.IM.GetItmeValue((int)ToolsID.box3));
+
+        // level 15 passed with all 45 stars (levels 5-14 given three): its reward shows first, the star reward waits
+        // for its OK, both are granted
+        for (int k = 0; k < 3; k++)
+            for (int level = 5; level <= 14; level++) Global.DataMgr.ModefyStar(level - 1, k, 1);
+        PlayerPrefs.SetInt("MaxLevelPass", 14);
+        Run("click ActivityTipsForm OnClickOk 0", "quit");
+        Harness.Restart();
+        Run("click StartForm OnStart", "wait 0.2", "click LevelForm OnClickStart 15", "wait 0.2", "click LevelInfoForm OnStart", "wait 0.5", "click GoodsForm OnStart", "wait 0.5");
+        Global.RoleMgr.TreasureEvaluate = 4;
+        WinHere();
+        Assert.Equal(45, Global.CRole.PlayerStarTotal);
+        Assert.Contains("第15關", Harness.Form<ActivityTipsForm>("ActivityTipsForm").label.text);
+        Assert.Equal(gold + 350, Global.DataMgr.IM.MoneyValue);
+        int flowers = Global.DataMgr.IM.GetItmeValue((int)ToolsID.flower);
+        Run("click ActivityTipsForm OnClickOk 0", "wait 0.3");
+        Assert.Contains("45顆星星", Harness.Form<ActivityTipsForm>("ActivityTipsForm").label.text);
+        Assert.Equal(gold + 450, Global.DataMgr.IM.MoneyValue);
+        Assert.Equal(flowers + 1, Global.DataMgr.IM.GetItmeValue((int)ToolsID.flower));
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -199,7 +199,7 @@ public class PlayTests
     [Fact]
     public void FlowerDazesTheNpcsThatSeeItForItsTime()
     {
-        Level();
+        MainForm hud = Level();
         Put(new Vector2(-1f, 0.9f));
         NPCControl npc = Stand(NpcType.npc_Nor, new Vector2(1.4f, 2.2f));
         Host.Execute("wait 0.5");
@@ -218,6 +218,8 @@ public class PlayTests
 
         // seen now, the role sends a chaser, which the flower still lying there dazes at once
         Put(new Vector2(0.5f, 1.5f));
+        // the role stands on the flower, which is not offered for pick-up
+        Assert.False(hud.pickup.activeSelf);
         NPCControl chaser = Copy();
         Assert.Equal("mifeng", chaser.mAnimNpc.playing);
         Assert.False(chaser.m_isRunningUp);
