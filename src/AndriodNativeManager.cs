@@ -119,7 +119,7 @@ public class HttpRequest
 				
 				if (Parameters != null)
 				{
-					StringBuilder UrlBuilder = new StringBuilder();
+					StringBuilder UrlBuilder = new StringBuilder(Url);
 					for(int i = 0; i < Parameters.Length; i++)
 					{
 						UrlBuilder.Append(Parameters[i]);

@@ -390,7 +390,7 @@ public class CConstString
 	/// </summary>
 	public const string Tips_CollectionStar2 = "顆星星，立即開啓關卡！\n星星：";
 	/// <summary>
-	/// The 500 is part of the literal text. It does not follow any amount the game actually grants.
+	/// The 500 is part of the literal text; the shop's first-open gift (ShopForm.DefaultMoney) grants that amount.
 	/// </summary>
 	public const string Tips_Get500Money = "恭喜您獲得500金幣";
 	public const string Tips_BuyFailed = "購買狀態異常，請重新購買！\n ";

@@ -298,6 +298,8 @@ public class HelpForm : MonoBehaviour
     void OnClickFrame1()
     {
         Global.audioMgr.PlayAudio("HelpFormMain", true);
+        // Stops a return slide still running, so only the new slide moves the cards.
+        CancelInvoke();
         state = 1;
         MenuToInfoState = 1;
         // The 0.0001 s repeat rate means the call effectively runs once per frame, so the slide
@@ -317,6 +319,7 @@ public class HelpForm : MonoBehaviour
     void OnClickFrame2()
     {
         Global.audioMgr.PlayAudio("HelpFormMain", true);
+        CancelInvoke();
         state = 1;
         MenuToInfoState = 1;
         InvokeRepeating("ChooseFrameChange1", 0.1f, 0.0001f);
@@ -334,6 +337,7 @@ public class HelpForm : MonoBehaviour
     void OnClickFrame3()
     {
         Global.audioMgr.PlayAudio("HelpFormMain", true);
+        CancelInvoke();
         state = 1;
         MenuToInfoState = 1;
         InvokeRepeating("ChooseFrameChange1", 0.1f, 0.0001f);
@@ -370,6 +374,7 @@ public class HelpForm : MonoBehaviour
     void OnClickFrame4()
     {
         Global.audioMgr.PlayAudio("HelpFormMain", true);
+        CancelInvoke();
         ProductionInfo.text = CConstString.Help_ProductionInfo;
         state = 1;
         MenuToInfoState = 1;

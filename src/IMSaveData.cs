@@ -313,7 +313,23 @@ public  struct IMSaveData
     /// <returns></returns>
     public bool CanDelItme(int DelItme, int ID)
     {
-        // Unlike GetItmeValue and AddItme, this takes the raw slot index with no 1 to 12 mapping.
+        // Maps numbers 1 to 12 onto storage slots as DelItme does.
+        CheckValue();
+        switch (ID)
+        {
+            case 1: ID = 8; break;
+            case 2: ID = 9; break;
+            case 3: ID = 1; break;
+            case 4: ID = 10; break;
+            case 5: ID = 11; break;
+            case 6: ID = 0; break;
+            case 7: ID = 4; break;
+            case 8: ID = 6; break;
+            case 9: ID = 2; break;
+            case 10: ID = 3; break;
+            case 11: ID = 5; break;
+            case 12: ID = 7; break;
+        }
         if (ID >= Itme.Length) 
         {
             return false;
@@ -347,8 +363,7 @@ public  struct IMSaveData
 
     public int GetItmeValue(int ID)
     {
-        // ID 0 always reports zero; IDs above 12 read slot ID-1, so slot 0 is reachable only
-        // through ID 6.
+        // ID 0 always reports zero; IDs above 12 read their own slot, as AddItme writes it.
         if (ID == 0)
         {
             return 0;
@@ -367,7 +382,7 @@ public  struct IMSaveData
             case 10: ID = 3; break;
             case 11: ID = 5; break;
             case 12: ID = 7; break;
-            default :ID--;break;
+            default :break;
         }
         return ItmeValue[ID];
     }

@@ -217,8 +217,13 @@ public class MainFormManager
         else//有储存恢复体力的信息
         {
             // Only month through minute are stored, and the year is taken from now. A recovery
-            // moment that crosses into a new year is therefore rebuilt in the wrong year.
-            DateTime powerDateTime = new DateTime(DateTime.Now.Year, PlayerPrefs.GetInt("powerMonth"), PlayerPrefs.GetInt("powerDay"), PlayerPrefs.GetInt("powerHour"), PlayerPrefs.GetInt("powerMinute"), 0);
+            // moment lies at most 120 minutes ahead, so one rebuilt later than that was last year's. A
+            // stored 29 February is rebuilt as the 28th in a year that has none.
+            DateTime powerDateTime = new DateTime(DateTime.Now.Year, PlayerPrefs.GetInt("powerMonth"), Math.Min(PlayerPrefs.GetInt("powerDay"), DateTime.DaysInMonth(DateTime.Now.Year, PlayerPrefs.GetInt("powerMonth"))), PlayerPrefs.GetInt("powerHour"), PlayerPrefs.GetInt("powerMinute"), 0);
+            if (powerDateTime > DateTime.Now.AddMinutes(120))
+            {
+                powerDateTime = powerDateTime.AddYears(-1);
+            }
             if (DateTime.Compare(DateTime.Now, powerDateTime) >= 0)//当前时间已经超过恢复时间
             {
                 //直接设置体力值为满

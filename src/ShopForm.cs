@@ -756,6 +756,7 @@ public class ShopForm : MonoBehaviour
     void OnClickLeftBtn()
     {
         RBtnCol.gameObject.SetActive(false);
+        CountTime = 0;
         InvokeRepeating("PressTimer", 0, 0.02f);
         isLeft = true;
         SetTrue();
@@ -767,6 +768,7 @@ public class ShopForm : MonoBehaviour
     void OnClickRightBtn()
     {
         LBtnCol.gameObject.SetActive(false);
+        CountTime = 0;
         InvokeRepeating("PressTimer", 0, 0.02f);
         isRight = true;
         SetTrue();
@@ -1832,7 +1834,7 @@ public class ShopForm : MonoBehaviour
 	}
 	void DefaultMoney()
 	{
-		Global.DataMgr.IM.AddMoney(7777777);
+		Global.DataMgr.IM.AddMoney(500);
 		AddShowMoney ();
 	}
 	public void OnClickDialogReturn(byte id)

@@ -263,10 +263,22 @@ public class StartForm : MonoBehaviour
 	private void StretchBar()
 	{
 		AndroidBar.transform.localScale += new Vector3(0,0.2f,0);
+		//拉到0.33为止
+		if (AndroidBar.transform.localScale.y >= 0.33f)
+		{
+			AndroidBar.transform.localScale = new Vector3(AndroidBar.transform.localScale.x,0.33f,AndroidBar.transform.localScale.z);
+			CancelInvoke("StretchBar");
+		}
 	}
 	private void ShortenBar()
 	{
 		AndroidBar.transform.localScale += new Vector3(0,-0.2f,0);
+		//缩到0为止
+		if (AndroidBar.transform.localScale.y <= 0)
+		{
+			AndroidBar.transform.localScale = new Vector3(AndroidBar.transform.localScale.x,0,AndroidBar.transform.localScale.z);
+			CancelInvoke("ShortenBar");
+		}
 	}
 	
 	void OnClickGameCenter()

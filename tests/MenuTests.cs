@@ -216,6 +216,18 @@ public class MenuTests
     }
 
     [Fact]
+    public void TheShareButtonStretchesTheBarOpenAndRollsItBackUp()
+    {
+        StartAtStartScreen();
+        StartForm start = Harness.Form<StartForm>("StartForm");
+        Do("click StartForm OnClickAndroidShareBtn", "wait 1");
+        Assert.Equal(0.33f, start.AndroidBar.transform.localScale.y);
+        Do("click StartForm OnClickAndroidShareBtn", "wait 1");
+        Assert.Equal(0f, start.AndroidBar.transform.localScale.y);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void HelpUnlocksCardsByTheLevelReachedAndPagesTheComic()
     {
         StartAtStartScreen();
@@ -226,7 +238,10 @@ public class MenuTests
         Assert.Equal(new[] { true, true, true, false, false, false }, Active(help.NpcArray, "name"));
         Assert.Equal(CConstString.Help_NoUnlock, help.NpcArray[3].transform.Find("text").GetComponent<UILabel>().text);
         Assert.Equal(CConstString.NPCName_Vidicon, help.NpcArray[2].transform.Find("name").GetComponent<UILabel>().text);
-        Do("click HelpForm OnClickReturnBtn", "wait 2", "click HelpForm OnClickFrame2", "wait 2");
+        // a card pressed while the cards are still to slide back
+        Do("click HelpForm OnClickReturnBtn", "wait 0.15", "click HelpForm OnClickFrame2", "wait 2");
+        Assert.Equal(Vector3.zero, help.infoframe.transform.localPosition);
+        Assert.True(help.frame1.transform.localPosition.x < -400f);
         Assert.Equal(new[] { true, true, true, true, true, true, true, true, false }, Active(help.ItemSArray, "name"));
         Assert.False(help.NpcPanel.activeSelf);
 

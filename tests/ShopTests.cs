@@ -13,7 +13,7 @@ public class ShopTests
         return Harness.Form<ShopForm>("ShopForm");
     }
 
-    /// <summary>The shop opened with the first-open gift taken: 7777777 coins.</summary>
+    /// <summary>The shop opened with the first-open gift taken: 500 coins.</summary>
     static ShopForm OpenWithCoins()
     {
         ShopForm shop = Open();
@@ -36,15 +36,27 @@ public class ShopTests
         Assert.Contains("256", Tip());
         Do("click TipsForm OnClickOK", "wait 0.5");
         Assert.Equal(2, Global.DataMgr.IM.GetItmeValue(3));
-        Assert.Equal(7777777 - 256, Global.DataMgr.IM.MoneyValue);
-        Assert.Equal((7777777 - 256).ToString(), shop.haveMoney.text);
+        Assert.Equal(500 - 256, Global.DataMgr.IM.MoneyValue);
+        Assert.Equal((500 - 256).ToString(), shop.haveMoney.text);
         Assert.Contains("MoneyBuyItme(钱, 2, 256, 关)", TalkingDataManager.Events);
         Assert.Empty(Engine.Exceptions);
         Do("quit");
 
         Harness.Restart();
         Assert.Equal(2, Global.DataMgr.IM.GetItmeValue(3));
-        Assert.Equal(7777777 - 256, Global.DataMgr.IM.MoneyValue);
+        Assert.Equal(500 - 256, Global.DataMgr.IM.MoneyValue);
+    }
+
+    [Fact]
+    public void ItemsAreCheckedAndCountedInTheSlotsTheyWereAddedTo()
+    {
+        IMSaveData im = new IMSaveData();
+        Assert.False(im.CanDelItme(1, 3));
+        im.AddItme(2, 3);
+        Assert.True(im.CanDelItme(2, 3));
+        Assert.False(im.CanDelItme(3, 3));
+        im.AddItme(4, 20);
+        Assert.Equal(4, im.GetItmeValue(20));
     }
 
     [Fact]
@@ -54,12 +66,12 @@ public class ShopTests
         Assert.Equal("恭喜您獲得500金幣", Tip());
         Assert.Equal(1, PlayerPrefs.GetInt("ShopFirstOpen"));
         Do("click TipsForm OnClickOK", "wait 0.5");
-        Assert.Equal(7777777, Global.DataMgr.IM.MoneyValue);
-        Assert.Equal("7777777", shop.haveMoney.text);
+        Assert.Equal(500, Global.DataMgr.IM.MoneyValue);
+        Assert.Equal("500", shop.haveMoney.text);
         Do("click ShopForm OnClose", "wait 0.5", "click StartForm OpenShop", "wait 0.5");
         Assert.NotNull(Harness.Form<ShopForm>("ShopForm"));
         Assert.Null(Harness.Form<TipsForm>("TipsForm"));
-        Assert.Equal(7777777, Global.DataMgr.IM.MoneyValue);
+        Assert.Equal(500, Global.DataMgr.IM.MoneyValue);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -87,10 +99,10 @@ public class ShopTests
         Do("click ShopForm OnClickBigItemFrame", "click ShopForm OnClickBigItemFrame", "click ShopForm OnDeal", "wait 0.5");
         Assert.Equal("您購買的體力值已超上限！", Tip());
         Do("click TipsForm OnClickOK", "wait 0.5");
-        Assert.Equal(7777777, Global.DataMgr.IM.MoneyValue);
+        Assert.Equal(500, Global.DataMgr.IM.MoneyValue);
         Do("click ShopForm OnCancel", "click ShopForm OnClickBigItemFrame", "click ShopForm OnClickBigItemFrame", "click ShopForm OnDeal", "wait 0.5", "click TipsForm OnClickOK", "wait 0.5");
         Assert.Equal(10, Global.CRole.PowerValue);
-        Assert.Equal(7777777 - 20, Global.DataMgr.IM.MoneyValue);
+        Assert.Equal(500 - 20, Global.DataMgr.IM.MoneyValue);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -98,6 +110,7 @@ public class ShopTests
     public void SpeedGoesUpALevelPerPurchaseAtItsPriceAndTheTopIsRefused()
     {
         ShopForm shop = OpenWithCoins();
+        Global.DataMgr.IM.AddMoney(500);
         Do("click ShopForm OnClickRightBtn", "click ShopForm OnReleaseRightBtn");
         Assert.Equal("speed", Big(shop));
         Assert.Equal("199", shop.costLabel.text);
@@ -106,12 +119,12 @@ public class ShopTests
         Assert.Equal("499", shop.costLabel.text);
         Do("click ShopForm OnDeal", "wait 0.5", "click TipsForm OnClickOK", "wait 0.5");
         Assert.Equal("d", PlayerPrefs.GetString("asd"));
-        Assert.Equal(7777777 - 199 - 499, Global.DataMgr.IM.MoneyValue);
+        Assert.Equal(500 + 500 - 199 - 499, Global.DataMgr.IM.MoneyValue);
         Do("click ShopForm OnDeal", "wait 0.5");
         Assert.Equal("加速等級已經達到最高！", Tip());
         Do("click TipsForm OnClickOK", "wait 0.5");
         Assert.Equal("d", PlayerPrefs.GetString("asd"));
-        Assert.Equal(7777777 - 199 - 499, Global.DataMgr.IM.MoneyValue);
+        Assert.Equal(500 + 500 - 199 - 499, Global.DataMgr.IM.MoneyValue);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -179,7 +192,7 @@ public class ShopTests
         Do("click TipsForm OnClickOK", "wait 0.5", "click ShopForm OnDeal", "wait 0.5");
         Assert.Equal(2, AndroidActivity.Calls.FindAll(c => c == "BuyProduct(648_2)").Count);
         Assert.DoesNotContain(TalkingDataManager.Events, e => e.StartsWith("PaySuccess"));
-        Assert.Equal(7777777, Global.DataMgr.IM.MoneyValue);
+        Assert.Equal(500, Global.DataMgr.IM.MoneyValue);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -194,8 +207,8 @@ public class ShopTests
         Do("click ShopForm OnDeal", "wait 0.5");
         Assert.Contains("BuyProduct(lb_1_2)", AndroidActivity.Calls);
         Assert.Contains(TalkingDataManager.Events, e => e.StartsWith("PaySuccess(" + TalkingDataGA.GetDeviceId()));
-        Assert.Equal(7777777 + 4669, Global.DataMgr.IM.MoneyValue);
-        Assert.Equal((7777777 + 4669).ToString(), shop.haveMoney.text);
+        Assert.Equal(500 + 4669, Global.DataMgr.IM.MoneyValue);
+        Assert.Equal((500 + 4669).ToString(), shop.haveMoney.text);
         Assert.Equal(1, PlayerPrefs.GetInt("ANDROIDGift1"));
         Assert.Equal("box2", shop.GiftArrayANDROID[0].transform.Find("icon").GetComponent<UISprite>().spriteName);
         Assert.Equal("box4", shop.GiftArrayANDROID[1].transform.Find("icon").GetComponent<UISprite>().spriteName);

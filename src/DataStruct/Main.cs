@@ -449,9 +449,10 @@ namespace DataStruct
             }
             else
             {
-                // A stored 29 February fails to build in a non-leap year and throws here.
-                DateTime oldTime = new DateTime(DateTime.Now.Year, PlayerPrefs.GetInt("shareMonth"), PlayerPrefs.GetInt("shareDay"), 0, 0, 0);
-                DateTime curTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0);
+                // Only month and day are stored, so both dates are built in a leap year (2000), where a
+                // stored 29 February exists too.
+                DateTime oldTime = new DateTime(2000, PlayerPrefs.GetInt("shareMonth"), PlayerPrefs.GetInt("shareDay"), 0, 0, 0);
+                DateTime curTime = new DateTime(2000, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0);
                 int val = DateTime.Compare(curTime, oldTime);
                 if (val == 0)
                 {

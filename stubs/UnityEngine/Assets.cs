@@ -102,6 +102,7 @@ namespace UnityEngine
             if (spec.TryGetValue("layer", out v)) go.layer = int.Parse(v);
             if (spec.TryGetValue("active", out v)) go.m_ActiveSelf = v == "true";
             if (spec.TryGetValue("position", out v)) go.transform.localPosition = (Vector3)Vector(v, typeof(Vector3));
+            if (spec.TryGetValue("scale", out v)) go.transform.localScale = (Vector3)Vector(v, typeof(Vector3));
             if (spec.TryGetValue("add", out v))
                 foreach (string t in v.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
