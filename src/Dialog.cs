@@ -189,11 +189,13 @@ public  class Dialog : MonoBehaviour {
 				ToolsSprite.spriteName = "001";
 				ToolsSprite.height = 70;
 				ToolsSprite.width = 70;
-				// AddComponent runs every time this id is shown, so repeated tv guides can stack
-				// UISpriteAnimation components; GetComponent then returns only the first one.
-				ToolsSprite.gameObject.AddComponent<UISpriteAnimation>();
+				// The animation is added the first time this id is shown, and switched on again
+				// (closing switches it off) each later time.
+				if(ToolsSprite.GetComponent<UISpriteAnimation>() == null)
+					ToolsSprite.gameObject.AddComponent<UISpriteAnimation>();
 				UISpriteAnimation sp = ToolsSprite.GetComponent<UISpriteAnimation>();
 				if(sp != null){
+					sp.enabled = true;
 					sp.framesPerSecond = 15;
 					sp.namePrefix = "0";
 				}
@@ -289,6 +291,9 @@ public  class Dialog : MonoBehaviour {
 		}
         if (pos == labelLength + count / 2 * 11)
         {
+            // The text ended with a tag, which takes no step of its own.
+            isShowOver = true;
+            CancelInvoke("ShowLabel");
             return;
         }
 		// A '[' with ']' two places on is the 3-character closing tag "[-]"; any other '[' is

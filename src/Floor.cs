@@ -37,6 +37,19 @@ public class Floor : MonoBehaviour
 		IsBought = isBought;
 	}
 	
+	/// <summary>
+	/// A tile clicked on PC (FloorMessager): casts the item this tile was armed with by useTools.
+	/// </summary>
+	void FloorOnMouseDown (Vector3 position)
+	{
+		if (!useMoney)
+			return;
+		ToolInfo toolinfo = new ToolInfo ();
+		toolinfo.toolId = throwToolsType;
+		toolinfo.isBought = IsBought;
+		FloorOnMouseDown (position, toolinfo);
+	}
+
 	public void FloorOnMouseDown (Vector3 position, ToolInfo toolinfo)
 	{
 		// Clears the pending throw flag before the item is cast.

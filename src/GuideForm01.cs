@@ -85,8 +85,8 @@ public class GuideForm01 : MonoBehaviour {
 				break;
 			case 2:
 				Global.MainFormMgr.RemoveToolBox(false,false);
-				easyTouchObj.SetActive(true);
-				sceneScale.SetActive(false);
+				easyTouchObj.SetActive(false);
+				sceneScale.SetActive(true);
                 Global.MainFormMgr.RemoveToolBox(false, true);
 				Global.NewbinGuideMgr.ShowDialog( gameObject, "用两只手试试缩放吧!",1,DialogType.LeftUp,true,false,null);
 				Hand2FlyLeft();

@@ -24,6 +24,7 @@ public class HandsToPos : MonoBehaviour {
 	public void Init(){
 		Pause.isStop = false;
 		gameObject.SetActive(true);
+		pos = 0;
 		tp.transform.localPosition = position[position.Count -1];
 		Tween();
 	}

@@ -73,7 +73,7 @@ public class LockedDoor : MonoBehaviour
 
     public void OnMouseDown()
     {
-        if(!m_CanClick){return;}
+        if(!m_CanClick || m_State != 0){return;}
         m_State = 1;
         m_OpenTick = 0;
     }

@@ -884,7 +884,7 @@ public class MainForm : MonoBehaviour {
                     spSign2.transform.localPosition = new Vector3(29, 0, 0);
                     spSign.transform.position = UICamera.currentCamera.ViewportToWorldPoint(new Vector3(0.95f, temp.y, 0));
                 }
-                else if (temp.y > 0.92f)
+                else if (temp.y >= 0.92f)
                 {
                     spSign2.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, -45));
                     spSign2.transform.localPosition = new Vector3(22, 20, 0);

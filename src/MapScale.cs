@@ -87,18 +87,28 @@ public class MapScale : MonoBehaviour
             }
             else
             {
+                // Item throwing is given back on each way out that leaves the view unscaled.
                 if (Global.SceneMgr.SceneNameNow == "0-1" || Global.EasyTouchFormMgr.etf == null)
+                {
+                    Camera.main.GetComponent<Main>().isCanClick = isThrowTool;
                     return;
+                }
 
                 // Outside the tutorial, zooming needs the joystick to be showing.
                 if (!Global.EasyTouchFormMgr.etf.gameObject.transform.FindChild("New joystick").gameObject.activeSelf)
+                {
+                    Camera.main.GetComponent<Main>().isCanClick = isThrowTool;
                     return;
+                }
 
 
             }
             #endregion
             if (Global.NewbinGuideMgr.isGuidingForScale)
+            {
+                Camera.main.GetComponent<Main>().isCanClick = isThrowTool;
                 return;
+            }
             isScaled = true;
             camera.orthographicSize = CameraData.scaledCameraOSize;
             Global.EasyTouchFormMgr.CloseNewjoystick();

@@ -51,6 +51,7 @@ public class NewbieGuideManager
 	private bool DialogIsHaveBg;
 	private bool DialogIsHaveMe;
 	private List<CarveInfo> DialogList;
+	private bool DialogIsLoading;
 
 	public bool isGuidingForScale;
 
@@ -67,6 +68,11 @@ public class NewbieGuideManager
 			DialogIsHaveBg = isHaveBackground;
 			DialogIsHaveMe = isHaveMethord;
 			DialogList = list;
+			// A second call while the dialog loads only replaces the arguments, as it would on the
+			// loaded dialog.
+			if (DialogIsLoading)
+				return;
+			DialogIsLoading = true;
 			DownLoadCallback uiCallback = new DownLoadCallback (DialogCallBack);
 			Global.ResourceMgr.LoadResource (false, "NewbieGuide/", "Dialog", uiCallback, false);
 		} else {
@@ -89,6 +95,7 @@ public class NewbieGuideManager
 		GuideObj.transform.localPosition = new Vector3 (0, 0, -0.1f);
 		GuideObj.transform.localScale = new Vector3 (1, 1, 1);
 		dialog = GuideObj.GetComponent<Dialog> ();
+		DialogIsLoading = false;
 		// Same collider adjustment as in ShowDialog, for the case where the flag was set before
 		// the dialog finished loading.
 		if (ChooseToolsGuide) {

@@ -424,6 +424,8 @@ public class RoleControl : MonoBehaviour {
         EasyJoystick.On_JoystickTouchUp -= new EasyJoystick.JoystickTouchUpHandler(OnJoyTouchUp);
         EasyJoystick.On_JoystickTouchStart -= new EasyJoystick.JoystickTouchStartHandler(OnJoyTouchDown);
         EasyJoystick.On_JoystickMoveStart -= new EasyJoystick.JoystickMoveStartHandler(OnJoyMoveStart);
+        CancelInvoke("FixedUpdateSpeed");
+        CancelInvoke("SignUpdate");
     }
 
 

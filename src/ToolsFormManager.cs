@@ -120,6 +120,7 @@ public class ToolsForm : MonoBehaviour
                     case "box":
                         Global.RoleMgr.UseToolsByBox(false, true, false, 3);
                         OnUse = false;
+                        BoxOnUse = false;
                         break;
                     case "money":
                         Global.RoleMgr.GiveUpUsingTools();

@@ -16,6 +16,7 @@ public class WinForm : MonoBehaviour {
     private int tapDown_treasure = 0;
 
     private int total = 0;
+    private int deathTimes = 0;
     private float Coefficient;    //系数
     private int NumDuration = 0;
 
@@ -183,8 +184,9 @@ public class WinForm : MonoBehaviour {
 
         //刷新人物总星星数
         CountStarTotalNum();
-        // The death counter for this level is reset here. SendToGameCenter still reads it 0.5 s
-        // later, so it will see 0.
+        // The death counter for this level is kept for SendToGameCenter, which reports it 0.5 s
+        // later, and reset here.
+        deathTimes = GetLevelDeathTimes();
         SetLevelDeathTimesZero();
 
         //奖品ICON
@@ -251,7 +253,7 @@ public class WinForm : MonoBehaviour {
     {
         try
         {
-            TalkingDataManager.NotifPassLevelInfo(Global.CRole.PlayerStarTotal, GetLevelDeathTimes(), Global.SceneMgr.SceneNameNow + "关", Global.RoleMgr.seconds);
+            TalkingDataManager.NotifPassLevelInfo(Global.CRole.PlayerStarTotal, deathTimes, Global.SceneMgr.SceneNameNow + "关", Global.RoleMgr.seconds);
             IOSGameCenter.SetPassNPC(Global.CRole.NpcPassedCount);
             IOSGameCenter.UseItme(Global.CRole.ToolsThrowCount);
             IOSGameCenter.SetHaveStar(Global.CRole.PlayerStarTotal);

@@ -24,7 +24,7 @@ public class GoodsForm : UnityEngine.MonoBehaviour {
 	public System.Boolean isGuideBox;
 	[UnityEngine.HideInInspector]
 	public System.Boolean isOpenShop;
-    private bool isTest = true;
+    private bool isTest = false;
     private void aOnGUI () {
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(100f, 50f, 100f, 70f), "+道具")) {
             for (int item = 0; item < 9; item++) {
@@ -34,7 +34,8 @@ public class GoodsForm : UnityEngine.MonoBehaviour {
     }
     public void Init ( System.String  pass , System.Boolean  isGuide ) {
         // With isTest true the level is fixed at 29, which is at least every unlock level below,
-        // so all nine items are offered whatever the real progress.
+        // so all nine items are offered whatever the real progress; otherwise the next level to
+        // pass decides.
         int level = isTest ? 29 : Global.CRole.MaxLevelPass + 1;
         // unlockLevels[i] is the first level at which item id i+1 is offered. Item 8 (index 7),
         // for example, stays hidden before level 9.
@@ -115,6 +116,10 @@ public class GoodsForm : UnityEngine.MonoBehaviour {
         // Fills slot 0 first, and slot 1 only when slot 0 is taken.
         ToolInfo slot = usingTool[0].label.gameObject.activeSelf ? usingTool[1] : usingTool[0];
         ToolInfo source = index != 10 ? toolsInfo[index - 1] : freeTool;
+        // An item not on offer (already chosen, or no gift) fills no slot.
+        if (!source.label.gameObject.activeSelf) {
+            return;
+        }
 
         slot.label.gameObject.SetActive(true);
         slot.sprite.spriteName = source.sprite.spriteName;
@@ -131,6 +136,10 @@ public class GoodsForm : UnityEngine.MonoBehaviour {
     private void OnClickBorder ( System.Byte  index ) {
         Global.audioMgr.PlayAudio("btn", true, false);
         if (lockBtn) {
+            return;
+        }
+        // An empty slot has nothing to give back.
+        if (!usingTool[index].label.gameObject.activeSelf) {
             return;
         }
         // Only the free gift keeps isBought false, since Init sets it so. Removing such a slot
@@ -156,6 +165,7 @@ public class GoodsForm : UnityEngine.MonoBehaviour {
             return;
         }
         Global.ShopFormMgr.OpenForm(2);
+        Global.GoodsFormMgr.isOpenGoodsForm = false;
         Global.GoodsFormMgr.CloseForm();
         Global.SceneMgr.DestroyScence(true);
     }
@@ -168,6 +178,7 @@ public class GoodsForm : UnityEngine.MonoBehaviour {
             return;
         }
         Global.ShopFormMgr.OpenForm(2);
+        Global.GoodsFormMgr.isOpenGoodsForm = false;
         Global.GoodsFormMgr.CloseForm();
         Global.SceneMgr.DestroyScence(true);
     }
@@ -429,6 +440,7 @@ public class ToolsGrid : UnityEngine.MonoBehaviour {
     }
     private void GotoShop () {
         Global.ShopFormMgr.OpenForm(2);
+        Global.GoodsFormMgr.isOpenGoodsForm = false;
         Global.GoodsFormMgr.CloseForm();
         Global.SceneMgr.DestroyScence(true);
     }

@@ -179,27 +179,35 @@ public class LevelTests
         ToMap();
         Global.DataMgr.IM.AddItme(2, ToolsID.bone);
         Global.DataMgr.IM.AddItme(1, ToolsID.box1);
+        Global.DataMgr.IM.AddItme(1, ToolsID.money1);
+        // with level 1 passed, items up to level 2's are offered: the box is, the bone (level 13's) is not
+        Global.CRole.MaxLevelPass = 1;
         Run("click LevelForm OnClickStart 1", "wait 0.2", "click LevelInfoForm OnStart", "wait 0.2");
         GoodsForm picker = Harness.Form<GoodsForm>("GoodsForm");
-        Assert.Equal("2", picker.toolsInfo[8].label.text);
+        Assert.False(picker.toolsInfo[8].label.gameObject.activeSelf);
         Assert.True(picker.toolsInfo[3].label.gameObject.activeSelf);
-        Assert.False(picker.toolsInfo[0].label.gameObject.activeSelf);
+        Assert.False(picker.toolsInfo[1].label.gameObject.activeSelf);
         Assert.Equal("item_3", picker.freeTool.sprite.spriteName);
 
-        Run("click GoodsForm OnClickItem 9", "click GoodsForm OnClickItem 10", "click GoodsForm OnClickItem 4");
-        Assert.Equal(new[] { "item_9", "item_3" }, new[] { picker.usingTool[0].sprite.spriteName, picker.usingTool[1].sprite.spriteName });
+        // the gift fills one slot only, and the empty slot gives nothing back
+        Run("click GoodsForm OnClickItem 10", "click GoodsForm OnClickItem 10", "click GoodsForm OnClickBorder 1");
+        Assert.Equal("item_3", picker.usingTool[0].sprite.spriteName);
+        Assert.False(picker.usingTool[1].label.gameObject.activeSelf);
+        Assert.False(picker.freeTool.label.gameObject.activeSelf);
+        Run("click GoodsForm OnClickItem 1", "click GoodsForm OnClickItem 4");
+        Assert.Equal("item_1", picker.usingTool[1].sprite.spriteName);
         Assert.True(picker.toolsInfo[3].label.gameObject.activeSelf);
-        Run("click GoodsForm OnClickBorder 0", "click GoodsForm OnClickItem 4");
-        Assert.True(picker.toolsInfo[8].label.gameObject.activeSelf);
-        Assert.Equal(ToolsID.box1, picker.usingTool[0].toolId);
+        Run("click GoodsForm OnClickBorder 1", "click GoodsForm OnClickItem 4");
+        Assert.True(picker.toolsInfo[0].label.gameObject.activeSelf);
+        Assert.Equal(ToolsID.box1, picker.usingTool[1].toolId);
 
-        Run("click GoodsForm OnClickItem 1", "wait 0.2");
+        Run("click GoodsForm OnClickItem 2", "wait 0.2");
         Assert.Equal(CConstString.Shop_Goto, Harness.Form<TipsForm>("TipsForm").label.text);
         Run("click TipsForm OnClickNo", "click GoodsForm OnStart", "wait 0.2");
         MainForm hud = Harness.Form<MainForm>("MainForm");
-        Assert.Equal(new[] { ToolsID.box1, ToolsID.money3 }, new[] { hud.usingTools[0].toolId, hud.usingTools[1].toolId });
-        Assert.Equal(new[] { "item_4", "item_3" }, new[] { hud.usingTools[0].sprite.spriteName, hud.usingTools[1].sprite.spriteName });
-        Assert.Equal(new[] { true, false }, new[] { hud.usingTools[0].isBought, hud.usingTools[1].isBought });
+        Assert.Equal(new[] { ToolsID.money3, ToolsID.box1 }, new[] { hud.usingTools[0].toolId, hud.usingTools[1].toolId });
+        Assert.Equal(new[] { "item_3", "item_4" }, new[] { hud.usingTools[0].sprite.spriteName, hud.usingTools[1].sprite.spriteName });
+        Assert.Equal(new[] { false, true }, new[] { hud.usingTools[0].isBought, hud.usingTools[1].isBought });
         Assert.Null(Harness.Form<GoodsForm>("GoodsForm"));
         Assert.Empty(Engine.Exceptions);
     }
@@ -286,6 +294,7 @@ public class LevelTests
         IntoLevel1();
         // the chest was stolen (issue 7's steal game gives this)
         Global.RoleMgr.isGetFinalTreasure = true;
+        PlayerPrefs.SetInt("1", 2);
         Run("joystick -1 1 0.8");
         WinForm win = Harness.Form<WinForm>("WinForm");
         Assert.NotNull(win);
@@ -301,6 +310,9 @@ public class LevelTests
         Run("wait 2");
         Assert.Equal(total.ToString(), win.PassScore.text);
         Assert.Equal("00:0" + s, win.PassTime.text);
+        // the level's two deaths are reported with the win, and the count starts again
+        Assert.Contains("NotifPassLevelInfo(2, 2, 1-1关, " + s + ")", TalkingDataManager.Events);
+        Assert.Equal(0, PlayerPrefs.GetInt("1"));
 
         Run("click WinForm OnNext", "wait 2.7");
         Assert.Equal(2, Global.CRole.LevelInfo[0].PlayingLevel);
@@ -394,6 +406,8 @@ public class LevelTests
         ToMap();
         GuardInRoom();
         Global.DataMgr.IM.AddItme(2, ToolsID.bone);
+        // bones are offered from level 13 on
+        Global.CRole.MaxLevelPass = 12;
         IntoLevel1("click GoodsForm OnClickItem 9");
         MainForm hud = Harness.Form<MainForm>("MainForm");
         Run("click MainForm UseTools 0", "wait 1");

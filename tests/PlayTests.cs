@@ -12,6 +12,8 @@ public class PlayTests
         Harness.Start();
         Host.Execute("click CartoonForm OnClickSkip");
         Global.CRole.LevelInfo[0].PlayingLevel = 1;
+        // the picker offers every item once level 12 is passed
+        if (owned.Length > 0) Global.CRole.MaxLevelPass = 12;
         foreach (int id in owned) Global.DataMgr.IM.AddItme(1, id);
         Global.SceneMgr.SceneInit("1-1", new Vector3(100, 100, 100), true);
         Engine.Step(3f);
@@ -133,6 +135,17 @@ public class PlayTests
         Assert.Equal("1", hud.usingTools[0].label.text);
         Assert.False(coin);
         Assert.Empty(Global.NpcMgr.AddObjectForScene);
+
+        // on a PC build (the tiles read Main.isPC when they start) the touched tile takes the throw armed for the floor
+        FloorMessager[] tiles = Object.FindObjectsOfType<FloorMessager>();
+        foreach (FloorMessager f in tiles) f.isPC = true;
+        Vector2 aim = System.Array.Find(tiles, f => Vector2.Distance(f.transform.position, Role) > 1f).transform.position;
+        Global.RoleMgr.UseToolsByKind(ToolsID.money1, false);
+        Touch(aim);
+        Host.Execute("wait 1");
+        GameObject thrown = Global.NpcMgr.AddObjectForScene.Find(o => o.name == "cash1(Clone)");
+        Assert.True(Vector2.Distance(thrown.transform.position, aim) < 0.4f);
+        Assert.False(Global.RoleMgr.isThrowToolsReady);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -405,6 +418,8 @@ public class PlayTests
         Assert.Equal(1, door.State);
         Assert.InRange(door2.localPosition.y, 0.55f, 0.65f);
         Assert.False(Global.CRole.DoorUnlocked("1-2"));
+        // touched again while it opens, it goes on opening
+        Touch(new Vector2(-1, 1.6f));
         Host.Execute("wait 1.5");
         Assert.Equal(2, door.State);
         Assert.Equal(1.42f, door2.localPosition.y, 3);
@@ -608,6 +623,15 @@ public class PlayTests
     {
         Level();
         Camera cam = Camera.main;
+        Main main = cam.GetComponent<Main>();
+        // with throwing allowed (as MainForm.ThrowTools allows it) and the joystick hidden, the view stays and
+        // items can still be thrown
+        main.isCanClick = true;
+        Global.EasyTouchFormMgr.CloseNewjoystick();
+        Host.Execute("pinch in");
+        Assert.Equal(3f, cam.orthographicSize);
+        Assert.True(main.isCanClick);
+        Global.EasyTouchFormMgr.OpenNewjoystick();
         Host.Execute("pinch in");
         Assert.Equal(6f, cam.orthographicSize);
         Assert.Equal(new Vector2(CameraData.mapOffsetX, CameraData.mapHeight / 2), (Vector2)cam.transform.position);
