@@ -50,7 +50,7 @@ public class LevelTests
         exit.AddComponent<BoxCollider2D>().isTrigger = true;
     }
 
-    /// <summary>Wins where the role stands: the chest is stolen (issue 7's steal game gives this) and the exit is here.</summary>
+    /// <summary>Wins where the role stands: the chest is stolen (the steal game gives this) and the exit is here.</summary>
     static WinForm WinHere()
     {
         Exit(GameObject.Find("MainObject/GameObject").transform, Global.RoleMgr.RoleModel.transform.position);
@@ -292,7 +292,7 @@ public class LevelTests
         GuardInRoom();
         Exit(((GameObject)Resources.Load("Prefabs/Map/1-1")).transform, Cell(3, 1));
         IntoLevel1();
-        // the chest was stolen (issue 7's steal game gives this)
+        // the chest was stolen (the steal game gives this)
         Global.RoleMgr.isGetFinalTreasure = true;
         PlayerPrefs.SetInt("1", 2);
         Run("joystick -1 1 0.8");

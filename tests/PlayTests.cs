@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>Play in a room (issue 7): level 1 as the player starts it, with what a room would hold placed by the test
+/// <summary>Play in a room: level 1 as the player starts it, with what a room would hold placed by the test
 /// (an NPC with its path, a door, a hidden treasure, a chest).</summary>
 public class PlayTests
 {
