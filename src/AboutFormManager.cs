@@ -3,25 +3,25 @@ using UnityEngine;
 public class AboutFormManager
 {
     //窗口脚本
-    private AboutForm af;
+    private AboutForm aboutForm;
 
     //打开窗口
     public void OpenForm()
     {
         // The panel may load asynchronously; the component is looked up in the callback once it
         // exists.
-        DownLoadCallback downLoadCallback = ShopCallBack;
+        DownLoadCallback downLoadCallback = AboutFormCallBack;
         Global.UIMgr.OpenPanelView("AboutForm", downLoadCallback);
     }
 
-    private void ShopCallBack(GameObject obj)
+    private void AboutFormCallBack(GameObject obj)
     {
         if (Global.UIMgr.Forms.ContainsKey("AboutForm"))
         {
-            af = Global.UIMgr.Forms["AboutForm"].gameObject.GetComponent<AboutForm>();
+            aboutForm = Global.UIMgr.Forms["AboutForm"].gameObject.GetComponent<AboutForm>();
         }
         // The form script is only cached here and never used by this class.
-        if (af == null) return;
+        if (aboutForm == null) return;
     }
 
     //退出窗口
@@ -29,6 +29,6 @@ public class AboutFormManager
     {
         Global.UIMgr.ClosePanelView("AboutForm");
         // Cleared so a reopen fetches the new panel's component.
-        af = null;
+        aboutForm = null;
     }
 }

@@ -3,22 +3,22 @@ using UnityEngine;
 public class CartoonFormManager
 {
     //窗口脚本
-    private CartoonForm sf;
+    private CartoonForm cartoonForm;
 
     public void OpenForm()
     {
         // The component is fetched in the load callback since the panel may not exist yet.
-        DownLoadCallback downLoadCallback = ShopCallBack;
+        DownLoadCallback downLoadCallback = CartoonFormCallBack;
         Global.UIMgr.OpenPanelView("CartoonForm", downLoadCallback);
     }
 
-    private void ShopCallBack(GameObject obj)
+    private void CartoonFormCallBack(GameObject obj)
     {
         if (Global.UIMgr.Forms.ContainsKey("CartoonForm"))
         {
-            sf = Global.UIMgr.Forms["CartoonForm"].gameObject.GetComponent<CartoonForm>();
+            cartoonForm = Global.UIMgr.Forms["CartoonForm"].gameObject.GetComponent<CartoonForm>();
         }
-        if (sf == null) return;
+        if (cartoonForm == null) return;
     }
 
     //退出窗口
@@ -26,6 +26,6 @@ public class CartoonFormManager
     {
         Global.UIMgr.ClosePanelView("CartoonForm");
         // Cleared so the next open picks up the new panel's component.
-        sf = null;
+        cartoonForm = null;
     }
 }

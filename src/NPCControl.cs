@@ -101,10 +101,10 @@ public class NPCControl : MonoBehaviour
     /// </summary>
     public void Init()
     {
-        NPCRunUp NPCRunSpeed = gameObject.transform.GetComponent<NPCRunUp>();
-        if (NPCRunSpeed != null)
+        NPCRunUp NPCRup = gameObject.transform.GetComponent<NPCRunUp>();
+        if (NPCRup != null)
         {
-            NPCRunSpeed.RunSpeed = npcTypeInfo.moveSpeed;
+            NPCRup.RunSpeed = npcTypeInfo.moveSpeed;
         }
         // Sway amplitude in degrees and quarter-cycle time per type. Types not listed keep the
         // field defaults of zero, which gives no sway.
@@ -259,8 +259,8 @@ public class NPCControl : MonoBehaviour
                                 npcTypeInfo.pathGather[towards ? m_moveFlag - 1 : m_moveFlag].y;         //计算位移所需要的坐标
                 // Segment time is length / (0.6 × moveSpeed). For example, a 3-unit segment at
                 // moveSpeed 5 takes 3 / 3 = 1 s. A moveSpeed of zero makes the duration infinite.
-                float distance = Mathf.Sqrt(vectorX * vectorX + vectorY * vectorY) / (0.6f * npcTypeInfo.moveSpeed); //计算位移时间 *2是为了和旋转协调
-                twePos = UITweener.Begin<TweenPosition>(twePos.gameObject, distance);                       //对位移的属性进行覆盖
+                float duration = Mathf.Sqrt(vectorX * vectorX + vectorY * vectorY) / (0.6f * npcTypeInfo.moveSpeed); //计算位移时间 *2是为了和旋转协调
+                twePos = UITweener.Begin<TweenPosition>(twePos.gameObject, duration);                       //对位移的属性进行覆盖
                 if (towards || npcTypeInfo.isCircle)
                 {                                                                            //如果是顺序运动
                     twePos.from = new Vector3(npcTypeInfo.pathGather[m_moveFlag - 1].x,
@@ -268,7 +268,7 @@ public class NPCControl : MonoBehaviour
                     targetPos = new Vector3(npcTypeInfo.pathGather[m_moveFlag].x,
                         npcTypeInfo.pathGather[m_moveFlag].y, transform.localPosition.z);
                     twePos.to = targetPos;
-                    twePos.duration = distance;
+                    twePos.duration = duration;
                     twePos.Play();
                     twePos.eventReceiver = gameObject;
                     twePos.callWhenFinished = "TweenPositionReturn";                                        //NPC移动的回调，继续移动
@@ -314,7 +314,7 @@ public class NPCControl : MonoBehaviour
                     targetPos = new Vector3(npcTypeInfo.pathGather[m_moveFlag - 1].x,
                         npcTypeInfo.pathGather[m_moveFlag - 1].y, transform.localPosition.z);
                     twePos.to = targetPos;
-                    twePos.duration = distance;
+                    twePos.duration = duration;
                     twePos.eventReceiver = gameObject;
                     twePos.callWhenFinished = "TweenPositionReturn";
                     twePos.Play();
@@ -902,7 +902,7 @@ public class NPCControl : MonoBehaviour
                         }
                     }
                 }
-                int num = 100;
+                int nailRank = 100;
                 NPCRunUp NPCRup = GetComponent<NPCRunUp>();
                 NPCRup.enabled = true;
                 //判断NPC是谁
@@ -917,7 +917,7 @@ public class NPCControl : MonoBehaviour
                         // by NPCRunUp.
                         NPCRup.RankForNail = Global.RoleMgr.npcHelpObj.Count;
                         // 0 tells RunUp this is a nail helper, not a chaser.
-                        num = 0;
+                        nailRank = 0;
                     }
                     else
                     {
@@ -937,7 +937,7 @@ public class NPCControl : MonoBehaviour
                     NPCRup.npcControl = npcControl;
                 }
                 MakeNPCMiss(true);
-                NPCRup.RunUp(num);
+                NPCRup.RunUp(nailRank);
 
                 return;
             }
@@ -945,14 +945,14 @@ public class NPCControl : MonoBehaviour
 
         // Normal sighting: a copy is spawned to chase while the original hides and waits. 100 is
         // the chase rank used when no helper takes the fight.
-        int num1 = 100;
-        GameObject obj = Instantiate(gameObject) as GameObject;
-        NPCControl Control = obj.GetComponent<NPCControl>();
+        int rank = 100;
+        GameObject copy = Instantiate(gameObject) as GameObject;
+        NPCControl Control = copy.GetComponent<NPCControl>();
         Control.modelIsReally = false;
         Control.moveShake.enabled = false;
         Control.m_isRunningUp = true;
         Control.moveShake.gameObject.transform.localRotation = Quaternion.Euler(new Vector3(0, -180f, -90f));
-        obj.GetComponent<TweenPosition>().enabled = false;
+        copy.GetComponent<TweenPosition>().enabled = false;
         Control.isNpcStopMoving = true;
         Control.npcTweRot.enabled = false;
         Control.viewTweRot.enabled = false;
@@ -961,11 +961,11 @@ public class NPCControl : MonoBehaviour
 
         // Later steps use the object returned here. Control was taken from the object before this
         // call.
-        obj = Global.CNPCMgr.getNewModel(obj);
+        copy = Global.CNPCMgr.getNewModel(copy);
 
-        obj.transform.position = this.transform.position;
-        obj.transform.localRotation = this.transform.localRotation;
-        NPCRunUp aNPCRup = obj.GetComponent<NPCRunUp>();
+        copy.transform.position = this.transform.position;
+        copy.transform.localRotation = this.transform.localRotation;
+        NPCRunUp aNPCRup = copy.GetComponent<NPCRunUp>();
         if (aNPCRup == null)
             Debug.Log("复制模型后调用脚本失败");
         aNPCRup.enabled = true;
@@ -979,14 +979,14 @@ public class NPCControl : MonoBehaviour
         {
             if (order != "VertigoNail")
             {
-                // The first helper not yet fighting is sent in. num1 becomes its 1-based index,
-                // which becomes the chaser's rank.
+                // The first helper not yet fighting is sent in, and its 1-based index becomes the
+                // chaser's rank.
                 for (int i = 0; i < Global.RoleMgr.npcHelpObj.Count; i++)
                 {
                     if (Global.RoleMgr.npcHelpObj[i].GetComponent<NPCRunUp>().isGoToFight == false)
                     {
                         Global.RoleMgr.npcHelpObj[i].GetComponent<NPCRunUp>().isGoToFight = true;
-                        num1 = i + 1;
+                        rank = i + 1;
                         break;
                     }
                 }
@@ -999,26 +999,26 @@ public class NPCControl : MonoBehaviour
             {
                 Global.NpcMgr.DestroyShadow(other.gameObject);
                 Global.MainFormMgr.HidePickUp();
-                Global.RoleMgr.npcHelpObj.Add(obj);
-                NPCRunUp NPCRup = obj.GetComponent<NPCRunUp>();
+                Global.RoleMgr.npcHelpObj.Add(copy);
+                NPCRunUp NPCRup = copy.GetComponent<NPCRunUp>();
                 if (NPCRup != null)
                 {
                     NPCRup.RankForNail = Global.RoleMgr.npcHelpObj.Count;
                 }
-                num1 = 0;
+                rank = 0;
                 Control.m_isRunningUp = false;
             }
             else
             {
                 // A nail order without a collider discards the copy that was just made and leaves
                 // the original as it was.
-                Destroy(obj);
+                Destroy(copy);
                 return;
             }
         }
         // Rank 0 fades the original out; any other rank hides it at once. It reappears when the
         // copy ends.
-        if (num1 != 0)
+        if (rank != 0)
         {
             MakeNPCAppear(false);
         }
@@ -1026,7 +1026,7 @@ public class NPCControl : MonoBehaviour
         {
             MakeNPCMiss(true);
         }
-        aNPCRup.RunUp(num1);
+        aNPCRup.RunUp(rank);
     }
 
     /// <summary>
@@ -1183,12 +1183,12 @@ public class NPCControl : MonoBehaviour
         npcView.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, angle));
         // Twice the patrol time for the same distance. For example, 3 units at speed 5 takes 3/3 ×
         // 2 = 2 s, so the walk to the TV is slower.
-        float distance = Mathf.Sqrt(vectorX * vectorX + vectorY * vectorY) / (0.6f * npcTypeInfo.moveSpeed);           //计算位移时间 *2是为了和旋转协调
-        distance *= 2;
-        twePos = UITweener.Begin<TweenPosition>(this.gameObject, distance);
+        float duration = Mathf.Sqrt(vectorX * vectorX + vectorY * vectorY) / (0.6f * npcTypeInfo.moveSpeed);           //计算位移时间 *2是为了和旋转协调
+        duration *= 2;
+        twePos = UITweener.Begin<TweenPosition>(this.gameObject, duration);
         twePos.from = transform.localPosition;
         twePos.to = new Vector3(position.x, position.y, transform.localPosition.z);
-        twePos.duration = distance;
+        twePos.duration = duration;
         twePos.Play();
         twePos.eventReceiver = gameObject;
         twePos.callWhenFinished = "GetToVTLater";
@@ -1244,8 +1244,8 @@ public class NPCControl : MonoBehaviour
     /// <summary>
     /// 其他NPC看到Needle
     /// </summary>
-    /// <param name="box">撞上的针</param>
-    private void SeeNeedle(Collider2D box)
+    /// <param name="needle">撞上的针</param>
+    private void SeeNeedle(Collider2D needle)
     {
         // A patrolling original spawns a stationary copy that takes the needle, and the original
         // hides. A running copy takes it itself.
@@ -1260,7 +1260,7 @@ public class NPCControl : MonoBehaviour
             Control.npcControl = this;
             // The needle collider is stored in moneyCollider, which NeedleEvent uses to remove the
             // needle item.
-            Control.moneyCollider = box;
+            Control.moneyCollider = needle;
             Control.modelIsReally = false;
             Control.npcTypeInfo = npcTypeInfo;
             Control.isNpcStopMoving = true;
@@ -1305,13 +1305,13 @@ public class NPCControl : MonoBehaviour
             }
 
             GetComponent<NPCRunUp>().isCanFollow = false;
-            moneyCollider = box;
+            moneyCollider = needle;
             m_isRunningUp = false;
             transform.GetComponent<TweenPosition>().enabled = false;
             gameObject.GetComponent<NPCRunUp>().enabled = false;
             NeedleEvent();
         }
-        CollisionObject = box;
+        CollisionObject = needle;
     }
     public void NeedleEvent()
     {
@@ -1372,10 +1372,10 @@ public class NPCControl : MonoBehaviour
     /// <summary>
     /// 看到钱后的方法
     /// </summary>
-    private void SeeMoneyBone(Collider2D box, string str)
+    private void SeeMoneyBone(Collider2D item, string toolName)
     {
         // Stored so RemoveFormer tells the item which tool was used.
-        toolsName = str;
+        toolsName = toolName;
         // The original spawns a copy that handles the item and hides itself. A copy already
         // running switches from chase to item at once.
         if (!m_isRunningUp)
@@ -1392,10 +1392,10 @@ public class NPCControl : MonoBehaviour
             Control.npcControl = this;
             // Original and copy point at each other, so each can restore or fade the other later.
             npcControl = Control;
-            Control.moneyCollider = box;
+            Control.moneyCollider = item;
             gameObjFenshen.transform.localPosition = transform.localPosition;
             gameObjFenshen.transform.localRotation = transform.localRotation;
-            Control.SeeMoneyLater(str);
+            Control.SeeMoneyLater(toolName);
             MakeNPCAppear(false);
         }
         else
@@ -1415,7 +1415,7 @@ public class NPCControl : MonoBehaviour
                 GetComponent<NPCRunUp>().isCanFollow = false;
             }
             moveShake.gameObject.transform.localRotation = Quaternion.Euler(new Vector3(0, -180f, -90f));
-            moneyCollider = box;      //看到的钱
+            moneyCollider = item;      //看到的钱
             m_isRunningUp = false;    //控制模型
             gameObject.GetComponent<NPCRunUp>().enabled = false;      //分身逃跑脚部减速
             if (npcTypeInfo.npcType == NpcBase.npcType.woman)
@@ -1437,13 +1437,13 @@ public class NPCControl : MonoBehaviour
 
             // Seeing the item ends the dog alert.
             Global.RoleMgr.isDogFoundState = false;
-            SeeMoneyLater(str);
+            SeeMoneyLater(toolName);
         }
-        CollisionObject = box;
+        CollisionObject = item;
         RemoveFormer();
     }
 
-    public void SeeMoneyLater(string str)
+    public void SeeMoneyLater(string toolName)
     {
         Global.MainFormMgr.mainform.HidePickUp();
         mAnimNpc.Play("Take stand");

@@ -88,13 +88,13 @@ public class NewbieGuideManager
 		}
 	}
 
-	void DialogCallBack (GameObject GuideObj)
+	void DialogCallBack (GameObject dialogForm)
 	{
-		GuideObj.transform.parent = GameObject.Find ("UI Root").transform;
-		GuideObj.SetActive (true);
-		GuideObj.transform.localPosition = new Vector3 (0, 0, -0.1f);
-		GuideObj.transform.localScale = new Vector3 (1, 1, 1);
-		dialog = GuideObj.GetComponent<Dialog> ();
+		dialogForm.transform.parent = GameObject.Find ("UI Root").transform;
+		dialogForm.SetActive (true);
+		dialogForm.transform.localPosition = new Vector3 (0, 0, -0.1f);
+		dialogForm.transform.localScale = new Vector3 (1, 1, 1);
+		dialog = dialogForm.GetComponent<Dialog> ();
 		DialogIsLoading = false;
 		// Same collider adjustment as in ShowDialog, for the case where the flag was set before
 		// the dialog finished loading.
@@ -162,28 +162,28 @@ public class NewbieGuideManager
 		int wX = arrySizeX;
 		int wY = 480;
 		// The fill colour is sampled from the source texture at pixel (1,1).
-		Color m = textureTemp.GetPixel (1,1);
+		Color fill = textureTemp.GetPixel (1,1);
 		if (!isLongScreen) {
 			Texture2D texture = new Texture2D (wX, wY);
 			for (int i = 0; i < wX; i++) {
 				for (int j = 0; j < wY; j++) {						
-					texture.SetPixel (i, j, m);	
+					texture.SetPixel (i, j, fill);	
 					for(int k = 0; k < list.Count; k ++)
 					{
 						if(list[k].carveType == CarveFigureType.Circle)
 						{
 							if ( (i - v_listX[k]) * (i - v_listX[k]) +  (j - v_listY[k])*(j - v_listY[k]) <= list[k].widthOrRadius * list[k].widthOrRadius) {
-								Color t = new Color (0, 0, 0);
-								t.a = 0;
-								texture.SetPixel (i, j, t);	
+								Color transparent = new Color (0, 0, 0);
+								transparent.a = 0;
+								texture.SetPixel (i, j, transparent);	
 							}
 						}
 						else if(list[k].carveType == CarveFigureType.Rectangle)
 						{
 							if ((i > v_listX[k] - list[k].widthOrRadius / 2)&&(i < v_listX[k] + list[k].widthOrRadius / 2)&&(j > v_listY[k] - list[k].height / 2)&&(j < v_listY[k] + list[k].height / 2)) {
-								Color t = new Color (0, 0, 0);
-								t.a = 0;
-								texture.SetPixel (i, j, t);	
+								Color transparent = new Color (0, 0, 0);
+								transparent.a = 0;
+								texture.SetPixel (i, j, transparent);	
 							}
 						}							
 					}
@@ -202,7 +202,7 @@ public class NewbieGuideManager
 			Texture2D texture = new Texture2D (wX + 80, wY + 60);
 			for (int i = 0; i < wX + 80; i++) {
 				for (int j = 0; j < wY + 60; j++) {						
-					texture.SetPixel (i, j, m);							
+					texture.SetPixel (i, j, fill);							
 					for(int k = 0; k < list.Count; k ++)
 					{
 						if(list[k].carveType == CarveFigureType.Circle)
@@ -210,18 +210,18 @@ public class NewbieGuideManager
 							// A pixel is cleared when its squared distance to the shifted centre
 							// is at most radius squared.
 							if (((i - 40) - v_listX[k]) * ((i - 40) - v_listX[k]) +  ((j - 30) - v_listY[k]) * ((j - 30) - v_listY[k]) <= list[k].widthOrRadius * list[k].widthOrRadius) {
-								Color t = new Color (0, 0, 0);
-								t.a = 0;
-								texture.SetPixel (i, j, t);	
+								Color transparent = new Color (0, 0, 0);
+								transparent.a = 0;
+								texture.SetPixel (i, j, transparent);	
 								
 							}
 						}
 						else if(list[k].carveType == CarveFigureType.Rectangle)
 						{
 							if (((i - 40) > v_listX[k] - list[k].widthOrRadius / 2)&&((i - 40) < v_listX[k] + list[k].widthOrRadius / 2)&&((j - 30) > v_listY[k] - list[k].height / 2)&&((j - 30) < v_listY[k] + list[k].height / 2)) {
-								Color t = new Color (0, 0, 0);
-								t.a = 0;
-								texture.SetPixel (i, j, t);	
+								Color transparent = new Color (0, 0, 0);
+								transparent.a = 0;
+								texture.SetPixel (i, j, transparent);	
 							}
 						}	
 					}
@@ -247,8 +247,8 @@ public class NewbieGuideManager
 		// level reached, and a lower number suppresses the guide.
 		if (pass != string.Empty) {
 			int index = pass.IndexOf ("-");
-			int n = int.Parse (pass.Substring (0, index));
-			if (n < Global.CRole.MaxLevelPass) {
+			int level = int.Parse (pass.Substring (0, index));
+			if (level < Global.CRole.MaxLevelPass) {
 				return false;
 			}
 		}

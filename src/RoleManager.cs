@@ -62,17 +62,17 @@ public class RoleManager
 	
 	public bool isBoxGuide;
 	
-	public void LoadRoleModel (Vector3 vector3)
+	public void LoadRoleModel (Vector3 position)
 	{
 		// Stored before the load because the position is only applied later, in LoadRoleCallBack.
-		RoleFirstPosition = vector3;
+		RoleFirstPosition = position;
 		Global.ResourceMgr.LoadResource (false, "Prefabs/Model/", "RoleModel", LoadRoleCallBack, false);
 		Global.NpcMgr.NpcRealizeCount = 0;
 	}
 	
-	private void LoadRoleCallBack (GameObject obj)
+	private void LoadRoleCallBack (GameObject model)
 	{
-		RoleModel = obj;
+		RoleModel = model;
 		RoleModel.transform.localPosition = RoleFirstPosition;
 		RoleModel.SetActive (true);
 	
@@ -382,11 +382,11 @@ public class RoleManager
 	//添加道具使用记录
 	public void NoteToolsData (ToolsID toolsid, bool isbrought)
 	{
-		ToolInfo tempTooInfo = new ToolInfo();
-		tempTooInfo.toolId = toolsid;
-		tempTooInfo.isBought = isbrought;
-		tempTooInfo.toolCount = 1;
-		useToolsData.Add (tempTooInfo);
+		ToolInfo toolInfo = new ToolInfo();
+		toolInfo.toolId = toolsid;
+		toolInfo.isBought = isbrought;
+		toolInfo.toolCount = 1;
+		useToolsData.Add (toolInfo);
 	}
 	
 	//移除道具使用记录
@@ -419,17 +419,17 @@ public class RoleManager
 		}
 	}
 	
-	public void UpdateRolePath (Vector2 vector2)
+	public void UpdateRolePath (Vector2 position)
 	{
 		// Keeps at most the last 200 positions, dropping the oldest first.
 		if (rolePath.Count < 200)
 		{
-			rolePath.Add (vector2);
+			rolePath.Add (position);
 		}
 		else
 		{
 			rolePath.RemoveAt(0);
-			rolePath.Add (vector2);
+			rolePath.Add (position);
 		}
 	}
 	

@@ -40,10 +40,10 @@ public class TriggarObject : MonoBehaviour
     }
     #endregion
 
-    void chest(MapEnterance a)
+    void chest(MapEnterance me)
     {
         flag1 = true;
-		aim = a.aim;
+		aim = me.aim;
     }
 
     void chestOff()
@@ -51,14 +51,14 @@ public class TriggarObject : MonoBehaviour
         flag1 = false;
     }
 
-    private MapEnterance temp;
+    private MapEnterance returnEntrance;
     void teleport(MapEnterance me)
     {
         // Going back to the previous room asks for confirmation first. The teleport then continues
-        // in OnClickYes, using the entrance saved in temp.
+        // in OnClickYes, using the entrance saved in returnEntrance.
         if (me.aim == Global.SceneMgr.LastRoomName)//返回到上一个房间
         {
-            temp = me;
+            returnEntrance = me;
 
             Global.EasyTouchFormMgr.CloseForm();
             Global.RoleMgr.roleControl.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
@@ -92,26 +92,26 @@ public class TriggarObject : MonoBehaviour
     {
         Global.SceneMgr.LastRoomName = Global.SceneMgr.SceneNameNow;
 
-        float dis1 = -(SceneManager.BlockWidth / 2f) * (temp.position.x - temp.position.y) / 100;
+        float dis1 = -(SceneManager.BlockWidth / 2f) * (returnEntrance.position.x - returnEntrance.position.y) / 100;
         float dis2 = 0.42f +
-                     SceneManager.BlockHeight / 2f * (temp.position.y + temp.position.x) / 100;
+                     SceneManager.BlockHeight / 2f * (returnEntrance.position.y + returnEntrance.position.x) / 100;
 
         Global.SceneMgr.DestroyScence(false);
-        Global.SceneMgr.SceneInit(temp.aim, new Vector3(dis1, dis2, 0), false);
+        Global.SceneMgr.SceneInit(returnEntrance.aim, new Vector3(dis1, dis2, 0), false);
         Global.SceneMgr.loadingForm.giveRolePosition = new Vector3(dis1, dis2, 0);
         Global.RoleMgr.RoleModel.transform.localPosition = new Vector3(dis1, dis2, 0);
     }
 
-    private MapEnterance temp2;
+    private MapEnterance returnDoorEntrance;
     private void OnClickYes2()
     {
         Global.SceneMgr.LastRoomName = Global.SceneMgr.SceneNameNow;
 
-        float dis1 = -(SceneManager.BlockWidth / 2f) * (temp2.position.x - temp2.position.y) / 100;
+        float dis1 = -(SceneManager.BlockWidth / 2f) * (returnDoorEntrance.position.x - returnDoorEntrance.position.y) / 100;
         // Unlike teleport, this has no 0.42 offset and does not call DestroyScence first.
-        float dis2 = SceneManager.BlockHeight / 2f * (temp2.position.y + temp2.position.x) / 100;
+        float dis2 = SceneManager.BlockHeight / 2f * (returnDoorEntrance.position.y + returnDoorEntrance.position.x) / 100;
 
-        Global.SceneMgr.SceneInit(temp2.aim, new Vector3(dis1, dis2, 0), false);
+        Global.SceneMgr.SceneInit(returnDoorEntrance.aim, new Vector3(dis1, dis2, 0), false);
         Global.RoleMgr.RoleModel.transform.localPosition = new Vector3(dis1, dis2, 0);
     }
 
@@ -163,7 +163,7 @@ public class TriggarObject : MonoBehaviour
             {
                 if (me.aim == Global.SceneMgr.LastRoomName)//返回到上一个房间
                 {
-                    temp2 = me;
+                    returnDoorEntrance = me;
 
                     Global.EasyTouchFormMgr.CloseForm();
                     Global.RoleMgr.roleControl.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
@@ -242,35 +242,35 @@ public class TriggarObject : MonoBehaviour
             int id3 = data.AwardId3;
             // Cumulative thresholds for a roll from 1 to 100. For example, odds 50 and 30 give
             // 1-50 id1, 51-80 id2 and 81-100 id3.
-            int temp1 = odds1; //概率1
-            int temp2 = odds1 + odds2; //概率2
-            int temp3 = 100; //概率3
+            int threshold1 = odds1; //概率1
+            int threshold2 = odds1 + odds2; //概率2
+            int threshold3 = 100; //概率3
 
             int id = 0;
-            int temp = Random.Range(1, 101);
+            int roll = Random.Range(1, 101);
             // When the first two odds sum to 100, id3 is never picked.
-            if (temp2 == temp3)
+            if (threshold2 == threshold3)
             {
-                if (temp >= 1 && temp <= temp1)
+                if (roll >= 1 && roll <= threshold1)
                 {
                     id = id1;
                 }
-                else if (temp > temp1 && temp <= temp2)
+                else if (roll > threshold1 && roll <= threshold2)
                 {
                     id = id2;
                 }
             }
             else
             {
-                if (temp >= 1 && temp <= temp1)
+                if (roll >= 1 && roll <= threshold1)
                 {
                     id = id1;
                 }
-                else if (temp > temp1 && temp <= temp2)
+                else if (roll > threshold1 && roll <= threshold2)
                 {
                     id = id2;
                 }
-                else if (temp > temp2 && temp <= temp3)
+                else if (roll > threshold2 && roll <= threshold3)
                 {
                     id = id3;
                 }

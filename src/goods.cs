@@ -8,9 +8,9 @@ public class goods : MonoBehaviour {
 	/// Full alpha marks the collectible as found.
 	/// </summary>
 	public void Change() {
-		SpriteRenderer[] obj = this.GetComponentsInChildren<SpriteRenderer>();
-		foreach(SpriteRenderer _element in obj) {
-			_element.color = new Color32(255,255,255,255);
+		SpriteRenderer[] sprites = this.GetComponentsInChildren<SpriteRenderer>();
+		foreach(SpriteRenderer sprite in sprites) {
+			sprite.color = new Color32(255,255,255,255);
 		}
 	}
 	
@@ -18,9 +18,9 @@ public class goods : MonoBehaviour {
 	/// Alpha 123 of 255 shows it faded, as not yet found.
 	/// </summary>
 	public void ChangeBack() {
-		SpriteRenderer[] obj = this.GetComponentsInChildren<SpriteRenderer>();
-		foreach(SpriteRenderer _element in obj) {
-			_element.color = new Color32(255,255,255,123);
+		SpriteRenderer[] sprites = this.GetComponentsInChildren<SpriteRenderer>();
+		foreach(SpriteRenderer sprite in sprites) {
+			sprite.color = new Color32(255,255,255,123);
 		}
 	}
 	
