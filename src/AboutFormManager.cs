@@ -10,8 +10,7 @@ public class AboutFormManager
     {
         // The panel may load asynchronously; the component is looked up in the callback once it
         // exists.
-        DownLoadCallback downLoadCallback = AboutFormCallBack;
-        Global.UIMgr.OpenPanelView("AboutForm", downLoadCallback);
+        Global.UIMgr.OpenPanelView("AboutForm", AboutFormCallBack);
     }
 
     private void AboutFormCallBack(GameObject obj)

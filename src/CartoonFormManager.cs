@@ -8,8 +8,7 @@ public class CartoonFormManager
     public void OpenForm()
     {
         // The component is fetched in the load callback since the panel may not exist yet.
-        DownLoadCallback downLoadCallback = CartoonFormCallBack;
-        Global.UIMgr.OpenPanelView("CartoonForm", downLoadCallback);
+        Global.UIMgr.OpenPanelView("CartoonForm", CartoonFormCallBack);
     }
 
     private void CartoonFormCallBack(GameObject obj)

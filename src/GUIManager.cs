@@ -63,8 +63,7 @@ public class GUIManager
         if (m_CameraMask == null)
         {
             m_CameraMask = new GameObject("CameraMask");
-            BoxCollider coder = m_CameraMask.AddComponent<BoxCollider>();
-            coder.size = new Vector3(1000, 1000, 0);
+            m_CameraMask.AddComponent<BoxCollider>().size = new Vector3(1000, 1000, 0);
             m_CameraMask.transform.parent = null;
         }
 

@@ -97,8 +97,7 @@ public class GridBox : MonoBehaviour
     /// </summary>
     void ChangeOthers()
     {
-        Transform ut = transform.parent;
-        foreach (Transform child in ut)
+        foreach (Transform child in transform.parent)
         {
             // Siblings are matched by name, so names must be unique. Each sibling needs a
             // yellowbar child and a GridBox.

@@ -39,7 +39,7 @@ public class NPCControl : MonoBehaviour
     public bool m_isRunningUp = false;                                                                               //是否正在逃跑
     [HideInInspector]
     public bool moveLock = false;                                                                                    //相关参数在TweenPosition中用于停顿或继续
-    private byte m_moveFlag = (byte)0;                                                                      //移动标记
+    private byte m_moveFlag = 0;                                                                      //移动标记
     //摄像机专属
     private bool isCameraNpcMoveOver = false;                                                                      //摄像机专属
     private bool isCameraFirst = true;                                                                             //摄像机专属
@@ -160,9 +160,8 @@ public class NPCControl : MonoBehaviour
     }
     private void sUpdate()
     {
-        Vector3 pos = new Vector3(this.transform.localPosition.x, this.transform.localPosition.y,
+        this.transform.localPosition = new Vector3(this.transform.localPosition.x, this.transform.localPosition.y,
             Global.SceneMgr.getMapZ(this.transform.localPosition.x, this.transform.localPosition.y));
-        this.transform.localPosition = pos;
     }
     void Update()
     {
@@ -170,9 +169,8 @@ public class NPCControl : MonoBehaviour
         if (Pause.isStop) return;
 
         //npc沿z轴的有序迁移
-        Vector3 pos = new Vector3(this.transform.localPosition.x, this.transform.localPosition.y,
+        this.transform.localPosition = new Vector3(this.transform.localPosition.x, this.transform.localPosition.y,
             Global.SceneMgr.getMapZ(this.transform.localPosition.x, this.transform.localPosition.y));
-        this.transform.localPosition = pos;
 
         if (isNpcStopMoving)
         {
@@ -946,7 +944,7 @@ public class NPCControl : MonoBehaviour
         // Normal sighting: a copy is spawned to chase while the original hides and waits. 100 is
         // the chase rank used when no helper takes the fight.
         int rank = 100;
-        GameObject copy = Instantiate(gameObject) as GameObject;
+        GameObject copy = Instantiate(gameObject);
         NPCControl Control = copy.GetComponent<NPCControl>();
         Control.modelIsReally = false;
         Control.moveShake.enabled = false;
@@ -1036,7 +1034,7 @@ public class NPCControl : MonoBehaviour
     private void DogSeeRoleAcross()
     {
         Global.RoleMgr.isDogFoundState = true;
-        GameObject AgainObject = Instantiate(gameObject) as GameObject;
+        GameObject AgainObject = Instantiate(gameObject);
         AgainObject = Global.CNPCMgr.getNewModel(AgainObject);
 
         AgainObject.GetComponent<TweenPosition>().enabled = false;
@@ -1099,7 +1097,7 @@ public class NPCControl : MonoBehaviour
     {
         if (!m_isRunningUp && !isNpcStopMoving)
         {
-            GameObject gameObjFenshen = Instantiate(gameObject) as GameObject;
+            GameObject gameObjFenshen = Instantiate(gameObject);
             gameObjFenshen = Global.CNPCMgr.getNewModel(gameObjFenshen);
             gameObjFenshen.GetComponent<TweenPosition>().enabled = false;
             NPCControl Control = gameObjFenshen.GetComponent<NPCControl>();
@@ -1251,7 +1249,7 @@ public class NPCControl : MonoBehaviour
         // hides. A running copy takes it itself.
         if (!m_isRunningUp && !isNpcStopMoving)
         {
-            GameObject gameObjFenshen = Instantiate(gameObject) as GameObject;
+            GameObject gameObjFenshen = Instantiate(gameObject);
             gameObjFenshen = Global.CNPCMgr.getNewModel(gameObjFenshen);
             gameObjFenshen.GetComponent<TweenPosition>().enabled = false;
             NPCControl Control = gameObjFenshen.GetComponent<NPCControl>();
@@ -1380,7 +1378,7 @@ public class NPCControl : MonoBehaviour
         // running switches from chase to item at once.
         if (!m_isRunningUp)
         {                                                                                       //如果是本体
-            GameObject gameObjFenshen = Instantiate(gameObject) as GameObject;
+            GameObject gameObjFenshen = Instantiate(gameObject);
             gameObjFenshen = Global.CNPCMgr.getNewModel(gameObjFenshen);
             gameObjFenshen.GetComponent<TweenPosition>().enabled = false;
             NPCControl Control = gameObjFenshen.GetComponent<NPCControl>();
@@ -1663,8 +1661,7 @@ public class NPCControl : MonoBehaviour
         // A shared item is not taken here; each arrival adds to NpcCount on the item.
         if (seeMoneyTogether)
         {
-            CashForm cashformTemp = moneyCollider.gameObject.GetComponent<CashForm>();
-            cashformTemp.NpcCount += 1;
+            moneyCollider.gameObject.GetComponent<CashForm>().NpcCount += 1;
         }
         else if (moneyCollider != null && moneyCollider.gameObject.activeSelf)
         {
@@ -1851,7 +1848,7 @@ public class NPCControl : MonoBehaviour
         // plays the flower animation itself.
         if (!m_isRunningUp && !isNpcStopMoving)
         {                                                                              //如果是本体
-            FlowerNpcOther = Instantiate(gameObject) as GameObject;
+            FlowerNpcOther = Instantiate(gameObject);
             FlowerNpcOther = Global.CNPCMgr.getNewModel(FlowerNpcOther);
             FlowerNpcOther.GetComponent<TweenPosition>().enabled = false;
             NPCControl Control = FlowerNpcOther.GetComponent<NPCControl>();

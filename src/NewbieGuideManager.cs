@@ -73,8 +73,7 @@ public class NewbieGuideManager
 			if (DialogIsLoading)
 				return;
 			DialogIsLoading = true;
-			DownLoadCallback uiCallback = new DownLoadCallback (DialogCallBack);
-			Global.ResourceMgr.LoadResource (false, "NewbieGuide/", "Dialog", uiCallback, false);
+			Global.ResourceMgr.LoadResource (false, "NewbieGuide/", "Dialog", new DownLoadCallback (DialogCallBack), false);
 		} else {
 			// For the choose-tools step, collider 2 is shrunk to 90x90 over the first highlight so
 			// only that spot takes taps. This needs a non-empty list.
@@ -130,12 +129,12 @@ public class NewbieGuideManager
 	/// Each CarveInfo becomes a transparent hole. Positions in the list are overwritten with
 	/// overlay pixel coordinates.
 	/// </summary>
-	public UnityEngine.Material ChangeAlphaByPixel (Texture2D textureTemp, List<CarveInfo> list)
+	public Material ChangeAlphaByPixel (Texture2D textureTemp, List<CarveInfo> list)
 	{
 		bool isLongScreen = false;
 		int arrySizeX = 0;
 		// Example: on a 1920x1080 screen, 1080/480 = 2.25, so the width is 1920/2.25 = 853.
-		arrySizeX = (int)(Screen.width / ((float)Screen.height / 480f));
+		arrySizeX = (int)(Screen.width / (Screen.height / 480f));
 		// Aspects narrower than 5:3 (800x480) take the padded branch below.
 		if (((float)Screen.width / ((float)Screen.height)) < 1.6666666f)
 		{

@@ -8,8 +8,7 @@ public class goods : MonoBehaviour {
 	/// Full alpha marks the collectible as found.
 	/// </summary>
 	public void Change() {
-		SpriteRenderer[] sprites = this.GetComponentsInChildren<SpriteRenderer>();
-		foreach(SpriteRenderer sprite in sprites) {
+		foreach(SpriteRenderer sprite in this.GetComponentsInChildren<SpriteRenderer>()) {
 			sprite.color = new Color32(255,255,255,255);
 		}
 	}
@@ -18,8 +17,7 @@ public class goods : MonoBehaviour {
 	/// Alpha 123 of 255 shows it faded, as not yet found.
 	/// </summary>
 	public void ChangeBack() {
-		SpriteRenderer[] sprites = this.GetComponentsInChildren<SpriteRenderer>();
-		foreach(SpriteRenderer sprite in sprites) {
+		foreach(SpriteRenderer sprite in this.GetComponentsInChildren<SpriteRenderer>()) {
 			sprite.color = new Color32(255,255,255,123);
 		}
 	}
