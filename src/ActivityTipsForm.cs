@@ -39,24 +39,24 @@ public class ActivityTipsForm : MonoBehaviour {
                 ItemKind[0].SetActive(true);
                 ItemKind[1].SetActive(false);
                 ItemKind[2].SetActive(false);
-                OneLabel.text = 100.ToString();
-                IntToName(OneSprite, OneSprite2, 1, 100);
+                OneLabel.text = ConstPreference.Activity_1_Count1.ToString();
+                IntToName(OneSprite, OneSprite2, ConstPreference.Activity_1_Kind1, ConstPreference.Activity_1_Count1);
                 break;
             case 2:
                 label.text = "恭喜您！通過第15關，您將獲得以下獎勵，還請再接再厲，加油哦！";
                 ItemKind[0].SetActive(true);
                 ItemKind[1].SetActive(false);
                 ItemKind[2].SetActive(false);
-                OneLabel.text = 200.ToString();
-                IntToName(OneSprite, OneSprite2, 1, 200);
+                OneLabel.text = ConstPreference.Activity_2_Count1.ToString();
+                IntToName(OneSprite, OneSprite2, ConstPreference.Activity_2_Kind1, ConstPreference.Activity_2_Count1);
                 break;
             case 3:
                 label.text = "恭喜您！通過第25關，您將獲得以下獎勵，還請再接再厲，加油哦！";
                 ItemKind[0].SetActive(true);
                 ItemKind[1].SetActive(false);
                 ItemKind[2].SetActive(false);
-                OneLabel.text = 400.ToString();
-                IntToName(OneSprite, OneSprite2, 1, 400);
+                OneLabel.text = ConstPreference.Activity_3_Count1.ToString();
+                IntToName(OneSprite, OneSprite2, ConstPreference.Activity_3_Kind1, ConstPreference.Activity_3_Count1);
                 break;
             case 4:
                 label.text = "恭喜您！集齊了20顆星星，您將獲得以下獎勵，還請再接再厲，加油哦！";
@@ -64,10 +64,10 @@ public class ActivityTipsForm : MonoBehaviour {
                 ItemKind[1].SetActive(true);
                 ItemKind[2].SetActive(false);
 
-                TwoLabel[0].text = 1.ToString();
-                IntToName(TwoSprite[0], TwoSprite2[0], 4, 1);
-                TwoLabel[1].text = 50.ToString();
-                IntToName(TwoSprite[1], TwoSprite2[1], 1, 50);
+                TwoLabel[0].text = ConstPreference.Activity_4_Count1.ToString();
+                IntToName(TwoSprite[0], TwoSprite2[0], ConstPreference.Activity_4_Kind1, ConstPreference.Activity_4_Count1);
+                TwoLabel[1].text = ConstPreference.Activity_4_Count2.ToString();
+                IntToName(TwoSprite[1], TwoSprite2[1], ConstPreference.Activity_4_Kind2, ConstPreference.Activity_4_Count2);
                 break;
             case 5:
                 label.text = "恭喜您！集齊了45顆星星，您將獲得以下獎勵，還請再接再厲，加油哦！";
@@ -76,10 +76,10 @@ public class ActivityTipsForm : MonoBehaviour {
                 ItemKind[1].SetActive(true);
                 ItemKind[2].SetActive(false);
 
-                TwoLabel[0].text = 1.ToString();
-                IntToName(TwoSprite[0], TwoSprite2[0], 8, 1);
-                TwoLabel[1].text = 100.ToString();
-                IntToName(TwoSprite[1], TwoSprite2[1], 1, 100);
+                TwoLabel[0].text = ConstPreference.Activity_5_Count1.ToString();
+                IntToName(TwoSprite[0], TwoSprite2[0], ConstPreference.Activity_5_Kind1, ConstPreference.Activity_5_Count1);
+                TwoLabel[1].text = ConstPreference.Activity_5_Count2.ToString();
+                IntToName(TwoSprite[1], TwoSprite2[1], ConstPreference.Activity_5_Kind2, ConstPreference.Activity_5_Count2);
                 break;
             case 6:
                 label.text = "恭喜您！集齊了75顆星星，您將獲得以下獎勵，還請再接再厲，加油哦！";
@@ -88,12 +88,12 @@ public class ActivityTipsForm : MonoBehaviour {
                 ItemKind[1].SetActive(false);
                 ItemKind[2].SetActive(true);
 
-                ThreeLabel[0].text = 2.ToString();
-                IntToName(ThreeSprite[0], ThreeSprite2[0], 4, 2);
-                ThreeLabel[1].text = 2.ToString();
-                IntToName(ThreeSprite[1], ThreeSprite2[1], 7, 2);
-                ThreeLabel[2].text = 200.ToString();
-                IntToName(ThreeSprite[2], ThreeSprite2[2], 1, 200);
+                ThreeLabel[0].text = ConstPreference.Activity_6_Count1.ToString();
+                IntToName(ThreeSprite[0], ThreeSprite2[0], ConstPreference.Activity_6_Kind1, ConstPreference.Activity_6_Count1);
+                ThreeLabel[1].text = ConstPreference.Activity_6_Count2.ToString();
+                IntToName(ThreeSprite[1], ThreeSprite2[1], ConstPreference.Activity_6_Kind2, ConstPreference.Activity_6_Count2);
+                ThreeLabel[2].text = ConstPreference.Activity_6_Count3.ToString();
+                IntToName(ThreeSprite[2], ThreeSprite2[2], ConstPreference.Activity_6_Kind3, ConstPreference.Activity_6_Count3);
 
                 break;
         }

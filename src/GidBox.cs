@@ -26,7 +26,7 @@ public class GridBox : MonoBehaviour
         // Slot names map to ToolsInfo indexes: box 0, money 1, snail 2, bone 3.
         if (gameObject.name == "box")
         {
-            if (Global.CRole.ToolsInfo[0].toolsCount == 0)
+            if (Global.CRole.ToolsInfo[GoodsID.BOX].toolsCount == 0)
             {
                 use.SetActive(false);
                 nouse.SetActive(true);
@@ -43,7 +43,7 @@ public class GridBox : MonoBehaviour
         }
         else if (gameObject.name == "money")
         {
-            if (Global.CRole.ToolsInfo[1].toolsCount == 0)
+            if (Global.CRole.ToolsInfo[GoodsID.MONEY].toolsCount == 0)
             {
                 use.SetActive(false);
                 nouse.SetActive(true);
@@ -59,7 +59,7 @@ public class GridBox : MonoBehaviour
         }
         else if (gameObject.name == "snail")
         {
-            if (Global.CRole.ToolsInfo[2].toolsCount == 0)
+            if (Global.CRole.ToolsInfo[GoodsID.SNAIL].toolsCount == 0)
             {
                 use.SetActive(false);
                 nouse.SetActive(true);
@@ -75,7 +75,7 @@ public class GridBox : MonoBehaviour
         }
         else if (gameObject.name == "bone")
         {
-            if (Global.CRole.ToolsInfo[3].toolsCount == 0)
+            if (Global.CRole.ToolsInfo[GoodsID.BONE].toolsCount == 0)
             {
                 use.SetActive(false);
                 nouse.SetActive(true);

@@ -111,25 +111,25 @@ public class NPCControl : MonoBehaviour
         switch (npcType)
         {
             case NpcType.npc_ZhenCha:
-                m_moveShakeAngle = 30f;
+                m_moveShakeAngle = ConstPreference.MOVE_SHAKE_ANGLE_ZHENCHA;
                 m_moveShakeTime = 1.0f;
                 break;
             case NpcType.npc_Nor:
-                m_moveShakeAngle = 40f;
+                m_moveShakeAngle = ConstPreference.MOVE_SHAKE_ANGLE_NORMAL;
                 m_moveShakeTime = 1.0f;
                 // The walk clip is played faster for this type, 1.4 times, to match its stride.
                 mAnimNpc["Take walk"].speed = 1.4f;
                 break;
             case NpcType.npc_Woman:
-                m_moveShakeAngle = 45f;
+                m_moveShakeAngle = ConstPreference.MOVE_SHAKE_ANGLE_WOMAN;
                 m_moveShakeTime = 1.0f;
                 break;
             case NpcType.npc_Dog:
-                m_moveShakeAngle = 45f;
+                m_moveShakeAngle = ConstPreference.MOVE_SHAKE_ANGLE_DOG;
                 m_moveShakeTime = 1.0f;
                 break;
             case NpcType.npc_Robot:
-                m_moveShakeAngle = 45f;
+                m_moveShakeAngle = ConstPreference.MOVE_SHAKE_ANGLE_ROBOT;
                 m_moveShakeTime = 1.0f;
                 mAnimNpc["Take walk"].speed = 1.2f;
                 break;
@@ -401,7 +401,7 @@ public class NPCControl : MonoBehaviour
         {
             mAnimNpc.Play("Take stand");
             isMovePause = false;
-            Invoke("TweenPositionReturn", 4f);
+            Invoke("TweenPositionReturn", ConstPreference.NPC_MOVE_PAUSE_TIME);
             return;
         }
         // isCameraFirst is set false here and back to true only on the full reset, so the speed is
@@ -442,7 +442,7 @@ public class NPCControl : MonoBehaviour
         {
             mAnimNpc.Play("Take stand");
             isMovePause2 = false;
-            Invoke("TweenRotateReturn", 4f);
+            Invoke("TweenRotateReturn", ConstPreference.NPC_MOVE_PAUSE_TIME);
             return;
         }
         if (!mAnimNpc.IsPlaying("Take walk"))
@@ -1335,7 +1335,7 @@ public class NPCControl : MonoBehaviour
         Global.NpcMgr.DestroyShadow(moneyCollider.gameObject);
         Global.MainFormMgr.HidePickUp();
         // The NPC stays fainted 5 s before the original reappears and this copy fades.
-        Invoke("NeedleLater", 5f);
+        Invoke("NeedleLater", ConstPreference.TOOL_MAX_NEEDLE_FAINT_TIME);
     }
     private void NeedleLater()
     {
@@ -1510,13 +1510,13 @@ public class NPCControl : MonoBehaviour
             switch (MoneyLevel)
             {
                 case 1:
-                    Invoke("FaintOver", 1f);
+                    Invoke("FaintOver", ConstPreference.USE_MONEY_DOUBTTIME_FIRST);
                     break;
                 case 2:
-                    Invoke("FaintOver", 2f);
+                    Invoke("FaintOver", ConstPreference.USE_MONEY_DOUBTTIME_SECOND);
                     break;
                 case 3:
-                    Invoke("FaintOver", 3f);
+                    Invoke("FaintOver", ConstPreference.USE_MONEY_DOUBTTIME_THREE);
                     break;
             }
             return;
@@ -1528,13 +1528,13 @@ public class NPCControl : MonoBehaviour
             switch (MoneyLevel)
             {
                 case 1:
-                    Invoke("FaintOver", 1f);
+                    Invoke("FaintOver", ConstPreference.USE_MONEY_DOUBTTIME_FIRST);
                     break;
                 case 2:
-                    Invoke("FaintOver", 2f);
+                    Invoke("FaintOver", ConstPreference.USE_MONEY_DOUBTTIME_SECOND);
                     break;
                 case 3:
-                    Invoke("FaintOver", 3f);
+                    Invoke("FaintOver", ConstPreference.USE_MONEY_DOUBTTIME_THREE);
                     break;
             }
             return;
@@ -1584,13 +1584,13 @@ public class NPCControl : MonoBehaviour
             switch (MoneyLevel)
             {
                 case 1:
-                    Invoke("FaintOver", 1f);
+                    Invoke("FaintOver", ConstPreference.USE_MONEY_DOUBTTIME_FIRST);
                     break;
                 case 2:
-                    Invoke("FaintOver", 2f);
+                    Invoke("FaintOver", ConstPreference.USE_MONEY_DOUBTTIME_SECOND);
                     break;
                 case 3:
-                    Invoke("FaintOver", 3f);
+                    Invoke("FaintOver", ConstPreference.USE_MONEY_DOUBTTIME_THREE);
                     break;
             }
             return;
@@ -1618,13 +1618,13 @@ public class NPCControl : MonoBehaviour
             switch (MoneyLevel)
             {
                 case 1:
-                    Invoke("FaintOver", 1f);
+                    Invoke("FaintOver", ConstPreference.USE_MONEY_DOUBTTIME_FIRST);
                     break;
                 case 2:
-                    Invoke("FaintOver", 2f);
+                    Invoke("FaintOver", ConstPreference.USE_MONEY_DOUBTTIME_SECOND);
                     break;
                 case 3:
-                    Invoke("FaintOver", 3f);
+                    Invoke("FaintOver", ConstPreference.USE_MONEY_DOUBTTIME_THREE);
                     break;
             }
             return;
@@ -1685,13 +1685,13 @@ public class NPCControl : MonoBehaviour
             switch (MoneyLevel)
             {
                 case 1:
-                    Invoke("FaintOver", 3f);
+                    Invoke("FaintOver", ConstPreference.USE_MONEY_LASTTIME_FIRST);
                     break;
                 case 2:
-                    Invoke("FaintOver", 6f);
+                    Invoke("FaintOver", ConstPreference.USE_MONEY_LASTTIME_SECOND);
                     break;
                 case 3:
-                    Invoke("FaintOver", 10f);
+                    Invoke("FaintOver", ConstPreference.USE_MONEY_LASTTIME_THREE);
                     break;
             }
             return;
@@ -1703,13 +1703,13 @@ public class NPCControl : MonoBehaviour
             switch (MoneyLevel)
             {
                 case 1:
-                    Invoke("FaintOver", 1f);
+                    Invoke("FaintOver", ConstPreference.USE_MONEY_DOUBTTIME_FIRST);
                     break;
                 case 2:
-                    Invoke("FaintOver", 2f);
+                    Invoke("FaintOver", ConstPreference.USE_MONEY_DOUBTTIME_SECOND);
                     break;
                 case 3:
-                    Invoke("FaintOver", 3f);
+                    Invoke("FaintOver", ConstPreference.USE_MONEY_DOUBTTIME_THREE);
                     break;
             }
             return;

@@ -323,13 +323,13 @@ public class RoleManager
 		switch (boxID)
 		{
 			case 1:
-				useBoxLastTime = 5;
+				useBoxLastTime = ConstPreference.USE_BOX_LASTTIME_FIRST;
 				break;
 			case 2:
-				useBoxLastTime = 10;
+				useBoxLastTime = ConstPreference.USE_BOX_LASTTIME_SECOND;
 				break;
 			case 3:
-				useBoxLastTime = 15;
+				useBoxLastTime = ConstPreference.USE_BOX_LASTTIME_THREE;
 				break;
 		}
 		
@@ -422,7 +422,7 @@ public class RoleManager
 	public void UpdateRolePath (Vector2 position)
 	{
 		// Keeps at most the last 200 positions, dropping the oldest first.
-		if (rolePath.Count < 200)
+		if (rolePath.Count < ConstPreference.ROLE_PATH_COUNT)
 		{
 			rolePath.Add (position);
 		}
