@@ -13,10 +13,9 @@ public class Goods : MonoBehaviour {
 	/// </summary>
 	public void ChangeCost() {
 		totalCost = 0;
-		Good[] _list = this.GetComponentsInChildren<Good>();
-		foreach(Good _element in _list) {
-			int a = _element.num * _element.cost;
-			totalCost += a;
+		Good[] goods = this.GetComponentsInChildren<Good>();
+		foreach(Good good in goods) {
+			totalCost += good.num * good.cost;
 		}
 		costLabel.text = totalCost + "";
 	}

@@ -11,8 +11,7 @@ public class PauseForm : MonoBehaviour {
 	
 	public void Init() {
 		Global.EasyTouchFormMgr.CloseNewjoystick();
-		int[] a = Global.CRole.HideGoodsInLevel;
-		this.ChangeHideObj(a);
+		this.ChangeHideObj(Global.CRole.HideGoodsInLevel);
 	}
 	
 	void OnContinue() {

@@ -18,8 +18,7 @@ public class StartFormManager
 	public void OpenForm()
 	{
 		//初始化开始界面
-		DownLoadCallback CallBack = new DownLoadCallback(StartCallBack);
-		Global.UIMgr.OpenPanelView("StartForm", CallBack);
+		Global.UIMgr.OpenPanelView("StartForm", new DownLoadCallback(StartCallBack));
 	}
 
 	/// <summary>
