@@ -5,10 +5,9 @@ public class ExchangeFormManager
 
     public void OpenForm()
     {
-        DownLoadCallback fun = new DownLoadCallback(ShopCallBack);
-        Global.UIMgr.OpenPanelView("ExchangeForm", fun);
+        Global.UIMgr.OpenPanelView("ExchangeForm", new DownLoadCallback(ExchangeCallBack));
     }
-    void ShopCallBack(GameObject obj)
+    void ExchangeCallBack(GameObject obj)
     {
         if (Global.UIMgr.Forms.ContainsKey("ExchangeForm"))
         {

@@ -31,9 +31,9 @@ public class PauseFormManager {
 		pf = null;
 	}
 	
-	public void ChangeHideObj(string num) {
+	public void ChangeHideObj(string id) {
 		// The last character of the id is a 1-based digit, so "x3" marks slot 2.
-		int i = int.Parse(num.Substring(num.Length - 1,1)) - 1;
+		int i = int.Parse(id.Substring(id.Length - 1,1)) - 1;
 		Global.CRole.HideGoodsInLevel[i] = 1;
 	}
 }

@@ -13,16 +13,15 @@ public class WinFormManager
     /// </summary>
     public void OpenForm()
     {
-        DownLoadCallback callBack = new DownLoadCallback(WinFormCallBack);
-        Global.UIMgr.OpenPanelView("WinForm", callBack);
+        Global.UIMgr.OpenPanelView("WinForm", new DownLoadCallback(WinFormCallBack));
 
         // Progress is only tracked once MaxLevelPass exists in PlayerPrefs. The level number is
         // the part of the scene name before "-".
         if (PlayerPrefs.HasKey("MaxLevelPass"))
         {
-            string s = Global.SceneMgr.SceneNameNow;
-            int i = s.IndexOf("-");
-            int LevelPassed = int.Parse(s.Substring(0, i));
+            string sceneName = Global.SceneMgr.SceneNameNow;
+            int dash = sceneName.IndexOf("-");
+            int LevelPassed = int.Parse(sceneName.Substring(0, dash));
             if (LevelPassed > Global.CRole.MaxLevelPass)
             {
                 Global.CRole.MaxLevelPass = LevelPassed;
@@ -47,43 +46,43 @@ public class WinFormManager
             // The tutorial (level 0) has no flag in NpcPassedCount, whose entries are levels 1-30.
             if (LevelPassed > 0 && PlayerPrefs.HasKey("NpcPassedCount"))
             {
-                int tempNpcNum = 0;
+                int npcCount = 0;
                 for (int j = 0; j < Global.NpcMgr.NpcModel.Length; j++)
                 {
                     if (Global.NpcMgr.NpcModel[j] != null)
-                        tempNpcNum++;
+                        npcCount++;
                 }
-                string tempPassedCount = PlayerPrefs.GetString("NpcPassedCount");
-                string tempString = string.Empty;
+                string passedCount = PlayerPrefs.GetString("NpcPassedCount");
+                string newPassedCount = string.Empty;
                 // NpcPassedCount is a 93-character string. The level's flag sits at character
                 // 3*level - 1, and characters 90–92 hold the running count zero-padded to three
                 // digits. NPCs are only added the first time a level's flag is still "0".
-                if (tempPassedCount[LevelPassed * 3 - 1].ToString() == "0")
+                if (passedCount[LevelPassed * 3 - 1].ToString() == "0")
                 {
-                    Global.CRole.NpcPassedCount += tempNpcNum;
+                    Global.CRole.NpcPassedCount += npcCount;
                     for (int k = 0; k < 93; k++)
                     {
                         if (k == LevelPassed * 3 - 1)
                         {
-                            tempString = tempString + "1";
+                            newPassedCount = newPassedCount + "1";
                         }
                         else
                         {
                             if (k >= 90)
                             {
                                 if (Global.CRole.NpcPassedCount < 10)
-                                    tempString = tempString + "00" + Global.CRole.NpcPassedCount.ToString();
+                                    newPassedCount = newPassedCount + "00" + Global.CRole.NpcPassedCount.ToString();
                                 else if (Global.CRole.NpcPassedCount < 100)
-                                    tempString = tempString + "0" + Global.CRole.NpcPassedCount.ToString();
+                                    newPassedCount = newPassedCount + "0" + Global.CRole.NpcPassedCount.ToString();
                                 else
-                                    tempString = tempString + Global.CRole.NpcPassedCount.ToString();
+                                    newPassedCount = newPassedCount + Global.CRole.NpcPassedCount.ToString();
 
                                 break;
                             }
-                            tempString = tempString + tempPassedCount[k].ToString();
+                            newPassedCount = newPassedCount + passedCount[k].ToString();
                         }
                     }
-                    PlayerPrefs.SetString("NpcPassedCount", tempString);
+                    PlayerPrefs.SetString("NpcPassedCount", newPassedCount);
                 }
             }
         }
