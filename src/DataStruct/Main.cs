@@ -81,10 +81,10 @@ namespace DataStruct
                 // GetComponentInChildren does not see inactive objects by default.
                 if (Global.SceneMgr.loadingForm == null)
                 {
-                    GameObject obj = GameObject.Find("UI Root");
-                    if (obj != null)
+                    GameObject uiRoot = GameObject.Find("UI Root");
+                    if (uiRoot != null)
                     {
-                        Global.SceneMgr.loadingForm = obj.GetComponentInChildren<LoadingForm>();
+                        Global.SceneMgr.loadingForm = uiRoot.GetComponentInChildren<LoadingForm>();
                     }
                     if ( Global.SceneMgr.loadingForm == null)
                     {
@@ -135,8 +135,8 @@ namespace DataStruct
             }
 
 
-            bool you = PlayerPrefs.HasKey("NpcPassedCount");
-            if (!you)
+            bool hasNpcPassedCount = PlayerPrefs.HasKey("NpcPassedCount");
+            if (!hasNpcPassedCount)
             {
                 // Builds 30 entries of level number plus a flag digit: "010" through "090", then
                 // "100" through "300". The trailing "000" is a three-digit passed count that the
@@ -160,11 +160,11 @@ namespace DataStruct
             }
             else
             {
-                string che = PlayerPrefs.GetString("NpcPassedCount");
+                string passedCount = PlayerPrefs.GetString("NpcPassedCount");
 
                 // Reads only the last three characters, so the stored string has to keep that
                 // three-digit suffix, and the count stays at or below 999.
-                string countstr = che.Substring(che.Length - 3, 3); //获取最后三位
+                string countstr = passedCount.Substring(passedCount.Length - 3, 3); //获取最后三位
                 Global.CRole.NpcPassedCount = int.Parse(countstr);
             }
 
@@ -190,8 +190,8 @@ namespace DataStruct
             }
 
             // A "music" key marks audio settings as seeded. Both start at volume 1.
-            bool sm = PlayerPrefs.HasKey("music");
-            if (!sm)
+            bool hasMusic = PlayerPrefs.HasKey("music");
+            if (!hasMusic)
             {
                 Global.audioMgr.SetMusic(1);
                 Global.audioMgr.SetSoundEffect(1);
@@ -266,12 +266,12 @@ namespace DataStruct
                         m_Camera = Camera.main;
                     }
 
-                    Collider2D[] cs = UnityEngine.Physics2D.OverlapPointAll(new UnityEngine.Vector2(m_Camera.ScreenToWorldPoint(Input.GetTouch(i).position).x, m_Camera.ScreenToWorldPoint(Input.GetTouch(i).position).y));
-                    for (int j = 0; j < cs.Length; j++)
+                    Collider2D[] hits = Physics2D.OverlapPointAll(new Vector2(m_Camera.ScreenToWorldPoint(Input.GetTouch(i).position).x, m_Camera.ScreenToWorldPoint(Input.GetTouch(i).position).y));
+                    for (int j = 0; j < hits.Length; j++)
                     {
-                        if (cs[j].transform.CompareTag("HiddenTreasures"))
+                        if (hits[j].transform.CompareTag("HiddenTreasures"))
                         {
-                            cs[j].SendMessage("GetHidder");
+                            hits[j].SendMessage("GetHidder");
                             return;
                         }
                     }
@@ -304,31 +304,31 @@ namespace DataStruct
                     {
                         curcamera = uicamera;
                     }
-                    Collider2D[] c2 = UnityEngine.Physics2D.OverlapPointAll(new UnityEngine.Vector2(curcamera.ScreenToWorldPoint(Input.GetTouch(i).position).x, curcamera.ScreenToWorldPoint(Input.GetTouch(i).position).y));
-                    bool bog = true;
-                    for (int j = 0; j < c2.Length; j++)
+                    Collider2D[] uiHits = Physics2D.OverlapPointAll(new Vector2(curcamera.ScreenToWorldPoint(Input.GetTouch(i).position).x, curcamera.ScreenToWorldPoint(Input.GetTouch(i).position).y));
+                    bool offGui = true;
+                    for (int j = 0; j < uiHits.Length; j++)
                     {
-                        if (c2[j].transform.CompareTag("GUI"))
+                        if (uiHits[j].transform.CompareTag("GUI"))
                         {
-                            bog = false;
+                            offGui = false;
                         }
                     }
-                    if (!bog)
+                    if (!offGui)
                     {
                         continue;
                     }
-                    Collider2D[] cs = UnityEngine.Physics2D.OverlapPointAll(new UnityEngine.Vector2(Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position).x, Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position).y));
-                    for (int j = 0; j < cs.Length; j++)
+                    Collider2D[] hits = Physics2D.OverlapPointAll(new Vector2(Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position).x, Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position).y));
+                    for (int j = 0; j < hits.Length; j++)
                     {
-                        if (cs[j].transform.CompareTag("Untagged"))
+                        if (hits[j].transform.CompareTag("Untagged"))
                         {
                             break;
                         }
-                        if (cs[j].transform.CompareTag("HiddenTreasures"))
+                        if (hits[j].transform.CompareTag("HiddenTreasures"))
                         {
                             break;
                         }
-                        if (cs[j].transform.CompareTag("Floor"))
+                        if (hits[j].transform.CompareTag("Floor"))
                         {
                             return;
                         }
@@ -453,8 +453,7 @@ namespace DataStruct
                 // stored 29 February exists too.
                 DateTime oldTime = new DateTime(2000, PlayerPrefs.GetInt("shareMonth"), PlayerPrefs.GetInt("shareDay"), 0, 0, 0);
                 DateTime curTime = new DateTime(2000, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0);
-                int val = DateTime.Compare(curTime, oldTime);
-                if (val == 0)
+                if (DateTime.Compare(curTime, oldTime) == 0)
                 {
                     Global.TipsFormMgr.OpenForm(null, "分享成功！\n分享獎勵每日限領一次哦", false,"確定","OnClickYes","取消", "OnClickNo");
                     return;
