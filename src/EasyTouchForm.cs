@@ -135,16 +135,16 @@ public class EasyTouchForm : MonoBehaviour
             RadialSpriteBg.width = 175;
 
             //获取摇杆控制位置
-            Vector3 o = Vector3.zero;
+            Vector3 screenPoint = Vector3.zero;
             // Screen point matching the fixed stick centre, scaled from the 800-wide layout; e.g.
             // on a 1600-wide screen, (230, 232).
-            o = new Vector3(115f * Screen.width / 800f, 116f * Screen.width / 800f);
+            screenPoint = new Vector3(115f * Screen.width / 800f, 116f * Screen.width / 800f);
             //设置碰撞体 与摇杆一致
             if (UICamera.currentCamera != null)
             {
                 // Only set when an NGUI camera is current; otherwise the collider keeps its prefab
                 // position.
-                collder.transform.position = UICamera.currentCamera.ScreenToWorldPoint(o);
+                collder.transform.position = UICamera.currentCamera.ScreenToWorldPoint(screenPoint);
             }
         }
     }

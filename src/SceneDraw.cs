@@ -75,32 +75,32 @@ public class SceneDraw : MonoBehaviour
         for (int k = 0; k < npcs.Length && k < ConstPreference.MAX_NPC_COUNT; k++)
         {
             NPCControl npc = npcs[k];
-            NpcTypeDetailInfo.ToolsEffect t = npc.npcTypeInfo.npcToolsType;
+            NpcTypeDetailInfo.ToolsEffect effects = npc.npcTypeInfo.npcToolsType;
             switch (npc.npcType)
             {
                 case NpcType.npc_ZhenCha:
                     SetNpcType(npc, NpcBase.npcType.zhencha, ConstPreference.SCOUT_MOVE_SPEED, ConstPreference.SCOUT_IS_ACROSSWALL);
-                    SetNpcTools(t, ConstPreference.SCOUT_PRETEND_EFFECT, ConstPreference.SCOUT_MEDICINE_EFFECT, ConstPreference.SCOUT_BOX_EFFECT,
+                    SetNpcTools(effects, ConstPreference.SCOUT_PRETEND_EFFECT, ConstPreference.SCOUT_MEDICINE_EFFECT, ConstPreference.SCOUT_BOX_EFFECT,
                         ConstPreference.SCOUT_NEEDLE_EFFECT, ConstPreference.SCOUT_POISON＿EFFECT, ConstPreference.SCOUT_MONEY_EFFECT, ConstPreference.SCOUT_BONE_EFFECT, ConstPreference.SCOUT_FLOWER_EFFECT);
                     break;
                 case NpcType.npc_Nor:
                     SetNpcType(npc, NpcBase.npcType.normal, ConstPreference.NOR_MOVE_SPEED, ConstPreference.NOR_IS_ACROSSWALL);
-                    SetNpcTools(t, ConstPreference.NOR_PRETEND_EFFECT, ConstPreference.NOR_MEDICINE_EFFECT, ConstPreference.NOR_BOX_EFFECT,
+                    SetNpcTools(effects, ConstPreference.NOR_PRETEND_EFFECT, ConstPreference.NOR_MEDICINE_EFFECT, ConstPreference.NOR_BOX_EFFECT,
                         ConstPreference.NOR_NEEDLE_EFFECT, ConstPreference.NOR_POISON＿EFFECT, ConstPreference.NOR_MONEY_EFFECT, ConstPreference.NOR_BONE_EFFECT, ConstPreference.NOR_FLOWER_EFFECT);
                     break;
                 case NpcType.npc_Woman:
                     SetNpcType(npc, NpcBase.npcType.woman, ConstPreference.WOMAN_MOVE_SPEED, ConstPreference.WOMAN_IS_ACROSSWALL);
-                    SetNpcTools(t, ConstPreference.WOMAN_PRETEND_EFFECT, ConstPreference.WOMAN_MEDICINE_EFFECT, ConstPreference.WOMAN_BOX_EFFECT,
+                    SetNpcTools(effects, ConstPreference.WOMAN_PRETEND_EFFECT, ConstPreference.WOMAN_MEDICINE_EFFECT, ConstPreference.WOMAN_BOX_EFFECT,
                         ConstPreference.WOMAN_NEEDLE_EFFECT, ConstPreference.WOMAN_POISON＿EFFECT, ConstPreference.WOMAN_MONEY_EFFECT, ConstPreference.WOMAN_BONE_EFFECT, ConstPreference.WOMAN_FLOWER_EFFECT);
                     break;
                 case NpcType.npc_Dog:
                     SetNpcType(npc, NpcBase.npcType.dog, ConstPreference.DOG_MOVE_SPEED, ConstPreference.DOG_IS_ACROSSWALL);
-                    SetNpcTools(t, ConstPreference.DOG_PRETEND_EFFECT, ConstPreference.DOG_MEDICINE_EFFECT, ConstPreference.DOG_BOX_EFFECT,
+                    SetNpcTools(effects, ConstPreference.DOG_PRETEND_EFFECT, ConstPreference.DOG_MEDICINE_EFFECT, ConstPreference.DOG_BOX_EFFECT,
                         ConstPreference.DOG_NEEDLE_EFFECT, ConstPreference.DOG_POISON＿EFFECT, ConstPreference.DOG_MONEY_EFFECT, ConstPreference.DOG_BONE_EFFECT, ConstPreference.DOG_FLOWER_EFFECT);
                     break;
                 case NpcType.npc_Robot:
                     SetNpcType(npc, NpcBase.npcType.robot, ConstPreference.ROBOT_MOVE_SPEED, ConstPreference.ROBOT_IS_ACROSSWALL);
-                    SetNpcTools(t, ConstPreference.ROBOT_PRETEND_EFFECT, ConstPreference.ROBOT_MEDICINE_EFFECT, ConstPreference.ROBOT_BOX_EFFECT,
+                    SetNpcTools(effects, ConstPreference.ROBOT_PRETEND_EFFECT, ConstPreference.ROBOT_MEDICINE_EFFECT, ConstPreference.ROBOT_BOX_EFFECT,
                         ConstPreference.ROBOT_NEEDLE_EFFECT, ConstPreference.ROBOT_POISON＿EFFECT, ConstPreference.ROBOT_MONEY_EFFECT, ConstPreference.ROBOT_BONE_EFFECT, ConstPreference.ROBOT_FLOWER_EFFECT);
                     break;
             }
@@ -118,16 +118,16 @@ public class SceneDraw : MonoBehaviour
         npc.npcTypeInfo.isAcrossWall = isAcrossWall;
     }
 
-    private static void SetNpcTools(NpcTypeDetailInfo.ToolsEffect t, bool pretend, bool medicine, bool box, bool needle, bool poison, bool money, bool bone, bool flower)
+    private static void SetNpcTools(NpcTypeDetailInfo.ToolsEffect effects, bool pretend, bool medicine, bool box, bool needle, bool poison, bool money, bool bone, bool flower)
     {
-        t.isPretendEffective = pretend;
-        t.isMedicineEffective = medicine;
-        t.isBoxEffective = box;
-        t.isNeedleEffective = needle;
-        t.isPoisonEffective = poison;
-        t.isMoneyEffective = money;
-        t.isBoneEffective = bone;
-        t.isFlowerEffective = flower;
+        effects.isPretendEffective = pretend;
+        effects.isMedicineEffective = medicine;
+        effects.isBoxEffective = box;
+        effects.isNeedleEffective = needle;
+        effects.isPoisonEffective = poison;
+        effects.isMoneyEffective = money;
+        effects.isBoneEffective = bone;
+        effects.isFlowerEffective = flower;
     }
 
     /// <summary>

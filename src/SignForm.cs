@@ -135,16 +135,13 @@ public class SignForm : MonoBehaviour
 				if(CheckAllCharIsNumbers(www.text))
 				{
 					string str_FirstTwo = www.text.Substring(0,2);
-					string str = convert(str_FirstTwo);
-					int times = int.Parse(str);
+					int times = int.Parse(convert(str_FirstTwo));
 					int len = 2 + (times * 9);
 					if(www.text.Length == len)
 					{
 						for(int i = 0 ; i < NumArray.Length ; i++)
 						{
-							string str_temp = www.text.Substring(8+(i*9),3);
-							string str_RemoveZero = convert(str_temp);
-							NumArray[i].text = str_RemoveZero;
+							NumArray[i].text = convert(www.text.Substring(8+(i*9),3));
 						}
 					}
 					else
@@ -172,11 +169,10 @@ public class SignForm : MonoBehaviour
 	{
 		//DeviceID
 		string id = SystemInfo.deviceUniqueIdentifier;
-		string connect_str1 = "?DeviceID=";
 		//url 
 		string url = "http://game-service.example/GetSignGift.aspx";
 		//发送请求 
-		WWW www = new WWW(url + connect_str1 + id);
+		WWW www = new WWW(url + "?DeviceID=" + id);
 		yield return www;
 		
 		if( www.error!=null ) 
@@ -203,8 +199,7 @@ public class SignForm : MonoBehaviour
 			{
 				if(CheckAllCharIsNumbers(www.text))
 				{
-					string str_num_temp = www.text.Substring(6,3);
-					string str_num = convert(str_num_temp);
+					string str_num = convert(www.text.Substring(6,3));
 					GetCoin = int.Parse(str_num);
 					Global.TipsFormMgr.OpenForm(gameObject,string.Format(CConstString.SignTips2, int.Parse(str_num)),false,CConstString.Shop_Ensure,"OnClickYes","取消","OnClickNo");
 				}
@@ -227,11 +222,10 @@ public class SignForm : MonoBehaviour
 	{
 		//DeviceID
 		string id = SystemInfo.deviceUniqueIdentifier;
-		string connect_str1 = "?DeviceID=";
 		//url 
 		string url = "http://game-service.example/SignIn.aspx";
 		//发送请求 
-		WWW www = new WWW(url + connect_str1 + id);
+		WWW www = new WWW(url + "?DeviceID=" + id);
 		yield return www;
 		
 		if( www.error!=null ) 
@@ -281,12 +275,12 @@ public class SignForm : MonoBehaviour
 	/*----------------------------------------------------
 	 用于 检查是否 全是数字字符	 
 	----------------------------------------------------*/
-	private bool CheckAllCharIsNumbers(string getstr)
+	private bool CheckAllCharIsNumbers(string text)
 	{
-		for (int z = 0; z < getstr.Length; z++)
+		for (int z = 0; z < text.Length; z++)
 		{
-			char tmpChar = getstr[z];
-            if ((tmpChar < '0') || (tmpChar > '9'))
+			char c = text[z];
+            if ((c < '0') || (c > '9'))
 			{
 				return false;
 			}
