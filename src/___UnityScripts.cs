@@ -1,38 +1,35 @@
-#pragma warning disable 109
-#pragma warning disable 114
-
-#pragma warning restore 109
-#pragma warning restore 114
+using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// Pre-level item picker: nine owned-item buttons (toolsInfo, ids 1 to 9), one free gift button
 /// (index 10) and two chosen slots (usingTool). Whether a button's label is active doubles as its
 /// state: an active label means the item is on offer, or that a slot is filled.
 /// </summary>
-public class GoodsForm : UnityEngine.MonoBehaviour {
-    [UnityEngine.HideInInspector]
-    public System.Collections.Generic.List<ToolInfo> ChooseToolsInfo = new System.Collections.Generic.List<ToolInfo>();
+public class GoodsForm : MonoBehaviour {
+    [HideInInspector]
+    public List<ToolInfo> ChooseToolsInfo = new List<ToolInfo>();
     public ToolInfo[]  toolsInfo;
     public ToolInfo freeTool;
     public ToolInfo[]  usingTool;
     public UISprite spFreeBg;
-    public UnityEngine.GameObject freeTools;
-    public UnityEngine.GameObject ToolsPos;
-    public UnityEngine.GameObject Go;
+    public GameObject freeTools;
+    public GameObject ToolsPos;
+    public GameObject Go;
     private bool lockBtn;
-	[UnityEngine.HideInInspector]
-	public System.Boolean isGuideBox;
-	[UnityEngine.HideInInspector]
-	public System.Boolean isOpenShop;
+	[HideInInspector]
+	public bool isGuideBox;
+	[HideInInspector]
+	public bool isOpenShop;
     private bool isTest = false;
     private void aOnGUI () {
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(100f, 50f, 100f, 70f), "+道具")) {
+        if (GUI.Button(new Rect(100f, 50f, 100f, 70f), "+道具")) {
             for (int item = 0; item < 9; item++) {
                 Global.DataMgr.IM.AddItme(item + 1, item + 1);
             }
         }
     }
-    public void Init ( System.String  pass , System.Boolean  isGuide ) {
+    public void Init ( string pass , bool isGuide ) {
         // With isTest true the level is fixed at 29, which is at least every unlock level below,
         // so all nine items are offered whatever the real progress; otherwise the next level to
         // pass decides.
@@ -75,12 +72,12 @@ public class GoodsForm : UnityEngine.MonoBehaviour {
             // toolsInfo[ItemId - 1].
             freeTool.sprite.spriteName = toolsInfo[itemData.ItemId - 1].sprite.spriteName;
             freeTool.sprite.MakePixelPerfect();
-            freeTool.sprite.transform.localScale = new UnityEngine.Vector3(0.7f, 0.7f, 1f);
+            freeTool.sprite.transform.localScale = new Vector3(0.7f, 0.7f, 1f);
             // The background sprite name is the item sprite name with "bg" inserted after the
             // first four characters, so sprite names must be at least four characters long.
             spFreeBg.spriteName = freeTool.sprite.spriteName.Insert(4, "bg");
             spFreeBg.MakePixelPerfect();
-            spFreeBg.transform.localScale = new UnityEngine.Vector3(0.7f, 0.7f, 1f);
+            spFreeBg.transform.localScale = new Vector3(0.7f, 0.7f, 1f);
             freeTool.toolCount = itemData.ItemNum;
             freeTool.toolId = (ToolsID)itemData.ItemId;
             freeTool.isBought = false;
@@ -96,7 +93,7 @@ public class GoodsForm : UnityEngine.MonoBehaviour {
             Invoke("ChooseToolGuide", 0.12f);
         }
     }
-    private void OnClickItem ( System.Byte  index ) {
+    private void OnClickItem ( byte index ) {
         Global.audioMgr.PlayAudio("btn", true, false);
         if (lockBtn) {
             return;
@@ -124,7 +121,7 @@ public class GoodsForm : UnityEngine.MonoBehaviour {
         slot.label.gameObject.SetActive(true);
         slot.sprite.spriteName = source.sprite.spriteName;
         slot.sprite.MakePixelPerfect();
-        slot.sprite.transform.localScale = new UnityEngine.Vector3(0.6f, 0.6f, 1f);
+        slot.sprite.transform.localScale = new Vector3(0.6f, 0.6f, 1f);
         slot.isBought = source.isBought;
         slot.label.text = source.label.text;
         slot.toolId = source.toolId;
@@ -133,7 +130,7 @@ public class GoodsForm : UnityEngine.MonoBehaviour {
         // slots.
         source.label.gameObject.SetActive(false);
     }
-    private void OnClickBorder ( System.Byte  index ) {
+    private void OnClickBorder ( byte index ) {
         Global.audioMgr.PlayAudio("btn", true, false);
         if (lockBtn) {
             return;
@@ -172,7 +169,7 @@ public class GoodsForm : UnityEngine.MonoBehaviour {
     /// <summary>
     /// The byte overload lets a SendMessage that passes an index reach the same shop jump.
     /// </summary>
-    private void gotoShop ( System.Byte  index ) {
+    private void gotoShop ( byte index ) {
         Global.audioMgr.PlayAudio("btn", true, false);
         if (lockBtn) {
             return;
@@ -213,7 +210,7 @@ public class GoodsForm : UnityEngine.MonoBehaviour {
     /// </summary>
     private void ChooseToolGuide () {
         lockBtn = true;
-        System.Collections.Generic.List<CarveInfo> carves = new System.Collections.Generic.List<CarveInfo>();
+        List<CarveInfo> carves = new List<CarveInfo>();
         CarveInfo carve = new CarveInfo();
         carve.carveType = CarveFigureType.Circle;
         carve.widthOrRadius = 45;
@@ -224,19 +221,19 @@ public class GoodsForm : UnityEngine.MonoBehaviour {
         Global.NewbinGuideMgr.ChooseToolsGuide = true;
         Global.NewbinGuideMgr.ShowDialog(gameObject, "點擊選擇每關贈給你的道具吧！", 1, DialogType.LeftUp, true, true, carves);
     }
-    private void OnClickDialogReturn ( System.Byte  idx ) {
+    private void OnClickDialogReturn ( byte idx ) {
         switch (idx) {
         case 1: {
             // Widens the dialog's collider, which appears to block taps on the form while the
             // guide runs.
-            Global.NewbinGuideMgr.dialog.collider2D[2].size = new UnityEngine.Vector2(800f, 480f);
-            Global.NewbinGuideMgr.dialog.collider2D[2].transform.localPosition = new UnityEngine.Vector3(0f, 0f, -0.36f);
+            Global.NewbinGuideMgr.dialog.collider2D[2].size = new Vector2(800f, 480f);
+            Global.NewbinGuideMgr.dialog.collider2D[2].transform.localPosition = new Vector3(0f, 0f, -0.36f);
             // Briefly unlocks so the guide can pick the gift itself, then relocks so the player
             // cannot change the choice.
             lockBtn = false;
             OnClickItem(10);
             lockBtn = true;
-            System.Collections.Generic.List<CarveInfo> carves = new System.Collections.Generic.List<CarveInfo>();
+            List<CarveInfo> carves = new List<CarveInfo>();
             CarveInfo carve = new CarveInfo();
             carve.carveType = CarveFigureType.Circle;
             carve.widthOrRadius = 50;
@@ -248,7 +245,7 @@ public class GoodsForm : UnityEngine.MonoBehaviour {
             break;
         }
         case 2: {
-            System.Collections.Generic.List<CarveInfo> carves = new System.Collections.Generic.List<CarveInfo>();
+            List<CarveInfo> carves = new List<CarveInfo>();
             CarveInfo carve = new CarveInfo();
             carve.carveType = CarveFigureType.Circle;
             carve.widthOrRadius = 80;
@@ -268,7 +265,7 @@ public class GoodsForm : UnityEngine.MonoBehaviour {
         }
     }
 }
-public class GoodsFormGoods : UnityEngine.MonoBehaviour {
+public class GoodsFormGoods : MonoBehaviour {
     public void Init () {
         GoodsGrid[] grids = GetComponentsInChildren<GoodsGrid>();
         foreach (GoodsGrid grid in grids) {
@@ -319,12 +316,12 @@ public class GoodsFormGoods : UnityEngine.MonoBehaviour {
     }
 }
 public class GoodsFormManager {
-    private System.String  Pass = string.Empty;
+    private string Pass = string.Empty;
     public GoodsForm goodForm;
-    public System.Boolean isOpenGoodsForm;
-    private System.Boolean  IsGuide;
-    private System.Boolean  isFirst;
-    public void OpenForm ( System.String  pass , System.Boolean  isGuide = false ) {
+    public bool isOpenGoodsForm;
+    private bool IsGuide;
+    private bool isFirst;
+    public void OpenForm ( string pass , bool isGuide = false ) {
         Pass = pass;
         IsGuide = isGuide;
         DownLoadCallback callback = new DownLoadCallback(GoodsFormCallBack);
@@ -335,7 +332,7 @@ public class GoodsFormManager {
     /// The view loads asynchronously, so Init runs here once the form object exists, using the pass
     /// saved in OpenForm.
     /// </summary>
-    private void GoodsFormCallBack ( UnityEngine.GameObject  obj ) {
+    private void GoodsFormCallBack ( GameObject obj ) {
         if (Global.UIMgr.Forms.ContainsKey("GoodsForm")) {
             goodForm = Global.UIMgr.Forms["GoodsForm"].gameObject.GetComponent<GoodsForm>();
         }
@@ -350,17 +347,17 @@ public class GoodsFormManager {
     }
     public GoodsFormManager () { }
 }
-public class GoodsGrid : UnityEngine.MonoBehaviour {
+public class GoodsGrid : MonoBehaviour {
     public ToolsID goodtype;
     public UISprite icon;
     public UILabel label;
     public ToolsGrid tg;
     public GoodsFormGoods gfg;
-    public System.Boolean  isFull;
+    public bool isFull;
     public void Init () {
         Reset();
     }
-    private void OnPress ( System.Boolean  isDown ) {
+    private void OnPress ( bool isDown ) {
         if (!isDown) {
             return;
         }
@@ -383,11 +380,11 @@ public class GoodsGrid : UnityEngine.MonoBehaviour {
         isFull = false;
     }
 }
-public class IndexMgs : UnityEngine.MonoBehaviour {
-    public UnityEngine.GameObject target;
-    public System.Boolean  isPress;
-    public System.String  name;
-    public System.Byte  index;
+public class IndexMgs : MonoBehaviour {
+    public GameObject target;
+    public bool isPress;
+    public string name;
+    public byte index;
     private void Start () {
     }
     /// <summary>
@@ -399,7 +396,7 @@ public class IndexMgs : UnityEngine.MonoBehaviour {
             target.SendMessage(name, index);
         }
     }
-    private void OnPress ( System.Boolean  isDown ) {
+    private void OnPress ( bool isDown ) {
         if (target != null && isPress) {
             target.SendMessage(name, isDown);
         }
@@ -407,15 +404,15 @@ public class IndexMgs : UnityEngine.MonoBehaviour {
     private void Update () {
     }
 }
-public class ToolInfo : UnityEngine.MonoBehaviour {
-    public System.String  name = string.Empty;
+public class ToolInfo : MonoBehaviour {
+    public string name = string.Empty;
     public ToolsID toolId;
-    public System.Boolean  isBought;
-    public System.Int32  toolCount;
+    public bool isBought;
+    public int toolCount;
     public UISprite sprite;
     public UILabel label;
 }
-public class ToolsGrid : UnityEngine.MonoBehaviour {
+public class ToolsGrid : MonoBehaviour {
     public ToolsID goodtype;
     public UISprite icon;
     public UILabel label;
@@ -425,7 +422,7 @@ public class ToolsGrid : UnityEngine.MonoBehaviour {
         GetComponentInChildren<UILabel>().text = Global.CRole.ToolsInfo[(int)goodtype].toolsCount + string.Empty;
         show();
     }
-    public void OnPress ( System.Boolean  isDown ) {
+    public void OnPress ( bool isDown ) {
         if (!isDown) {
             return;
         }
