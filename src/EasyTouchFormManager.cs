@@ -17,8 +17,7 @@ public class EasyTouchFormManager
         _isHidden = isHiddenForm;
         _Guide = guide;
 
-        DownLoadCallback fun = new DownLoadCallback(EasyTouchCallBack);
-        Global.UIMgr.OpenPanelView("EasyTouchForm", fun);
+        Global.UIMgr.OpenPanelView("EasyTouchForm", EasyTouchCallBack);
     }
 
     void EasyTouchCallBack(GameObject obj)

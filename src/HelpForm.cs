@@ -427,8 +427,7 @@ public class HelpForm : MonoBehaviour
     {
         if (manhua.gameObject.activeSelf)
         {
-            string temp = manhua.spriteName.Substring(7, 1);
-            int num = int.Parse(temp);
+            int num = int.Parse(manhua.spriteName.Substring(7, 1));
             num++;
             if (num <= 3)
             {

@@ -78,7 +78,6 @@ public class ObjectChaser : MonoBehaviour
 	    Vector2 direct = aimV2 - new Vector2( this.transform.position.x, this.transform.position.y);
 	    direct.Normalize();
 	    Vector2 newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y) + direct * speed;
-	    Vector2 test = aimV2 - newPos;
 		
 	    //检测是否到达目标地点，到达则开始结束计时，startAndEndCountTimer计算时间
 	    if(Vector2.Distance(transform.position, aimObjPosition) < therhold)

@@ -13,8 +13,7 @@ public class ShowFormManager
 	/// </summary>
 	public void OpenForm()
 	{
-		DownLoadCallback CallBack = new DownLoadCallback(ShowCallBack);
-		Global.UIMgr.OpenPanelView("ShowForm", CallBack);
+		Global.UIMgr.OpenPanelView("ShowForm", ShowCallBack);
 	}
 	
 	void ShowCallBack(GameObject obj)

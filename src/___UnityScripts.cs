@@ -324,8 +324,7 @@ public class GoodsFormManager {
     public void OpenForm ( string pass , bool isGuide = false ) {
         Pass = pass;
         IsGuide = isGuide;
-        DownLoadCallback callback = new DownLoadCallback(GoodsFormCallBack);
-        Global.UIMgr.OpenPanelView("GoodsForm", callback, false);
+        Global.UIMgr.OpenPanelView("GoodsForm", GoodsFormCallBack, false);
         isOpenGoodsForm = true;
     }
     /// <summary>
