@@ -96,12 +96,12 @@ public class TipsFormManager
         GoodsName = goodsName;
         // Shares the TipsForm panel with the text dialog; only the callback decides which layout
         // is used.
-        Global.UIMgr.OpenPanelView("TipsForm", this.TipsFormCallBack2, false);
+        Global.UIMgr.OpenPanelView("TipsForm", this.GoodsTipsFormCallBack, false);
         Global.audioMgr.PlayAudio("popup", true, false);
 
     }
 
-    private void TipsFormCallBack2(GameObject obj)
+    private void GoodsTipsFormCallBack(GameObject obj)
     {
         if (Global.UIMgr.Forms.ContainsKey("TipsForm"))
         {
