@@ -30,9 +30,9 @@ public class FailedTipsForm : MonoBehaviour {
         {
             sceneNameNow = Global.SceneMgr.SceneNameNow.Substring(0, 2);
         }
-        int ms = PlayerPrefs.GetInt(sceneNameNow);
-        ms++;
-        PlayerPrefs.SetInt(sceneNameNow, ms);
+        int deathTimes = PlayerPrefs.GetInt(sceneNameNow);
+        deathTimes++;
+        PlayerPrefs.SetInt(sceneNameNow, deathTimes);
         //获取正在玩的关卡
         int playinglevel = Global.CRole.LevelInfo[0].PlayingLevel;
         //根据关卡获取相应信息
@@ -170,11 +170,11 @@ public class FailedTipsForm : MonoBehaviour {
 
     IEnumerator getTextureBgByCamera()
     {
-        RenderTexture tr = new RenderTexture(900,600,1);
-        Camera.main.targetTexture = tr;
-        yield return tr;
+        RenderTexture renderTexture = new RenderTexture(900,600,1);
+        Camera.main.targetTexture = renderTexture;
+        yield return renderTexture;
         Material material = new Material(Shader.Find("Particles/Alpha Blended"));
-        material.mainTexture = tr;
+        material.mainTexture = renderTexture;
         textureBg.material = material;
         textureBg.MakePixelPerfect();
         Camera.main.targetTexture = null;

@@ -349,8 +349,8 @@ public class HelpForm : MonoBehaviour
         downBtn.gameObject.SetActive(true);
         // Assumes the comic sprite name has its page digit (1 to 3) at index 7. Any other name
         // makes int.Parse throw.
-        int num = int.Parse(manhua.spriteName.Substring(7, 1));
-        switch (num)
+        int page = int.Parse(manhua.spriteName.Substring(7, 1));
+        switch (page)
         {
             case 1:
                 // On the first page, the up button is replaced by its greyed-out version. The last
@@ -399,14 +399,14 @@ public class HelpForm : MonoBehaviour
     {
         if (manhua.gameObject.activeSelf)
         {
-            int num = int.Parse(manhua.spriteName.Substring(7, 1));
-            // At page 1, num becomes 0, so the sprite name is unchanged and no case matches.
-            num--;
-            if (num >= 1)
+            int page = int.Parse(manhua.spriteName.Substring(7, 1));
+            // On the first page, page becomes 0, so the sprite name is unchanged and no case matches.
+            page--;
+            if (page >= 1)
             {
-                manhua.spriteName = manhua.spriteName.Substring(0, 7) + num.ToString();
+                manhua.spriteName = manhua.spriteName.Substring(0, 7) + page.ToString();
             }
-            switch (num)
+            switch (page)
             {
                 case 1:
                     upBlack.gameObject.SetActive(true);
@@ -427,13 +427,13 @@ public class HelpForm : MonoBehaviour
     {
         if (manhua.gameObject.activeSelf)
         {
-            int num = int.Parse(manhua.spriteName.Substring(7, 1));
-            num++;
-            if (num <= 3)
+            int page = int.Parse(manhua.spriteName.Substring(7, 1));
+            page++;
+            if (page <= 3)
             {
-                manhua.spriteName = manhua.spriteName.Substring(0, 7) + num.ToString();
+                manhua.spriteName = manhua.spriteName.Substring(0, 7) + page.ToString();
             }
-            switch (num)
+            switch (page)
             {
                 case 1:
                     break;

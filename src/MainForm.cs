@@ -358,8 +358,8 @@ public class MainForm : MonoBehaviour {
 
         destroyobj = obj;
         pickup.gameObject.SetActive(true);
-        Vector3 temp = UICamera.currentCamera.ScreenToWorldPoint(Camera.main.WorldToScreenPoint(obj.transform.position));
-        pickup.transform.position = new Vector3(temp.x, temp.y, pickup.transform.position.z);
+        Vector3 uiPosition = UICamera.currentCamera.ScreenToWorldPoint(Camera.main.WorldToScreenPoint(obj.transform.position));
+        pickup.transform.position = new Vector3(uiPosition.x, uiPosition.y, pickup.transform.position.z);
     }
 
     public void HidePickUp()
@@ -525,14 +525,14 @@ public class MainForm : MonoBehaviour {
     }
 
     /// <summary>
-    /// An empty s means the current scene name. Each guided level shows its info dialog only when
+    /// An empty scene means the current scene. Each guided level shows its info dialog only when
     /// CheckGuide passes. Otherwise it recurses with "openEasyTouch", which matches no case and
     /// falls to the default. The guided branch opens the touch form with true, the default with
     /// false.
     /// </summary>
-    private void GuideDialog(string s = "")
+    private void GuideDialog(string scene = "")
     {
-        switch (s == "" ? Global.SceneMgr.SceneNameNow : s)
+        switch (scene == "" ? Global.SceneMgr.SceneNameNow : scene)
         {
             case "2-1":
                 if (!Global.NewbinGuideMgr.CheckGuide(2, Global.SceneMgr.SceneNameNow))
@@ -847,23 +847,23 @@ public class MainForm : MonoBehaviour {
         }
         else
         {
-            Vector3 temp = Camera.main.WorldToViewportPoint(position);
+            Vector3 viewport = Camera.main.WorldToViewportPoint(position);
             spSign.gameObject.SetActive(true);
             // A target inside the viewport needs no arrow. Because of this, the x < 0.05 and x >
             // 0.95 branches below only run for x < 0 or x > 1.
-            if (temp.x <= 1 && temp.x >= 0 && temp.y <= 1 && temp.y >= 0)
+            if (viewport.x <= 1 && viewport.x >= 0 && viewport.y <= 1 && viewport.y >= 0)
             {
                 spSign.gameObject.SetActive(false);
             }
-            else if (temp.x < 0.05f)
+            else if (viewport.x < 0.05f)
             {
-                if (temp.y < 0.92f && temp.y > 0.08f)
+                if (viewport.y < 0.92f && viewport.y > 0.08f)
                 {
                     spSign2.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 90f));
                     spSign2.transform.localPosition = new Vector3(-29, 0, 0);
-                    spSign.transform.position = UICamera.currentCamera.ViewportToWorldPoint(new Vector3(0.05f, temp.y, 0));
+                    spSign.transform.position = UICamera.currentCamera.ViewportToWorldPoint(new Vector3(0.05f, viewport.y, 0));
                 }
-                else if (temp.y >= 0.92f)
+                else if (viewport.y >= 0.92f)
                 {
                     spSign2.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 45f));
                     spSign2.transform.localPosition = new Vector3(-22, 20, 0);
@@ -876,15 +876,15 @@ public class MainForm : MonoBehaviour {
                     spSign.transform.position = UICamera.currentCamera.ViewportToWorldPoint(new Vector3(0.05f, 0.08f, 0));
                 }
             }
-            else if (temp.x > 0.95f)
+            else if (viewport.x > 0.95f)
             {
-                if (temp.y < 0.92f && temp.y > 0.08f)
+                if (viewport.y < 0.92f && viewport.y > 0.08f)
                 {
                     spSign2.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, -90f));
                     spSign2.transform.localPosition = new Vector3(29, 0, 0);
-                    spSign.transform.position = UICamera.currentCamera.ViewportToWorldPoint(new Vector3(0.95f, temp.y, 0));
+                    spSign.transform.position = UICamera.currentCamera.ViewportToWorldPoint(new Vector3(0.95f, viewport.y, 0));
                 }
-                else if (temp.y >= 0.92f)
+                else if (viewport.y >= 0.92f)
                 {
                     spSign2.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, -45));
                     spSign2.transform.localPosition = new Vector3(22, 20, 0);
@@ -897,17 +897,17 @@ public class MainForm : MonoBehaviour {
                     spSign.transform.position = UICamera.currentCamera.ViewportToWorldPoint(new Vector3(0.95f, 0.08f, 0));
                 }
             }
-            else if (temp.y > 1)
+            else if (viewport.y > 1)
             {
                 spSign2.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 0f));
                 spSign2.transform.localPosition = new Vector3(-2, 29, 0);
-                spSign.transform.position = UICamera.currentCamera.ViewportToWorldPoint(new Vector3(temp.x, 0.92f, 0));
+                spSign.transform.position = UICamera.currentCamera.ViewportToWorldPoint(new Vector3(viewport.x, 0.92f, 0));
             }
-            else if (temp.y < 0)
+            else if (viewport.y < 0)
             {
                 spSign2.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 180));
                 spSign2.transform.localPosition = new Vector3(2, -29, 0);
-                spSign.transform.position = UICamera.currentCamera.ViewportToWorldPoint(new Vector3(temp.x, 0.08f, 0));
+                spSign.transform.position = UICamera.currentCamera.ViewportToWorldPoint(new Vector3(viewport.x, 0.08f, 0));
             }
         }
     }

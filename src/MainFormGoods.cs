@@ -511,10 +511,10 @@ public class MainFormGoods : MonoBehaviour
                     if (col[i].transform.CompareTag("Floor"))
                     {
                         Floor floor = col[i].transform.GetComponent<FloorMessager>().target.GetComponent<Floor>();
-                        int temp = floor.floor.Count;
+                        int count = floor.floor.Count;
                         // Every linked floor's useMoney is cleared before this floor's is set, so
                         // only one floor holds the money.
-                        for (int j = 0; j < temp; j++)
+                        for (int j = 0; j < count; j++)
                         {
                             floor.floor[j].useMoney = false;
                         }

@@ -89,8 +89,8 @@ public class ObjectChaser : MonoBehaviour
 	    gameObject.transform.position = new Vector3(newPos.x, newPos.y, 0);              
    }
 
-   public void begin(string n){
-		hidName = n;
+   public void begin(string treasureName){
+		hidName = treasureName;
 		startAndEndCountTimer = 0;
 		startFlag = true;
    }

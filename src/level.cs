@@ -7,32 +7,32 @@ public class level : MonoBehaviour {
 	/// and values other than 0 or 1 leave the colour unchanged.
 	/// </summary>
 	public void Change(int[] num) {
-		goods[] obj = this.transform.GetComponentsInChildren<goods>();
-		for(int i = 0;i < obj.Length;i ++) {
-			int a = int.Parse(obj[i].id.Substring(obj[i].id.Length - 1,1));
-			if(a == 1) {
+		goods[] allGoods = this.transform.GetComponentsInChildren<goods>();
+		for(int i = 0;i < allGoods.Length;i ++) {
+			int digit = int.Parse(allGoods[i].id.Substring(allGoods[i].id.Length - 1,1));
+			if(digit == 1) {
 				if(num[0] == 1) {
-					obj[i].Change();
+					allGoods[i].Change();
 				} else if(num[0] == 0) {
-					obj[i].ChangeBack();
+					allGoods[i].ChangeBack();
 				}
-			} else if(a == 2) {
+			} else if(digit == 2) {
 				if(num[1] == 1) {
-					obj[i].Change();
+					allGoods[i].Change();
 				} else if(num[1] == 0) {
-					obj[i].ChangeBack();
+					allGoods[i].ChangeBack();
 				}
-			} else if(a == 3) {
+			} else if(digit == 3) {
 				if(num[2] == 1) {
-					obj[i].Change();
+					allGoods[i].Change();
 				} else if(num[2] == 0) {
-					obj[i].ChangeBack();
+					allGoods[i].ChangeBack();
 				}
-			} else if(a == 4) {
+			} else if(digit == 4) {
 				if(num[3] == 1) {
-					obj[i].Change();
+					allGoods[i].Change();
 				} else if(num[3] == 0) {
-					obj[i].ChangeBack();
+					allGoods[i].ChangeBack();
 				}
 			}
 		}
