@@ -832,8 +832,8 @@ public class MainForm : MonoBehaviour {
         CarveInfo carve = new CarveInfo();
         carve.id = 20;
         carves.Add(carve);
-        Global.NewbinGuideMgr.ShowDialog(this.gameObject, "类型：即時型道具\n有效时间：" + 5 + "/" + 10
-                                      + "/" + 15 + "秒\n功能：" + CConstString.ItemInfo_Box, 3, DialogType.ToolsAny, true, true, carves);
+        Global.NewbinGuideMgr.ShowDialog(this.gameObject, "类型：即時型道具\n有效时间：" + ConstPreference.USE_BOX_LASTTIME_FIRST + "/" + ConstPreference.USE_BOX_LASTTIME_SECOND
+                                      + "/" + ConstPreference.USE_BOX_LASTTIME_THREE + "秒\n功能：" + CConstString.ItemInfo_Box, 3, DialogType.ToolsAny, true, true, carves);
     }
 
     /// <summary>

@@ -31,7 +31,7 @@ public class ScreenAdapt : MonoBehaviour
         {
             // Stretches x by the actual width over the width an 800x480 layout would have at this
             // height. For example, 1280x720 gives 1280 / 1200 = 1.067.
-            float scaleX = screen_width / (screen_height / 480f * 800f);
+            float scaleX = screen_width / (screen_height / ConstPreference.SCREEN_HEIGHT * ConstPreference.SCREEN_WIDTH);
             transform.localScale = new Vector3(transform.localScale.x * scaleX, transform.localScale.y, transform.localScale.z);
             return;
         }
@@ -48,7 +48,7 @@ public class ScreenAdapt : MonoBehaviour
                 // width. The object is then moved to the same share of the actual half view width,
                 // on the same side.
                 float ratio = distance / 400f;
-                float viewWidth = screen_width / screen_height * 480f;
+                float viewWidth = screen_width / screen_height * ConstPreference.SCREEN_HEIGHT;
                 float offset = viewWidth / 2f * ratio;
 
                 if (centerX > transform.position.x)
@@ -63,7 +63,7 @@ public class ScreenAdapt : MonoBehaviour
             else if (type == AdaptType.WholeForm)
             {
                 // For example, a 4:3 screen gives 1.333 * 480 / 800 = 0.8.
-                float scale = screen_width / screen_height * 480f / 800f;
+                float scale = screen_width / screen_height * ConstPreference.SCREEN_HEIGHT / ConstPreference.SCREEN_WIDTH;
                 transform.localScale *= scale;
             }
         }

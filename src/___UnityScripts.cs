@@ -36,7 +36,11 @@ public class GoodsForm : MonoBehaviour {
         int level = isTest ? 29 : Global.CRole.MaxLevelPass + 1;
         // unlockLevels[i] is the first level at which item id i+1 is offered. Item 8 (index 7),
         // for example, stays hidden before level 9.
-        int[] unlockLevels = { 1, 1, 1, 2, 2, 2, 4, 9, 13 };
+        int[] unlockLevels = {
+            ConstPreference.Money1Appear, ConstPreference.Money2Appear, ConstPreference.Money3Appear,
+            ConstPreference.Box1Appear, ConstPreference.Box2Appear, ConstPreference.Box3Appear,
+            ConstPreference.FlowerAppear, ConstPreference.PowderAppear, ConstPreference.BoneAppear
+        };
         for (int i = 0; i < unlockLevels.Length; i++) {
             if (level < unlockLevels[i]) {
                 toolsInfo[i].label.gameObject.SetActive(false);
