@@ -192,8 +192,7 @@ public class RoleControl : MonoBehaviour {
 
     void Start() {
         ScreenSize = new Vector2(Screen.width, Screen.height);
-        Animation anim = boxModel.GetComponent<Animation>();
-        anim["role_run"].speed = 2.0f;
+        boxModel.GetComponent<Animation>()["role_run"].speed = 2.0f;
     }
 
     /// <summary>
@@ -203,39 +202,38 @@ public class RoleControl : MonoBehaviour {
     /// </summary>
     void OnJoyMove(MovingJoystick move) {
         if (move.joystickName == "New joystick") {
-            float aimForm01 = 0;
+            float aimAngle = 0;
             if (move.joystickAxis.x > 0) {
-                aimForm01 =
+                aimAngle =
                 Vector3.Angle(Vector3.up, new Vector3(move.joystickAxis.x, move.joystickAxis.y, 0));
             }
             else {
-                aimForm01 =
+                aimAngle =
                 360 - Vector3.Angle(Vector3.up, new Vector3(move.joystickAxis.x, move.joystickAxis.y, 0));
             }
             float localY = tweenRotate.transform.localRotation.eulerAngles.y;
             if (localY > 360) { localY %= 360; }
             // Moves the target angle into the range within 180 of the current yaw, so the tween
             // takes the short way round. Example: current 350, target 10 becomes 370.
-            if (aimForm01 - localY > 180) {
-                aimForm01 -= 360;
+            if (aimAngle - localY > 180) {
+                aimAngle -= 360;
             }
-            else if (localY - aimForm01 > 180) {
-                aimForm01 += 360;
+            else if (localY - aimAngle > 180) {
+                aimAngle += 360;
             }
             //缓动滚向新朝向
-            float time = 0;
             // Turns of more than 100 degrees are tweened over 0.3 s; smaller ones snap straight
             // away.
-            if (Mathf.Abs(localY - aimForm01) > 100) {
+            if (Mathf.Abs(localY - aimAngle) > 100) {
                 tweenRotate = UITweener.Begin<TweenRotation>(tweenRotate.gameObject, 0.3f);
                 tweenRotate.from = new Vector3(0, localY, 0);
-                tweenRotate.to = new Vector3(0, aimForm01, 0);
+                tweenRotate.to = new Vector3(0, aimAngle, 0);
                 tweenRotate.duration = 0.3f;
                 tweenRotate.ignoreStop = true;
                 tweenRotate.Play();
             }
             else {
-                RoleModel.transform.localRotation = Quaternion.Euler(new Vector3(0, aimForm01, 0));
+                RoleModel.transform.localRotation = Quaternion.Euler(new Vector3(0, aimAngle, 0));
             }
             //播放人物移动动画
             if (!roleAnim.IsPlaying("role_run")) {
@@ -245,8 +243,8 @@ public class RoleControl : MonoBehaviour {
             // 3.14 stands in for pi here, so the direction is very slightly off. Radius 0.6 times
             // 0.5, times speed 1.4, times 3 gives a base speed of 1.26, multiplied by AddSpeed
             // when sprinting.
-            aimPos.x = 0.6f * Mathf.Sin(aimForm01 * 3.14f / 180);
-            aimPos.y = 0.6f * Mathf.Cos(aimForm01 * 3.14f / 180);
+            aimPos.x = 0.6f * Mathf.Sin(aimAngle * 3.14f / 180);
+            aimPos.y = 0.6f * Mathf.Cos(aimAngle * 3.14f / 180);
 
             Vector3 dir = new Vector3(aimPos.x, aimPos.y, 0);
             dir = transform.TransformDirection(dir);
@@ -445,8 +443,7 @@ public class RoleControl : MonoBehaviour {
         
         // The z value is taken again every frame from the map height at the current x/y, so any z
         // set elsewhere is overwritten.
-        Vector3 pos = new Vector3(transform.localPosition.x, transform.localPosition.y, Global.SceneMgr.getMapZ(transform.localPosition.x, transform.localPosition.y));
-        transform.localPosition = pos;
+        transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, Global.SceneMgr.getMapZ(transform.localPosition.x, transform.localPosition.y));
         
         if (Vector2.Distance(firstPosition, new Vector2(transform.localPosition.x, transform.localPosition.y)) >= 0.3f) {
             firstPosition = new Vector2(transform.localPosition.x, transform.localPosition.y);
@@ -626,7 +623,7 @@ public class RoleControl : MonoBehaviour {
         if (isBoxFirst) { return; }
         boxColliderView = other;
         InvokeRepeating("BoxTimer", 0.1f, 0.1f);
-        pos1 = transform.position;
+        boxLastPosition = transform.position;
         boxMoveTime = 0;
         isBoxFirst = true;
     }
@@ -657,15 +654,15 @@ public class RoleControl : MonoBehaviour {
         if (Pause.isStop) { return; }
         if (isStopBox) {
             isStopBox = false;
-            pos1 = Vector3.zero;
+            boxLastPosition = Vector3.zero;
             boxMustReturn = false;
             boxMoving = false;
             boxMoveTime = 0;
             return;
         }
-        // pos1 is the position from the previous tick; the first difference starts a new run of
+        // boxLastPosition is the position from the previous tick; the first difference starts a new run of
         // movement and resets its count.
-        if (pos1 != transform.position && !boxMoving) {
+        if (boxLastPosition != transform.position && !boxMoving) {
             NpcViewTrigger npcViewTrigger = boxColliderView.gameObject.GetComponent<NpcViewTrigger>();
             if (npcViewTrigger != null) {
                 npcViewTrigger.PlayDoubtAnim(true);
@@ -676,7 +673,7 @@ public class RoleControl : MonoBehaviour {
         if (boxMoving) {
             // Standing still for one tick ends the run, so boxMoveTime counts only unbroken
             // movement.
-            if (pos1 == transform.position) {
+            if (boxLastPosition == transform.position) {
                 if (boxColliderView != null) {
                     NpcViewTrigger npcViewTrigger = boxColliderView.gameObject.GetComponent<NpcViewTrigger>();
                     if (npcViewTrigger != null) {
@@ -686,7 +683,7 @@ public class RoleControl : MonoBehaviour {
                 boxMoving = false;
                 return;
             }
-            pos1 = transform.position;
+            boxLastPosition = transform.position;
             boxMoveTime++;
             // The check is == 30 and boxMoveTime is reset when a run starts, so this fires once
             // per run.
@@ -705,7 +702,7 @@ public class RoleControl : MonoBehaviour {
         }
     }
 
-    private Vector3 pos1 = Vector3.zero;
+    private Vector3 boxLastPosition = Vector3.zero;
 
     //药粉逻辑
     public SpriteRenderer spPowderBox;
