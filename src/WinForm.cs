@@ -58,36 +58,36 @@ public class WinForm : MonoBehaviour {
 
         // tapUp_time is only set by Check(), so Check() must run before this line. Finishing past
         // the upper bound gives no bonus rather than a negative one.
-        int tempTime = tapUp_time - Global.RoleMgr.seconds;
-        if (tempTime < 0)
-            tempTime = 0;
+        int secondsUnder = tapUp_time - Global.RoleMgr.seconds;
+        if (secondsUnder < 0)
+            secondsUnder = 0;
         GetCoefficientByLevelId();
         // Score is three parts. Time part is (base + 10 per second under the band's upper bound)
         // times the level coefficient. Detection part is the enemy base plus 500 per detection
         // short of 6, with counts of 6 or more giving no bonus. Treasure part is its base. For
         // example, 50 s on coefficient 1.5 with 0 detections and 4 treasures gives (10000 +
         // 10*10)*1.5 = 15150, plus 8000 + 3000 = 11000, plus 12000, for a total of 38150.
-        total = (int)((baseScore_time + tempTime * 10) * Coefficient) + (baseScore_enemy + (6 - ((Global.RoleMgr.DiscoveredEvaluate >= 6) ? 6 : Global.RoleMgr.DiscoveredEvaluate)) * 500) + baseScore_treasure;
+        total = (int)((baseScore_time + secondsUnder * 10) * Coefficient) + (baseScore_enemy + (6 - ((Global.RoleMgr.DiscoveredEvaluate >= 6) ? 6 : Global.RoleMgr.DiscoveredEvaluate)) * 500) + baseScore_treasure;
 
         //存储关卡最优Score
-        string tempString = Global.SceneMgr.SceneNameNow;
-        int tempInt = 0;
+        string sceneName = Global.SceneMgr.SceneNameNow;
+        int level = 0;
         // The level number is the first one or two characters of a three- or four-character scene
         // name. Any other length leaves it at 0 and stores the score under "Score0".
-        if (tempString.Length == 3)
+        if (sceneName.Length == 3)
         {
-            tempInt = byte.Parse(tempString.Substring(0, 1));
+            level = byte.Parse(sceneName.Substring(0, 1));
         }
-        else if (tempString.Length == 4)
+        else if (sceneName.Length == 4)
         {
-            tempInt = byte.Parse(tempString.Substring(0, 2));
+            level = byte.Parse(sceneName.Substring(0, 2));
         }
         // The old best is read before being overwritten. The highlight check further down compares
         // against this old value, not the newly saved one.
-        Global.CRole.BestScore = PlayerPrefs.GetInt("Score" + (tempInt).ToString());
+        Global.CRole.BestScore = PlayerPrefs.GetInt("Score" + level.ToString());
         if (Global.CRole.BestScore < total)
         {
-            PlayerPrefs.SetInt("Score" + (tempInt).ToString(), total);
+            PlayerPrefs.SetInt("Score" + level.ToString(), total);
         }
 
         //存储经过关卡星级
@@ -161,8 +161,7 @@ public class WinForm : MonoBehaviour {
             Global.RoleMgr.StartNum = 3;
         }
 
-        int PlayingLevel = Global.CRole.LevelInfo[0].PlayingLevel;
-        GetLevelInfo(PlayingLevel);
+        GetLevelInfo(Global.CRole.LevelInfo[0].PlayingLevel);
         if (Global.CRole.BestScore < total)
             PassScore.effectColor = Color.green;
 
@@ -271,11 +270,11 @@ public class WinForm : MonoBehaviour {
     /// only after that capture, and then the camera target is restored.
     /// </summary>
     IEnumerator getTextureBgByCamera() {
-        RenderTexture tr = new RenderTexture(900, 600, 1);
-        Camera.main.targetTexture = tr;
-        yield return tr;//对Camera.main进行截图 tr-dest
+        RenderTexture texture = new RenderTexture(900, 600, 1);
+        Camera.main.targetTexture = texture;
+        yield return texture;//对Camera.main进行截图 texture-dest
         Material material = new Material(Shader.Find("Particles/Alpha Blended"));
-        material.mainTexture = tr;
+        material.mainTexture = texture;
         textureBg.material = material;
         textureBg.MakePixelPerfect();
         Global.SceneMgr.DestroyScence(true);
@@ -310,19 +309,19 @@ public class WinForm : MonoBehaviour {
 
     void GetLevelInfo(int playinglevel)
     {
-        string temp = playinglevel.ToString();
-        if (temp.Length == 1)
+        string level = playinglevel.ToString();
+        if (level.Length == 1)
         {
-            GoalItem.spriteName = "ITEM0" + temp + "-00";
+            GoalItem.spriteName = "ITEM0" + level + "-00";
             // Level 0 reuses level 1's goal icon.
-            if (temp == "0")
+            if (level == "0")
             {
                 GoalItem.spriteName = "ITEM01-00";
             }
         }
-        else if (temp.Length == 2)
+        else if (level.Length == 2)
         {
-            GoalItem.spriteName = "ITEM" + temp + "-00";
+            GoalItem.spriteName = "ITEM" + level + "-00";
         }
 
         // These levels' goal items use a 40x32 sprite size. All others use 35x40.
@@ -370,18 +369,18 @@ public class WinForm : MonoBehaviour {
 
     private void GetCoefficientByLevelId()
     {
-        ushort temp = 0;
+        ushort levelId = 0;
         if (Global.SceneMgr.SceneNameNow.Length == 3)
         {
-            temp = (ushort)(int.Parse(Global.SceneMgr.SceneNameNow.Substring(0, 1)));
+            levelId = (ushort)(int.Parse(Global.SceneMgr.SceneNameNow.Substring(0, 1)));
         }
         else if (Global.SceneMgr.SceneNameNow.Length == 4)
         {
-            temp = (ushort)(int.Parse(Global.SceneMgr.SceneNameNow.Substring(0, 2)));
+            levelId = (ushort)(int.Parse(Global.SceneMgr.SceneNameNow.Substring(0, 2)));
         }
         // The coefficient scales only the time part of the score. Levels outside 0–30 keep
         // whatever coefficient was set last, starting from 0.
-        switch (temp)
+        switch (levelId)
         {
             case 0:
                 Coefficient = 2.8f;
@@ -484,16 +483,16 @@ public class WinForm : MonoBehaviour {
         // Time bands are: up to 60 s, 61–119 s, 120–179 s, 180–239 s, and 240 s or more. Each band
         // sets the time base score and its upper bound. Fractional values cannot occur because
         // seconds is an int.
-        float PassTime = Global.RoleMgr.seconds;
-        if (PassTime <= 60)
+        float seconds = Global.RoleMgr.seconds;
+        if (seconds <= 60)
             getInfoTime(10000, 60, 60);
-        else if (PassTime > 60 && PassTime < 120)
+        else if (seconds > 60 && seconds < 120)
             getInfoTime(7000, 119, 61);
-        else if (PassTime >= 120 && PassTime < 180)
+        else if (seconds >= 120 && seconds < 180)
             getInfoTime(4500, 179, 120);
-        else if (PassTime >= 180 && PassTime < 240)
+        else if (seconds >= 180 && seconds < 240)
             getInfoTime(2000, 239, 180);
-        else if (PassTime >= 240)
+        else if (seconds >= 240)
             getInfoTime(1000, 240, 240);
 
         // Detection counts above 4 or below 0 leave the enemy base at its previous value, starting
@@ -527,20 +526,20 @@ public class WinForm : MonoBehaviour {
     /// </summary>
     private void CountStarTotalNum()
     {
-        int tempMaxLevelPass = Global.CRole.MaxLevelPass - 1;
+        int lastPassedIndex = Global.CRole.MaxLevelPass - 1;
         Global.CRole.PlayerStarTotal = 0;
-        for (int i = 0; i <= 29; i++)
+        for (int i = 0; i < DataManager.LevelCount; i++)
         {
-            if (i <= tempMaxLevelPass)
+            if (i <= lastPassedIndex)
             {
-                LevelSavedData tempLevelSavedData1 = Global.DataMgr.GetSavedData().LData[i];
-                if (tempLevelSavedData1.Star[0] == 0 && tempLevelSavedData1.Star[1] == 0 && tempLevelSavedData1.Star[2] == 0)
+                LevelSavedData levelData = Global.DataMgr.GetSavedData().LData[i];
+                if (levelData.Star[0] == 0 && levelData.Star[1] == 0 && levelData.Star[2] == 0)
                     continue;
-                else if (tempLevelSavedData1.Star[0] == 1 && tempLevelSavedData1.Star[1] == 0 && tempLevelSavedData1.Star[2] == 0)
+                else if (levelData.Star[0] == 1 && levelData.Star[1] == 0 && levelData.Star[2] == 0)
                     Global.CRole.PlayerStarTotal += 1;
-                else if (tempLevelSavedData1.Star[0] == 1 && tempLevelSavedData1.Star[1] == 1 && tempLevelSavedData1.Star[2] == 0)
+                else if (levelData.Star[0] == 1 && levelData.Star[1] == 1 && levelData.Star[2] == 0)
                     Global.CRole.PlayerStarTotal += 2;
-                else if (tempLevelSavedData1.Star[0] == 1 && tempLevelSavedData1.Star[1] == 1 && tempLevelSavedData1.Star[2] == 1)
+                else if (levelData.Star[0] == 1 && levelData.Star[1] == 1 && levelData.Star[2] == 1)
                     Global.CRole.PlayerStarTotal += 3;
             }
         }
@@ -589,29 +588,29 @@ public class WinForm : MonoBehaviour {
     /// The death counter is stored in PlayerPrefs under the bare level number as its key.
     /// </summary>
     private int GetLevelDeathTimes() {
-        string temp = string.Empty;
+        string levelKey = string.Empty;
         if (Global.SceneMgr.SceneNameNow.Length == 3)
         {
-            temp = Global.SceneMgr.SceneNameNow.Substring(0, 1);
+            levelKey = Global.SceneMgr.SceneNameNow.Substring(0, 1);
         }
         else if (Global.SceneMgr.SceneNameNow.Length == 4)
         {
-            temp = Global.SceneMgr.SceneNameNow.Substring(0, 2);
+            levelKey = Global.SceneMgr.SceneNameNow.Substring(0, 2);
         }
-        return PlayerPrefs.GetInt(temp);
+        return PlayerPrefs.GetInt(levelKey);
     }
 
     private void SetLevelDeathTimesZero() {
-        string temp = string.Empty;
+        string levelKey = string.Empty;
         if (Global.SceneMgr.SceneNameNow.Length == 3)
         {
-            temp = Global.SceneMgr.SceneNameNow.Substring(0, 1);
+            levelKey = Global.SceneMgr.SceneNameNow.Substring(0, 1);
         }
         else if (Global.SceneMgr.SceneNameNow.Length == 4)
         {
-            temp = Global.SceneMgr.SceneNameNow.Substring(0, 2);
+            levelKey = Global.SceneMgr.SceneNameNow.Substring(0, 2);
         }
-        PlayerPrefs.SetInt(temp, 0);
+        PlayerPrefs.SetInt(levelKey, 0);
     }
     //重选关卡
     void OnReStart()
@@ -652,22 +651,22 @@ public class WinForm : MonoBehaviour {
     //关卡通关之后按下下一个关卡按钮	
     void OnNext()
     {
-        string MaxSceneName = Global.SceneMgr.SceneNameNow;
+        string sceneName = Global.SceneMgr.SceneNameNow;
         int PassLevelProcess = 0;
-        if (MaxSceneName.Length == 4)
+        if (sceneName.Length == 4)
         {
-            PassLevelProcess = int.Parse(MaxSceneName.Substring(0, 2));
+            PassLevelProcess = int.Parse(sceneName.Substring(0, 2));
         }
         else
         {
-            PassLevelProcess = int.Parse(MaxSceneName.Substring(0, 1));
+            PassLevelProcess = int.Parse(sceneName.Substring(0, 1));
         }
 
         // WinFlag records the level just cleared, for use by the level map.
         Global.WinFormMgr.WinFlag = PassLevelProcess;//标记通关关卡
 
         // Level 30 is the last level, so Next goes back to the map instead.
-        if (PassLevelProcess == 30)
+        if (PassLevelProcess == DataManager.LevelCount)
         {
             Global.audioMgr.PlayAudio("btn", true, false);
             //此时返回
@@ -708,17 +707,15 @@ public class WinForm : MonoBehaviour {
     {
         if (!Global.LevelFormMgr.lf)
             return;
-        string MaxSceneName = Global.SceneMgr.SceneNameNow;
+        string sceneName = Global.SceneMgr.SceneNameNow;
         byte selectlevel = 0;
-        if (MaxSceneName.Length == 3)
+        if (sceneName.Length == 3)
         {
-            int temp = byte.Parse(MaxSceneName.Substring(0, 1)) + 1;
-            selectlevel = (byte)temp;
+            selectlevel = (byte)(byte.Parse(sceneName.Substring(0, 1)) + 1);
         }
         else
         {
-            int temp = byte.Parse(MaxSceneName.Substring(0, 2)) + 1;
-            selectlevel = (byte)temp;
+            selectlevel = (byte)(byte.Parse(sceneName.Substring(0, 2)) + 1);
         }
         Global.LevelFormMgr.lf.OnLevelClick(selectlevel);
         Global.LevelFormMgr.lf.HideAllStartBtn();
@@ -728,17 +725,15 @@ public class WinForm : MonoBehaviour {
     {
         if (!Global.LevelFormMgr.lf)
             return;
-        string MaxSceneName = Global.SceneMgr.SceneNameNow;
+        string sceneName = Global.SceneMgr.SceneNameNow;
         byte selectlevel = 0;
-        if (MaxSceneName.Length == 3)
+        if (sceneName.Length == 3)
         {
-            int temp = byte.Parse(MaxSceneName.Substring(0, 1)) + 1;
-            selectlevel = (byte)temp;
+            selectlevel = (byte)(byte.Parse(sceneName.Substring(0, 1)) + 1);
         }
         else
         {
-            int temp = byte.Parse(MaxSceneName.Substring(0, 2)) + 1;
-            selectlevel = (byte)temp;
+            selectlevel = (byte)(byte.Parse(sceneName.Substring(0, 2)) + 1);
         }
         //进入下一关卡
         Global.LevelFormMgr.lf.OnClickStart(selectlevel);
