@@ -26,7 +26,7 @@ public  class Dialog : MonoBehaviour {
 	private byte ID;
 	private string content = string.Empty;
 	private int labelLength;
-	private DialogType position;
+	private DialogType dialogType;
 	private CarveFigureType carveType;
 	private int count;
 	private bool m_isHaveMethord;
@@ -39,28 +39,28 @@ public  class Dialog : MonoBehaviour {
 	/// picks the highlight, pointing hand or introduced item; the whole list goes to
 	/// ChangeAlphaByPixel.
 	/// </summary>
-	public void ShowDialog(GameObject obj,string str,byte id,DialogType type,bool isHaveBackground,bool isHaveMethord,List<CarveInfo> list){
+	public void ShowDialog(GameObject receiver,string text,byte id,DialogType type,bool isHaveBackground,bool isHaveMethord,List<CarveInfo> list){
 		// Stops any typewriter still running from an earlier dialog, so two texts never get
 		// appended into one label at once.
 		CancelInvoke("ShowLabel");
 		Global.NewbinGuideMgr.isOpenGuideDialog = true;
 		HideSp.gameObject.SetActive(false);
 		ID = id;
-		messageObj = obj;
+		messageObj = receiver;
 		m_isHaveMethord = isHaveMethord;
 		count = 0;
-        for (int i = 0; i < str.Length; i++)
+        for (int i = 0; i < text.Length; i++)
         {
-            if (str[i].ToString() == "[")
+            if (text[i].ToString() == "[")
             {
                 count++;
             }
         }
         // Each colour tag pair is taken to add 11 characters of markup, e.g. "[ff0000]" (8) plus
         // "[-]" (3). With 2 '[' in a 20 character string, 20 - 2/2*11 = 9 visible characters.
-        labelLength = str.Length - count / 2 * 11;
-		content = str;
-		position = type;
+        labelLength = text.Length - count / 2 * 11;
+		content = text;
+		dialogType = type;
 
 
 		for (int i = 0 ; i < DialogItem.Length; i++) {
@@ -88,21 +88,20 @@ public  class Dialog : MonoBehaviour {
 			switch (list [0].id) {
 			case 1:
 				HideSp.gameObject.SetActive(true);
-				Vector3 pos = Camera.main.WorldToViewportPoint(new Vector3(list[0].position.x + 0.4f,list[0].position.y,0f));
-				HideSp.transform.position = UICamera.currentCamera.ViewportToWorldPoint(pos);
+				HideSp.transform.position = UICamera.currentCamera.ViewportToWorldPoint(Camera.main.WorldToViewportPoint(new Vector3(list[0].position.x + 0.4f,list[0].position.y,0f)));
 				break;
 			case 2:
-				Vector3 pos2 = Vector3.zero;
+				Vector3 clickPosition = Vector3.zero;
 				if(list[0].isNGUI){
-					pos2 = list[0].position;
+					clickPosition = list[0].position;
 				}else{
-					pos2 = UICamera.currentCamera.ScreenToWorldPoint(Camera.main.WorldToScreenPoint(list[0].position));
+					clickPosition = UICamera.currentCamera.ScreenToWorldPoint(Camera.main.WorldToScreenPoint(list[0].position));
 				}
 				// collider2D[7] is a fixed slot for the round click area, so the array needs at
 				// least 8 entries. The size is the diameter, twice the radius.
 				collider2D [7].size = new Vector2 (list[0].widthOrRadius*2,list[0].widthOrRadius*2);
-				collider2D[7].transform.position = new Vector3(pos2.x,pos2.y,-0.3f);
-				handsClick.transform.position = pos2;
+				collider2D[7].transform.position = new Vector3(clickPosition.x,clickPosition.y,-0.3f);
+				handsClick.transform.position = clickPosition;
 				// Sets localPosition to its own value, so this line changes nothing.
 				handsClick.transform.localPosition = new Vector3(handsClick.transform.localPosition.x,handsClick.transform.localPosition.y,handsClick.transform.localPosition.z);
 				handsClick.Init();
@@ -274,12 +273,12 @@ public  class Dialog : MonoBehaviour {
 			if(isShowColor){
 				// In colour mode the character was followed by "[-]|", so 4 characters are
 				// removed: the cursor and the closing tag.
-				label [((int)position - 1)].text = label [((int)position - 1)].text.Remove (label [((int)position - 1)].text.Length-1);
-				label [((int)position - 1)].text = label [((int)position - 1)].text.Remove (label [((int)position - 1)].text.Length-1);
-				label [((int)position - 1)].text = label [((int)position - 1)].text.Remove (label [((int)position - 1)].text.Length-1);
-				label [((int)position - 1)].text = label [((int)position - 1)].text.Remove (label [((int)position - 1)].text.Length-1);
+				label [((int)dialogType - 1)].text = label [((int)dialogType - 1)].text.Remove (label [((int)dialogType - 1)].text.Length-1);
+				label [((int)dialogType - 1)].text = label [((int)dialogType - 1)].text.Remove (label [((int)dialogType - 1)].text.Length-1);
+				label [((int)dialogType - 1)].text = label [((int)dialogType - 1)].text.Remove (label [((int)dialogType - 1)].text.Length-1);
+				label [((int)dialogType - 1)].text = label [((int)dialogType - 1)].text.Remove (label [((int)dialogType - 1)].text.Length-1);
 			}else{
-				label [((int)position - 1)].text = label [((int)position - 1)].text.Remove (label [((int)position - 1)].text.Length-1);
+				label [((int)dialogType - 1)].text = label [((int)dialogType - 1)].text.Remove (label [((int)dialogType - 1)].text.Length-1);
 			}
 			isOver = true;
 			isDouble = false;
@@ -303,14 +302,14 @@ public  class Dialog : MonoBehaviour {
 			if(content[pos + 2].ToString() != "]"){
 				isShowColor = true;
 				for (int i = 0; i < 8; i++) {
-					label [((int)position - 1)].text += content [pos];
+					label [((int)dialogType - 1)].text += content [pos];
 					pos++;
 				}
 				ShowLabel();
 			}else{
 				isShowColor = false;
 				for (int i = 0; i < 3; i++) {
-					label [((int)position - 1)].text += content [pos];
+					label [((int)dialogType - 1)].text += content [pos];
 					pos++;
 				}
 				ShowLabel();
@@ -319,9 +318,9 @@ public  class Dialog : MonoBehaviour {
         else
         {
 			if(isShowColor){
-				label [((int)position - 1)].text += content [pos] + "[-]|";
+				label [((int)dialogType - 1)].text += content [pos] + "[-]|";
 			}else{
-				label [((int)position - 1)].text += content [pos] + "|";
+				label [((int)dialogType - 1)].text += content [pos] + "|";
 			}
             pos++;
             isDouble = true;
@@ -338,7 +337,7 @@ public  class Dialog : MonoBehaviour {
 		if (!isShowOver && !isThrowMoney) {
 			isShowOver = true;
 			CancelInvoke("ShowLabel");
-			label [((int)position - 1)].text = content;
+			label [((int)dialogType - 1)].text = content;
 		} else {
             if (!m_isHaveMethord)
                 return;

@@ -101,12 +101,12 @@ public class GuideForm01 : MonoBehaviour {
 			case 5:
 				easyTouchObj.SetActive(true);
 				sceneScale.SetActive(false);
-				Vector3 target2 = new Vector3(116f * Screen.width/800f,115f * Screen.width/800f);
+				Vector3 joystickTarget = new Vector3(116f * Screen.width/800f,115f * Screen.width/800f);
 				if(uiCamera == null){
 					uiCamera = transform.parent.parent.GetComponentInChildren<UICamera>().GetComponent<Camera>();
 				}
 				if(uiCamera != null){
-					clickPosition.transform.position = uiCamera.ScreenToWorldPoint(target2);
+					clickPosition.transform.position = uiCamera.ScreenToWorldPoint(joystickTarget);
 				}
 				List<CarveInfo> dpList = new List<CarveInfo>();
 				CarveInfo dpInfo = new CarveInfo();

@@ -24,7 +24,7 @@ public class TipsForm : MonoBehaviour
     public UILabel[] stName;                
     public GameObject[] goodsItem;
 
-    private GameObject Obj;
+    private GameObject messageObj;
     private string strOk = string.Empty;
     private string strNo = string.Empty;
 
@@ -33,7 +33,7 @@ public class TipsForm : MonoBehaviour
     /// </summary>
     /// <param name="text">显示文字</param>
     /// <param name="isDoubleBtn">true 是双按钮 false 是单按钮</param>
-    public void Init(GameObject obj, string text, bool isDoubleBtn,  string btnOk, string btnOkMsg, string btnNo, string btnNoMsg)
+    public void Init(GameObject receiver, string text, bool isDoubleBtn,  string btnOk, string btnOkMsg, string btnNo, string btnNoMsg)
     {
         mObject1.SetActive(true);
         mObject2.SetActive(false);
@@ -46,7 +46,7 @@ public class TipsForm : MonoBehaviour
         strNo = btnNoMsg;
 
         label.text = text;
-        Obj = obj;
+        messageObj = receiver;
         // Exactly one of the single and double button rows is visible.
         singleBtn.SetActive(!isDoubleBtn);
         doubleBtn.SetActive( isDoubleBtn );
@@ -67,9 +67,9 @@ public class TipsForm : MonoBehaviour
     /// </summary>
     /// <param name="spName">道具图标名</param>
     /// <param name="name">道具名称</param>
-    public void Init(GameObject obj, string[] spName, string[] name, string yesName)
+    public void Init(GameObject receiver, string[] spName, string[] name, string yesName)
     {
-        Obj = obj;
+        messageObj = receiver;
         strOk = yesName;
 
         mObject1.SetActive(false);
@@ -181,9 +181,9 @@ public class TipsForm : MonoBehaviour
 
         // Callbacks go by method name through SendMessage; an empty name means the button only
         // closes the form.
-        if (Obj != null && strOk != string.Empty)
+        if (messageObj != null && strOk != string.Empty)
         {
-            Obj.SendMessage(strOk);
+            messageObj.SendMessage(strOk);
         }
 
     }
@@ -197,9 +197,9 @@ public class TipsForm : MonoBehaviour
         Global.audioMgr.PlayAudio("btn", true, false);
         Global.TipsFormMgr.CloseForm();
 
-        if (Obj != null && strNo != string.Empty)
+        if (messageObj != null && strNo != string.Empty)
         {
-            Obj.SendMessage(strNo);
+            messageObj.SendMessage(strNo);
         }
 
     }

@@ -114,7 +114,7 @@ public class TreasureGuide : MonoBehaviour {
 
 	public void RemoveClickValueBox()
 	{
-		List<CarveInfo> list1 = new List<CarveInfo> ();
+		List<CarveInfo> list = new List<CarveInfo> ();
 		CarveInfo c = new CarveInfo ();
 		c.carveType = CarveFigureType.Circle;
 		c.widthOrRadius = 35;
@@ -123,33 +123,33 @@ public class TreasureGuide : MonoBehaviour {
 		c.position = Global.StealMgr.stealForm.GuideQishiPosition.transform.position;
 		c.isNGUI = true;
 		c.id = 3;					
-		list1.Add (c);
+		list.Add (c);
 		
 		c = new CarveInfo ();
 		c.carveType = CarveFigureType.Circle;
 		c.widthOrRadius = 30;
 		c.position = Global.StealMgr.stealForm.GuideZhongdianPosition.transform.position;
 		c.isNGUI = true;					
-		list1.Add (c);
+		list.Add (c);
 
 		Global.NewbinGuideMgr.dialog.handsto.position = new List<Vector3> ();
 		for (int i = 0; i < Global.StealMgr.stealForm.GuidePositionItem.Length; i++) {
 			Global.NewbinGuideMgr.dialog.handsto.position.Add(Global.StealMgr.stealForm.GuidePositionItem[i].transform.localPosition);
 		}
-		Global.NewbinGuideMgr.ShowDialog (gameObject, "小心的移出來;別碰到邊緣;注意時間", 15, DialogType.LeftUp, true, true, list1);
+		Global.NewbinGuideMgr.ShowDialog (gameObject, "小心的移出來;別碰到邊緣;注意時間", 15, DialogType.LeftUp, true, true, list);
 	}
 	
 	public void OpenTreasureFoBack()
 	{
-		List<CarveInfo> list1 = new List<CarveInfo> ();
+		List<CarveInfo> list = new List<CarveInfo> ();
 		CarveInfo c = new CarveInfo ();
 		c.carveType = CarveFigureType.Circle;
 		c.widthOrRadius = 40;
 		c.id = 4;					
 		c.position = BaowuPosition.transform.position;
 		c.isNGUI = false;					
-		list1.Add (c);
-		Global.NewbinGuideMgr.ShowDialog (gameObject, "点WOW!成功了!赶快收好~", 15, DialogType.LeftUp, true, false, list1);
+		list.Add (c);
+		Global.NewbinGuideMgr.ShowDialog (gameObject, "点WOW!成功了!赶快收好~", 15, DialogType.LeftUp, true, false, list);
 	}
 
 	public void OpenRoadSignBack()
@@ -192,14 +192,14 @@ public class TreasureGuide : MonoBehaviour {
 			break;
 		case 5:
 			Global.NpcMgr.npcControl[0].MakeNPCAppear(true, true);
-			List<CarveInfo> list1 = new List<CarveInfo> ();
-			CarveInfo d = new CarveInfo ();
-			d.carveType = CarveFigureType.Circle;
-			d.widthOrRadius = 50;					
-			d.position = Global.NpcMgr.npcControl[0].transform.position;
-			d.isNGUI = false;					
-			list1.Add (d);
-			Global.NewbinGuideMgr.ShowDialog(gameObject,"在那,等等!有人擋路了!",6,DialogType.MiddleDown ,true,true, list1);
+			List<CarveInfo> npcList = new List<CarveInfo> ();
+			CarveInfo npcCarve = new CarveInfo ();
+			npcCarve.carveType = CarveFigureType.Circle;
+			npcCarve.widthOrRadius = 50;					
+			npcCarve.position = Global.NpcMgr.npcControl[0].transform.position;
+			npcCarve.isNGUI = false;					
+			npcList.Add (npcCarve);
+			Global.NewbinGuideMgr.ShowDialog(gameObject,"在那,等等!有人擋路了!",6,DialogType.MiddleDown ,true,true, npcList);
 			break;
 		case 6:
 			Global.NewbinGuideMgr.ShowDialog(gameObject,"性別：男\n速度：壹般\n視野範圍：近\n能力：无\n方法：跑，或者使用道具來躲開他",7,DialogType.NpcNormal ,true,true, null);
@@ -233,16 +233,16 @@ public class TreasureGuide : MonoBehaviour {
 		case 10:		
 			
 			Global.NewbinGuideMgr.dialog.handsClick.Close();
-			List<CarveInfo> list3 = new List<CarveInfo> ();
-			CarveInfo g = new CarveInfo ();
-			g.carveType = CarveFigureType.Circle;
-			g.widthOrRadius = 40;					
+			List<CarveInfo> spotList = new List<CarveInfo> ();
+			CarveInfo spotCarve = new CarveInfo ();
+			spotCarve.carveType = CarveFigureType.Circle;
+			spotCarve.widthOrRadius = 40;					
 			// Highlights a point the guard cannot see. Dialog 11 then walks the player back to
 			// pick the item up.
-			g.position = Global.CNPCMgr.GridToCoordinateXY(new Vector2(8,7)); ;
-			g.isNGUI = false;					
-			list3.Add (g);
-			Global.NewbinGuideMgr.ShowDialog(gameObject,"不行,太远了,敌人看不到!",11,DialogType.RightUp ,true,true, list3);
+			spotCarve.position = Global.CNPCMgr.GridToCoordinateXY(new Vector2(8,7));
+			spotCarve.isNGUI = false;					
+			spotList.Add (spotCarve);
+			Global.NewbinGuideMgr.ShowDialog(gameObject,"不行,太远了,敌人看不到!",11,DialogType.RightUp ,true,true, spotList);
 			Global.MainFormMgr.RemoveToolBox (false, false);
 			break;
 		case 11:
@@ -250,14 +250,14 @@ public class TreasureGuide : MonoBehaviour {
 			Global.RoleMgr.roleControl.MoveToPosition(gameObject,new Vector2(7.8f,7),"PickUpReturn");
 			break;
 		case 12:
-			List<CarveInfo> list5 = new List<CarveInfo> ();
-			CarveInfo i = new CarveInfo ();
-			i.carveType = CarveFigureType.Circle;
-			i.widthOrRadius = 50;		
-			i.id = 4;					
-			i.position = Global.MainFormMgr.mainform.GuideTools.transform.position;
-			list5.Add (i);
-			Global.NewbinGuideMgr.ShowDialog(gameObject,"再尝试一次好了!",144,DialogType.LeftUp ,true,false, list5);
+			List<CarveInfo> toolsList = new List<CarveInfo> ();
+			CarveInfo toolsCarve = new CarveInfo ();
+			toolsCarve.carveType = CarveFigureType.Circle;
+			toolsCarve.widthOrRadius = 50;		
+			toolsCarve.id = 4;					
+			toolsCarve.position = Global.MainFormMgr.mainform.GuideTools.transform.position;
+			toolsList.Add (toolsCarve);
+			Global.NewbinGuideMgr.ShowDialog(gameObject,"再尝试一次好了!",144,DialogType.LeftUp ,true,false, toolsList);
 			isToolBoxAnother = true;
 			Global.MainFormMgr.RemoveToolBox(true, false);
 			// Turns the tool box collider on and moves it forward in z so it sits in front of the
@@ -300,15 +300,15 @@ public class TreasureGuide : MonoBehaviour {
 			break;
 		case 17:
 			Global.NewbinGuideMgr.dialog.handsClick.Close();
-			List<CarveInfo> list2 = new List<CarveInfo> ();
-			CarveInfo f = new CarveInfo ();
-			f.carveType = CarveFigureType.Circle;
-			f.widthOrRadius = 33;					
-			f.position = Global.CNPCMgr.GridToCoordinateXY(new Vector2(9.2f,5.2f)); 
-			f.isNGUI = false;
-			f.id = 2;
-			list2.Add (f);
-			Global.NewbinGuideMgr.ShowDialog(gameObject,"再试试,这次扔到视线里吧!",18,DialogType.ThrowMoney ,true,true, list2);
+			List<CarveInfo> throwList = new List<CarveInfo> ();
+			CarveInfo throwCarve = new CarveInfo ();
+			throwCarve.carveType = CarveFigureType.Circle;
+			throwCarve.widthOrRadius = 33;					
+			throwCarve.position = Global.CNPCMgr.GridToCoordinateXY(new Vector2(9.2f,5.2f)); 
+			throwCarve.isNGUI = false;
+			throwCarve.id = 2;
+			throwList.Add (throwCarve);
+			Global.NewbinGuideMgr.ShowDialog(gameObject,"再试试,这次扔到视线里吧!",18,DialogType.ThrowMoney ,true,true, throwList);
 			// isCanThrow guards case 18 so the scripted throw happens only once per case-17
 			// prompt.
 			Camera.main.GetComponent<Main>().isGuide = true;
@@ -321,19 +321,19 @@ public class TreasureGuide : MonoBehaviour {
 			}
 			// Finds the floor at grid (9.2,5.2) and clears useMoney on its neighbours, so only
 			// this tile takes the scripted money throw.
-			Collider2D[] collider = Physics2D.OverlapPointAll(new Vector2(Global.CNPCMgr.GridToCoordinateXY(new Vector2(9.2f,5.2f)).x, Global.CNPCMgr.GridToCoordinateXY(new Vector2(9.2f,5.2f)).y));
-			for (int n = 0; n < collider.Length; n++) {
-				if(collider[n].transform.CompareTag("Floor"))
+			Collider2D[] colliders = Physics2D.OverlapPointAll(new Vector2(Global.CNPCMgr.GridToCoordinateXY(new Vector2(9.2f,5.2f)).x, Global.CNPCMgr.GridToCoordinateXY(new Vector2(9.2f,5.2f)).y));
+			for (int n = 0; n < colliders.Length; n++) {
+				if(colliders[n].transform.CompareTag("Floor"))
 				{
-					Floor f1 = collider[n].transform.GetComponent<FloorMessager>().target.GetComponent<Floor>();
-					int count = f1.floor.Count;
+					Floor floor = colliders[n].transform.GetComponent<FloorMessager>().target.GetComponent<Floor>();
+					int count = floor.floor.Count;
 					for (int j = 0; j < count; ++j) {
-						f1.floor[j].useMoney = false;
+						floor.floor[j].useMoney = false;
 					}
-					f1.useMoney = true;
+					floor.useMoney = true;
 					ToolInfo info = new ToolInfo ();
 					info.toolId = ToolsID.money3;
-					f1.FloorOnMouseDown (Global.CNPCMgr.GridToCoordinateXY(new Vector2(9.2f,5.2f)), info);
+					floor.FloorOnMouseDown (Global.CNPCMgr.GridToCoordinateXY(new Vector2(9.2f,5.2f)), info);
 					isCanThrow = false;
 					break;
 				}
