@@ -42,14 +42,14 @@ public class CDataManager
                 continue;
             }
             string[] cell = line.Split(',');
-            int[] v = new int[cell.Length];
+            int[] values = new int[cell.Length];
             for (int i = 0; i < cell.Length; i++)
             {
-                v[i] = int.Parse(cell[i].Trim());
+                values[i] = int.Parse(cell[i].Trim());
             }
-            ushort id = (ushort)v[0];
-            m_ItemData[id] = new RItemData { ItemId = v[1], ItemNum = v[2] };
-            m_AwardData[id] = new RAwardData { AwardId1 = v[3], AwardOdds1 = v[4], AwardId2 = v[5], AwardOdds2 = v[6], AwardId3 = v[7], AwardOdds3 = v[8] };
+            ushort id = (ushort)values[0];
+            m_ItemData[id] = new RItemData { ItemId = values[1], ItemNum = values[2] };
+            m_AwardData[id] = new RAwardData { AwardId1 = values[3], AwardOdds1 = values[4], AwardId2 = values[5], AwardOdds2 = values[6], AwardId3 = values[7], AwardOdds3 = values[8] };
         }
     }
 

@@ -91,8 +91,6 @@ public class CameraFollow : MonoBehaviour
         }
 
 
-        float x = player.position.x;
-        float y = player.position.y;
-        transform.position = new Vector3(x, y, transform.position.z);
+        transform.position = new Vector3(player.position.x, player.position.y, transform.position.z);
     }
 }

@@ -8,7 +8,7 @@ public class HandsToPos : MonoBehaviour {
 	[HideInInspector]
 	public List<Vector3> position = new List<Vector3>();
 	public TweenPosition tp;
-	private int pos;
+	private int pointIndex;
 	void Start () {
 	
 	}
@@ -24,27 +24,27 @@ public class HandsToPos : MonoBehaviour {
 	public void Init(){
 		Pause.isStop = false;
 		gameObject.SetActive(true);
-		pos = 0;
+		pointIndex = 0;
 		tp.transform.localPosition = position[position.Count -1];
 		Tween();
 	}
 	
 	void Tween(){
 		float distance = 0f;
-		distance = Vector2.Distance (new Vector2 (position [pos].x, position [pos].y),
-		                                     new Vector2 (position [pos + 1].x, position [pos + 1].y)) / 180f;
+		distance = Vector2.Distance (new Vector2 (position [pointIndex].x, position [pointIndex].y),
+		                                     new Vector2 (position [pointIndex + 1].x, position [pointIndex + 1].y)) / 180f;
 		tp = UITweener.Begin<TweenPosition> (tp.gameObject, distance);
-		tp.from = position [pos];
-		tp.to = position [pos + 1];
+		tp.from = position [pointIndex];
+		tp.to = position [pointIndex + 1];
 		tp.duration = distance;
 		tp.eventReceiver = gameObject;
 		tp.callWhenFinished = "Finish";
 		tp.Play ();
-		pos ++;
-		// Wraps before pos + 1 would go past the list.
-		if(pos == position.Count - 1)
+		pointIndex ++;
+		// Wraps before pointIndex + 1 would go past the list.
+		if(pointIndex == position.Count - 1)
 		{
-			pos = 0;
+			pointIndex = 0;
 		}
 	}
 	void Finish(){

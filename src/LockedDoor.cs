@@ -10,7 +10,7 @@ public class LockedDoor : MonoBehaviour
     private int m_OpenTick;
 
     private bool m_CanClick;
-    private MapEnterance ME;//是否为传送门
+    private MapEnterance m_Enterance;//是否为传送门
 
     private GameObject smalldoor;
 
@@ -41,7 +41,7 @@ public class LockedDoor : MonoBehaviour
             }
 
             //位置碰撞消失
-            if (ME != null)
+            if (m_Enterance != null)
             {
                 EdgeCollider2D edge = transform.gameObject.GetComponent<EdgeCollider2D>();
                 if (edge != null)
@@ -62,11 +62,11 @@ public class LockedDoor : MonoBehaviour
     {
         if(!m_CanClick){return;}
 
-        if(ME!=null)
+        if(m_Enterance!=null)
         {
-            float x = -(SceneManager.BlockWidth / 2f) * (ME.position.x - ME.position.y) / 100f;
-            float y = (SceneManager.BlockHeight / 2f) * (ME.position.y + ME.position.x) / 100f;
-            Global.SceneMgr.SceneInit(ME.aim, new Vector3(x, y, 0f));
+            float x = -(SceneManager.BlockWidth / 2f) * (m_Enterance.position.x - m_Enterance.position.y) / 100f;
+            float y = (SceneManager.BlockHeight / 2f) * (m_Enterance.position.y + m_Enterance.position.x) / 100f;
+            Global.SceneMgr.SceneInit(m_Enterance.aim, new Vector3(x, y, 0f));
             Global.RoleMgr.RoleModel.transform.localPosition = new Vector3(x, y, 0f);
         }
     }
@@ -79,11 +79,11 @@ public class LockedDoor : MonoBehaviour
     }
 
     //设置状态
-    public void SetState(int s)
+    public void SetState(int state)
     {
-        m_State = s;
+        m_State = state;
         // Calling this with 2 twice moves the panel up twice.
-        if (s == 2)
+        if (state == 2)
         {
             smalldoor.transform.localPosition = new Vector3(smalldoor.transform.localPosition.x,
                                                             smalldoor.transform.localPosition.y + 1.42f,
@@ -94,7 +94,7 @@ public class LockedDoor : MonoBehaviour
     //设置能不能点击
     public void SetClick(bool can, MapEnterance me)
     {
-        ME = me;
+        m_Enterance = me;
         m_CanClick = can;
     }
 

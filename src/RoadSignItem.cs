@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class RoadSignItem : MonoBehaviour {
 	private SpriteRenderer sprite;
-	private int c;
+	private int fadeStep;
 	private bool isAdd = true;
 	// Use this for initialization
 	void Start () {
@@ -18,8 +18,7 @@ public class RoadSignItem : MonoBehaviour {
 	public void Init()
 	{
 		sprite = GetComponent<SpriteRenderer> ();
-		c = 0;
-		c = 0;
+		fadeStep = 0;
 		isAdd = true;
 		// Every 0.06 s the alpha steps by 0.1, so one full fade down and back up takes 20 ticks,
 		// about 1.2 s.
@@ -28,18 +27,18 @@ public class RoadSignItem : MonoBehaviour {
 
 	void Flash(){
 		if (isAdd) {
-			++c;
+			++fadeStep;
 		} else {
-			--c;
+			--fadeStep;
 		}
 		Color color = sprite.color;
-		// c runs from 0 to 10, so alpha swings between 1 and 0.
-		color.a = 0.1f * (10 - c);
+		// fadeStep runs from 0 to 10, so alpha swings between 1 and 0.
+		color.a = 0.1f * (10 - fadeStep);
 		sprite.color = color;
-		if (c == 10) {
+		if (fadeStep == 10) {
 			isAdd = false;
 		}
-		if (c == 0) {
+		if (fadeStep == 0) {
 			isAdd = true;
 		}
 	}
