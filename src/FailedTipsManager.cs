@@ -7,8 +7,8 @@ public class FailedTipsManager
     public void OpenForm()
     {
         Pause.isPause = true;
-        DownLoadCallback fun = new DownLoadCallback(FailedTipsCallBack);
-        Global.UIMgr.OpenPanelView("FailedTipsForm", fun);
+        DownLoadCallback callBack = new DownLoadCallback(FailedTipsCallBack);
+        Global.UIMgr.OpenPanelView("FailedTipsForm", callBack);
     }
     void FailedTipsCallBack(GameObject obj)
     {

@@ -17,11 +17,11 @@ public  class SignFormManager
 	public void OpenForm()
 	{
 		//初始化签到界面
-		DownLoadCallback CallBack = new DownLoadCallback(ShopCallBack);
+		DownLoadCallback CallBack = new DownLoadCallback(SignFormCallBack);
 		Global.UIMgr.OpenPanelView("SignForm", CallBack);
 	}
 
-	void ShopCallBack(GameObject obj)
+	void SignFormCallBack(GameObject obj)
 	{
 		if (Global.UIMgr.Forms.ContainsKey("SignForm"))
 		{
