@@ -65,7 +65,7 @@ public class LevelForm : MonoBehaviour {
 
     Vector2 oldPos1;   //第一个点起始坐标
     Vector2 oldPos2;   //第二个点起始坐标
-    Vector2 tempPos;   //临时存放第一个指头滑动过的差值坐标
+    Vector2 touchDelta;   //临时存放第一个指头滑动过的差值坐标
     float vpx1;    //t1.transform.position
     float vpy1;
     float vpx3;
@@ -98,7 +98,6 @@ public class LevelForm : MonoBehaviour {
         // Any other length leaves the index at 0. byte.Parse throws if those characters are not
         // digits.
         string levelStr = Global.SceneMgr.SceneNameNow;
-        byte tempNum = 0;
         int levelNum = 0;
         if (levelStr.Length == 3)
         {
@@ -120,7 +119,6 @@ public class LevelForm : MonoBehaviour {
     void change()
     {
         string levelStr = Global.SceneMgr.SceneNameNow;
-        byte tempNum = 0;
         int levelNum = 0;
         if (levelStr.Length == 3)
         {
@@ -277,9 +275,9 @@ public class LevelForm : MonoBehaviour {
                 NopassBtnArray[i].gameObject.SetActive(true);
         }
 
-        foreach (UIButton o in LevelBtnArray)
+        foreach (UIButton levelBtn in LevelBtnArray)
         {
-            o.transform.FindChild("redman_wait").gameObject.SetActive(false);
+            levelBtn.transform.FindChild("redman_wait").gameObject.SetActive(false);
         }
 
 
@@ -287,11 +285,11 @@ public class LevelForm : MonoBehaviour {
         // start button shows.
         if (Global.SceneMgr.SceneNameNow.Length == 3)
         {
-            oldClick = (ushort)int.Parse(Global.SceneMgr.SceneNameNow.Substring(0, 1));
+            oldClick = int.Parse(Global.SceneMgr.SceneNameNow.Substring(0, 1));
         }
         else if (Global.SceneMgr.SceneNameNow.Length == 4)
         {
-            oldClick = (ushort)int.Parse(Global.SceneMgr.SceneNameNow.Substring(0, 2));
+            oldClick = int.Parse(Global.SceneMgr.SceneNameNow.Substring(0, 2));
         }
         LevelBtnArray[oldClick].transform.FindChild("redman_go").gameObject.SetActive(false);
         LevelBtnArray[oldClick].transform.FindChild("redman_come").gameObject.SetActive(false);
@@ -376,7 +374,7 @@ public class LevelForm : MonoBehaviour {
         isPC = Camera.main.GetComponent<Main>().isPC;
     }
 
-    private void TouchMove(float tempx,float tempy)
+    private void TouchMove(float deltaX,float deltaY)
     {
         float x = bg.transform.position.x;
         float y = bg.transform.position.y;
@@ -386,7 +384,7 @@ public class LevelForm : MonoBehaviour {
         // delta/300.
         if (vpx1>0||vpy1<1||vpx3<1||vpy3>0)
             return;
-        bg.transform.position = new Vector3(x + ((float)tempx / 300), y + ((float)tempy / 300), 0);
+        bg.transform.position = new Vector3(x + (deltaX / 300), y + (deltaY / 300), 0);
 
     }
     /// <summary>
@@ -412,14 +410,10 @@ public class LevelForm : MonoBehaviour {
         float y = ScaleObj.transform.localScale.y;
         // Each corner is nudged 0.03 toward the inside before projection. This gives a margin so
         // the shrink stops just before a map edge would show. Scale never drops below 0.5.
-        Vector3 temp = new Vector3(t1.transform.position.x + 0.03f, t1.transform.position.y, 0);
-        vpx1 = UICamera.currentCamera.WorldToViewportPoint(temp).x;
-        Vector3 temp3 = new Vector3(t3.transform.position.x - 0.03f, t3.transform.position.y, 0);
-        vpx3 = UICamera.currentCamera.WorldToViewportPoint(temp3).x;
-        Vector3 temp4 = new Vector3(t1.transform.position.x, t1.transform.position.y-0.03f, 0);
-        vpy1 = UICamera.currentCamera.WorldToViewportPoint(temp4).y;
-        Vector3 temp2 = new Vector3(t3.transform.position.x, t3.transform.position.y + 0.03f, 0);
-        vpy3 = UICamera.currentCamera.WorldToViewportPoint(temp2).y;
+        vpx1 = UICamera.currentCamera.WorldToViewportPoint(new Vector3(t1.transform.position.x + 0.03f, t1.transform.position.y, 0)).x;
+        vpx3 = UICamera.currentCamera.WorldToViewportPoint(new Vector3(t3.transform.position.x - 0.03f, t3.transform.position.y, 0)).x;
+        vpy1 = UICamera.currentCamera.WorldToViewportPoint(new Vector3(t1.transform.position.x, t1.transform.position.y-0.03f, 0)).y;
+        vpy3 = UICamera.currentCamera.WorldToViewportPoint(new Vector3(t3.transform.position.x, t3.transform.position.y + 0.03f, 0)).y;
         //t1值x<1 and t2值y>0 and t3的值x>1 and t4的值y<0不缩小了
         if (vpy3 > 0 || vpy1<1||vpx3<1||vpx1>0||(ScaleObj.transform.localScale.x-0.04f)<0.5f)
         { return; }
@@ -531,8 +525,7 @@ public class LevelForm : MonoBehaviour {
             if (Input.GetKey("up"))
             {
 
-                Vector3 temp2 = new Vector3(t3.transform.position.x, t3.transform.position.y + 0.03f, 0);
-                vpy3 = UICamera.currentCamera.WorldToViewportPoint(temp2).y;
+                vpy3 = UICamera.currentCamera.WorldToViewportPoint(new Vector3(t3.transform.position.x, t3.transform.position.y + 0.03f, 0)).y;
                 if (vpy3 > 0)
                 {
                     // This return leaves Update entirely. The other keys and the edge corrections
@@ -544,8 +537,7 @@ public class LevelForm : MonoBehaviour {
             }
             if (Input.GetKey("down"))
             {
-                Vector3 temp4 = new Vector3(t1.transform.position.x, t1.transform.position.y - 0.03f, 0);
-                vpy1 = UICamera.currentCamera.WorldToViewportPoint(temp4).y;
+                vpy1 = UICamera.currentCamera.WorldToViewportPoint(new Vector3(t1.transform.position.x, t1.transform.position.y - 0.03f, 0)).y;
                 if (vpy1 < 1)
                 {
                     return;
@@ -555,8 +547,7 @@ public class LevelForm : MonoBehaviour {
             }
             if (Input.GetKey("left"))
             {
-                Vector3 temp3 = new Vector3(t3.transform.position.x - 0.03f, t3.transform.position.y, 0);
-                vpx3 = UICamera.currentCamera.WorldToViewportPoint(temp3).x;
+                vpx3 = UICamera.currentCamera.WorldToViewportPoint(new Vector3(t3.transform.position.x - 0.03f, t3.transform.position.y, 0)).x;
                 if (vpx3 < 1)
                 {
                     return;
@@ -566,8 +557,7 @@ public class LevelForm : MonoBehaviour {
             }
             if ((Input.GetKey("right")))
             {
-                Vector3 temp1 = new Vector3(t1.transform.position.x + 0.03f, t1.transform.position.y, 0);
-                vpx1 = UICamera.currentCamera.WorldToViewportPoint(temp1).x;
+                vpx1 = UICamera.currentCamera.WorldToViewportPoint(new Vector3(t1.transform.position.x + 0.03f, t1.transform.position.y, 0)).x;
                 if (vpx1 > 0)
                 {
                     return;
@@ -585,29 +575,29 @@ public class LevelForm : MonoBehaviour {
             }
             // left/right/top/down mark the map borders. When one enters the viewport, the
             // background is pushed back 0.04 per frame until it is off-screen again.
-            float x = UICamera.currentCamera.WorldToViewportPoint(left.transform.position).x;
-            if (x > 0)
+            float leftX = UICamera.currentCamera.WorldToViewportPoint(left.transform.position).x;
+            if (leftX > 0)
             {
 
                 bg.transform.position += new Vector3(-0.04f, 0, 0);
 
             }
-            float y = UICamera.currentCamera.WorldToViewportPoint(right.transform.position).x;
-            if (y < 1)
+            float rightX = UICamera.currentCamera.WorldToViewportPoint(right.transform.position).x;
+            if (rightX < 1)
             {
 
                 bg.transform.position += new Vector3(0.04f, 0, 0);
 
             }
-            float y1t = UICamera.currentCamera.WorldToViewportPoint(top.transform.position).y;
-            if (y1t < 1)
+            float topY = UICamera.currentCamera.WorldToViewportPoint(top.transform.position).y;
+            if (topY < 1)
             {
 
                 bg.transform.position += new Vector3(0, 0.04f, 0);
 
             }
-            float x3 = UICamera.currentCamera.WorldToViewportPoint(down.transform.position).y;
-            if (x3 > 0)
+            float downY = UICamera.currentCamera.WorldToViewportPoint(down.transform.position).y;
+            if (downY > 0)
             {
                 bg.transform.position += new Vector3(0, -0.04f, 0);
             }
@@ -619,22 +609,22 @@ public class LevelForm : MonoBehaviour {
         {
             if (Input.GetTouch(0).phase == TouchPhase.Moved)
             {
-                tempPos = Input.GetTouch(0).deltaPosition;
+                touchDelta = Input.GetTouch(0).deltaPosition;
 
                 // The corners' positions after the drag are predicted before the move, so
                 // TouchMove can refuse a drag that would expose an edge.
-                Vector3 temp1 = new Vector3(t1.transform.position.x + ((float)(tempPos.x) / 290), t1.transform.position.y + ((float)(tempPos.y) / 290), 0);
-                vpx1 = UICamera.currentCamera.WorldToViewportPoint(temp1).x;
-                vpy1 = UICamera.currentCamera.WorldToViewportPoint(temp1).y;
+                Vector3 movedT1 = new Vector3(t1.transform.position.x + (touchDelta.x / 290), t1.transform.position.y + (touchDelta.y / 290), 0);
+                vpx1 = UICamera.currentCamera.WorldToViewportPoint(movedT1).x;
+                vpy1 = UICamera.currentCamera.WorldToViewportPoint(movedT1).y;
 
 
-                Vector3 temp2 = new Vector3(t3.transform.position.x + ((float)(tempPos.x) / 290), t3.transform.position.y + ((float)(tempPos.y) / 290), 0);
-                vpx3 = UICamera.currentCamera.WorldToViewportPoint(temp2).x;
-                vpy3 = UICamera.currentCamera.WorldToViewportPoint(temp2).y;
+                Vector3 movedT3 = new Vector3(t3.transform.position.x + (touchDelta.x / 290), t3.transform.position.y + (touchDelta.y / 290), 0);
+                vpx3 = UICamera.currentCamera.WorldToViewportPoint(movedT3).x;
+                vpy3 = UICamera.currentCamera.WorldToViewportPoint(movedT3).y;
 
 
 
-                TouchMove(tempPos.x,tempPos.y);
+                TouchMove(touchDelta.x,touchDelta.y);
             }
         }
         if (Input.touchCount > 1)
@@ -665,22 +655,22 @@ public class LevelForm : MonoBehaviour {
         {
             //x<1 and y>0 and x大于1 and y小于0不移了
             
-            float x =  UICamera.currentCamera.WorldToViewportPoint(left.transform.position).x;
-            if (x > 0)
+            float leftX =  UICamera.currentCamera.WorldToViewportPoint(left.transform.position).x;
+            if (leftX > 0)
             {
                 bg.transform.position += new Vector3(-0.02f, 0, 0);
             }
-            float y =  UICamera.currentCamera.WorldToViewportPoint(right.transform.position).x;
-            if (y < 1){
+            float rightX =  UICamera.currentCamera.WorldToViewportPoint(right.transform.position).x;
+            if (rightX < 1){
                 bg.transform.position += new Vector3(0.02f, 0, 0);
             }
-            float y1t =  UICamera.currentCamera.WorldToViewportPoint(top.transform.position).y;
-            if (y1t < 1)
+            float topY =  UICamera.currentCamera.WorldToViewportPoint(top.transform.position).y;
+            if (topY < 1)
             {
                 bg.transform.position += new Vector3(0f, 0.02f, 0);
             }
-            float x3 =UICamera.currentCamera.WorldToViewportPoint(down.transform.position).y;
-            if (x3 > 0)
+            float downY =UICamera.currentCamera.WorldToViewportPoint(down.transform.position).y;
+            if (downY > 0)
             {
                 bg.transform.position += new Vector3(0, -0.02f, 0);
             }
@@ -720,7 +710,7 @@ public class LevelForm : MonoBehaviour {
         if(state==0){
              // Tapping the stage the character already stands on only checks the star gates here.
              // Walking happens only when a different stage is tapped.
-             if (oldClick == (int)idx)
+             if (oldClick == idx)
         {
 
             if (!isOpenMaxLevel)
@@ -753,7 +743,7 @@ public class LevelForm : MonoBehaviour {
             for(int i=0;i<=30;i++)
                 StartBtnArray[i].gameObject.SetActive(false);
 
-            StartBtnArray[(int)idx].gameObject.SetActive(true);
+            StartBtnArray[idx].gameObject.SetActive(true);
             newClick = idx;
             state = 1;
         }
