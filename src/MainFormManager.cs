@@ -41,21 +41,21 @@ public class MainFormGrid : MonoBehaviour
 		{
 			// Both branches decrement the same way. The label must hold an integer or int.Parse
 			// throws, and nothing stops it going below 0.
-			label.text = (int.Parse(label.text) - 1).ToString() + string.Empty;
+			label.text = (int.Parse(label.text) - 1).ToString();
 		}
 		else
 		{
-			label.text = (int.Parse(label.text) - 1).ToString() + string.Empty;
+			label.text = (int.Parse(label.text) - 1).ToString();
 		}
 	}
 	public void FixIncrease()
 	{
-		label.text = (int.Parse(label.text) + 1).ToString() + string.Empty;
+		label.text = (int.Parse(label.text) + 1).ToString();
 	}
 	
 	public void NoFixIncrease()
 	{
-		label.text = (int.Parse(label.text) + 1).ToString() + string.Empty;
+		label.text = (int.Parse(label.text) + 1).ToString();
 	}
 }
 	
@@ -236,7 +236,7 @@ public class MainFormManager
             else//当前时间尚未超过恢复时间
             {
                 //先计算相差的时间
-                DateTime tempDateTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, 0);
+                DateTime nowToMinute = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, 0);
                 bool isFind = false;
                 int sumMinutes = 1;
                 //可恢复的最大分钟数为120分钟
@@ -246,7 +246,7 @@ public class MainFormManager
                 // countdown of 30%12 = 6 minutes.
                 while (!isFind)
                 {
-                    if (DateTime.Compare(tempDateTime.AddMinutes(sumMinutes), powerDateTime) >= 0)//当前时间+一分钟之后如果超过这个时间
+                    if (DateTime.Compare(nowToMinute.AddMinutes(sumMinutes), powerDateTime) >= 0)//当前时间+一分钟之后如果超过这个时间
                     {
                         isFind = true;
                     }
@@ -427,32 +427,32 @@ public class MainFormManager
     /// 将int转换成字符串
     /// </summary>
     /// <returns></returns>
-    public string SwitchIntToString(int mint)
+    public string SwitchIntToString(int totalSeconds)
     {
-        // Despite the names, the input here is a seconds countdown, so this shows minutes and
-        // seconds. For example, 719 becomes "11:59".
-        int hour = mint / 60;
-        int min = mint % 60;
-        if (hour >= 10)
+        // The input here is a seconds countdown, so this shows minutes and seconds. For example,
+        // 719 becomes "11:59".
+        int minutes = totalSeconds / 60;
+        int seconds = totalSeconds % 60;
+        if (minutes >= 10)
         {
-            if (min >= 10)
+            if (seconds >= 10)
             {
-                return hour + ":" + min;
+                return minutes + ":" + seconds;
             }
             else
             {
-                return hour + ":0" + min;
+                return minutes + ":0" + seconds;
             }
         }
         else
         {
-            if (min >= 10)
+            if (seconds >= 10)
             {
-                return "0" + hour + ":" + min;
+                return "0" + minutes + ":" + seconds;
             }
             else
             {
-                return "0" + hour + ":0" + min;
+                return "0" + minutes + ":0" + seconds;
             }
         }
     }
@@ -465,15 +465,15 @@ public class MainFormManager
         // This gives the minutes until full: 12 per missing point, minus the whole minutes already
         // spent in the current cycle. For example, power 8 with powerTimeInt 600 gives 24 - 2 = 22
         // minutes.
-        int val = (10 - Global.CRole.PowerValue) * 12 - (720 - powerTimeInt) / 60;
-        if (val <= 0)//恰好恢复
+        int minutesToFull = (10 - Global.CRole.PowerValue) * 12 - (720 - powerTimeInt) / 60;
+        if (minutesToFull <= 0)//恰好恢复
         {
             NoteRecoverDate(DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute);
         }
         else//处理时间
         {
-            DateTime tm = DateTime.Now.AddMinutes(val);
-            NoteRecoverDate(tm.Month, tm.Day, tm.Hour, tm.Minute);
+            DateTime recoverTime = DateTime.Now.AddMinutes(minutesToFull);
+            NoteRecoverDate(recoverTime.Month, recoverTime.Day, recoverTime.Hour, recoverTime.Minute);
         }
     }
 }
