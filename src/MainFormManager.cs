@@ -207,7 +207,7 @@ public class MainFormManager
         {
             // With no saved record, power starts full at 10 and the recovery moment is set to now.
             NoteRecoverDate(DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute);
-            Global.CRole.PowerValue = 10;//直接设置为最大值
+            Global.CRole.PowerValue = ConstPreference.PLAYER_MAX_POWER;//直接设置为最大值
             //因为是最大值，所以不存在恢复时间
            
             RefreshPowerShow();
@@ -228,7 +228,7 @@ public class MainFormManager
             {
                 //直接设置体力值为满
                 NoteRecoverDate(DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute);
-                Global.CRole.PowerValue = 10;//直接设置为最大值
+                Global.CRole.PowerValue = ConstPreference.PLAYER_MAX_POWER;//直接设置为最大值
                 //因为是最大值，所以不存在恢复时间
 
                 RefreshPowerShow();
@@ -288,7 +288,7 @@ public class MainFormManager
         {
             return false;
         }
-        else if (Global.CRole.PowerValue == 10)//体力条是最大的
+        else if (Global.CRole.PowerValue == ConstPreference.PLAYER_MAX_POWER)//体力条是最大的
         {
             Global.CRole.PowerValue--;
             //设置体力恢复时间 60*12-1
@@ -314,11 +314,11 @@ public class MainFormManager
     public void AddPower(int val)
     {
         Global.CRole.PowerValue += val;
-        if (Global.CRole.PowerValue > 10)//提示体力超过限制
+        if (Global.CRole.PowerValue > ConstPreference.PLAYER_MAX_POWER)//提示体力超过限制
         {
             // The tip is shown, then the value is clamped to 10 regardless of the answer.
             Global.TipsFormMgr.OpenForm(null, "您的體力已經超過上限！", false, "確定", "OnClickYes", "取消", "OnClickNo");
-            Global.CRole.PowerValue = 10;
+            Global.CRole.PowerValue = ConstPreference.PLAYER_MAX_POWER;
         }
 
         //刷新储存
@@ -334,12 +334,12 @@ public class MainFormManager
         //设置体力值显示
         if (powerValue != null)
         {
-            powerValue.text = Global.CRole.PowerValue.ToString() + " / " + 10;
+            powerValue.text = Global.CRole.PowerValue.ToString() + " / " + ConstPreference.PLAYER_MAX_POWER;
         }
         //设置恢复时间
         if (minute == 0)
         {
-            if (Global.CRole.PowerValue >= 10)
+            if (Global.CRole.PowerValue >= ConstPreference.PLAYER_MAX_POWER)
             {
                 if (powerTime != null)
                 {
@@ -375,7 +375,7 @@ public class MainFormManager
     {
         if (!isTimeByTime)//如果不是按照时间恢复的话
         {
-            if (Global.CRole.PowerValue >= 10)
+            if (Global.CRole.PowerValue >= ConstPreference.PLAYER_MAX_POWER)
             {
                 powerTimeInt = 0;
                 if (powerTime != null)
@@ -404,11 +404,11 @@ public class MainFormManager
                 Global.CRole.PowerValue++;
                 if (powerValue != null)
                 {
-                    powerValue.text = Global.CRole.PowerValue.ToString() + " / " + 10;
+                    powerValue.text = Global.CRole.PowerValue.ToString() + " / " + ConstPreference.PLAYER_MAX_POWER;
                 }
-                if (Global.CRole.PowerValue >= 10)//体力已恢复满
+                if (Global.CRole.PowerValue >= ConstPreference.PLAYER_MAX_POWER)//体力已恢复满
                 {
-                    Global.CRole.PowerValue = 10;
+                    Global.CRole.PowerValue = ConstPreference.PLAYER_MAX_POWER;
                     isTimeByTime = false;
                 }
                 else
@@ -465,7 +465,7 @@ public class MainFormManager
         // This gives the minutes until full: 12 per missing point, minus the whole minutes already
         // spent in the current cycle. For example, power 8 with powerTimeInt 600 gives 24 - 2 = 22
         // minutes.
-        int minutesToFull = (10 - Global.CRole.PowerValue) * 12 - (720 - powerTimeInt) / 60;
+        int minutesToFull = (ConstPreference.PLAYER_MAX_POWER - Global.CRole.PowerValue) * 12 - (720 - powerTimeInt) / 60;
         if (minutesToFull <= 0)//恰好恢复
         {
             NoteRecoverDate(DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute);
