@@ -132,28 +132,28 @@ public class CPlayer //玩家角色
 
 
     /// <summary>
-    /// Stores k in the first free slot; when all 10 are taken the key is silently dropped, and
+    /// Stores keyId in the first free slot; when all 10 are taken the key is silently dropped, and
     /// duplicates are not checked.
     /// </summary>
-    public void AddKey(int k)
+    public void AddKey(int keyId)
     {
         for (int i = 0; i < keyid.Length; i++)
         {
             if (keyid[i] == 0)
             {
-                keyid[i] = k;
+                keyid[i] = keyId;
                 break;
             }
         }
     }
 
-    public void AddHideItem(int k)
+    public void AddHideItem(int itemId)
     {
         for (int i = 0; i < hidegoodsinlevel.Length; i++)
         {
             if (hidegoodsinlevel[i] == 0)
             {
-                hidegoodsinlevel[i] = k;
+                hidegoodsinlevel[i] = itemId;
                 break;
             }
         }
@@ -164,23 +164,23 @@ public class CPlayer //玩家角色
     /// Free slots are only matched once they hold string.Empty, so before the first clean no door
     /// can be added.
     /// </summary>
-    public void AddUnLockedDoor(string d)
+    public void AddUnLockedDoor(string door)
     {
         for (int i = 0; i < unlockeddoor.Length; i++)
         {
             if (unlockeddoor[i] == string.Empty)
             {
-                unlockeddoor[i] = d;
+                unlockeddoor[i] = door;
                 break;
             }
         }
     }
 
-    public bool DoorUnlocked(string d)
+    public bool DoorUnlocked(string door)
     {
         for (int i = 0; i < unlockeddoor.Length; i++)
         {
-            if (unlockeddoor[i] == d)
+            if (unlockeddoor[i] == door)
             {
                 return true;
             }
@@ -191,11 +191,11 @@ public class CPlayer //玩家角色
     /// Matches names of the form "key" + id, e.g. "key3" matches a stored 3; empty slots match
     /// "key0".
     /// </summary>
-    public bool KeyExist(string k)
+    public bool KeyExist(string keyName)
     {
         for (int i = 0; i < keyid.Length; i++)
         {
-            if ("key" + keyid[i].ToString() == k)
+            if ("key" + keyid[i].ToString() == keyName)
             {
                 return true;
             }
@@ -214,20 +214,20 @@ public class CPlayer //玩家角色
         return false;
     }
     /// <summary>
-    /// Only the last character of k is compared, so "item12" and "b2" both match a stored 2 and ids
-    /// of 10 or more never match.
+    /// Only the last character of itemName is compared, so "item12" and "b2" both match a stored 2
+    /// and ids of 10 or more never match.
     /// </summary>
-    public bool HideItemExist(string k)
+    public bool HideItemExist(string itemName)
     {
-        if (k == string.Empty)
+        if (itemName == string.Empty)
         {
             return false;
         }
         for (int i = 0; i < hidegoodsinlevel.Length; i++)
         {
-            string str = k[k.Length - 1].ToString();
+            string lastChar = itemName[itemName.Length - 1].ToString();
 
-            if (hidegoodsinlevel[i].ToString() == str)
+            if (hidegoodsinlevel[i].ToString() == lastChar)
             {
                 return true;
             }
