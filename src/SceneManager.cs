@@ -153,16 +153,15 @@ public class SceneManager
         SceneNameNow = Pass;
 
         //地图缩放
-        MapScale ms = Camera.main.GetComponent<MapScale>();
-        if (ms != null)
+        MapScale mapScale = Camera.main.GetComponent<MapScale>();
+        if (mapScale != null)
         {
-            ms.reset();
+            mapScale.reset();
         }
 
         Pause.isPause = false;
 
-        MapManager ins = MapManager.getMapMgr;
-        MapData data = ins.getMapDataByID(Pass);
+        MapData data = MapManager.getMapMgr.getMapDataByID(Pass);
 
         // Old children are cleared before drawing so the new room does not stack on top of the old
         // one.
@@ -226,7 +225,7 @@ public class SceneManager
     /// <param name="p3">第3点</param>
     /// <param name="t">参数</param>
     /// <returns>曲线某一点</returns>
-    Vector3 Bq(Vector3 p0, Vector3 p1, Vector3 p2, Vector3 p3, float t)
+    Vector3 Bezier(Vector3 p0, Vector3 p1, Vector3 p2, Vector3 p3, float t)
     {
         // Cubic Bezier in Bernstein form. t=0 returns p0 and t=1 returns p3.
         return (1 - t) * (1 - t) * (1 - t) * p0 + 3f * p1 * (1 - t) * (1 - t) * t + 3f * p2 * t * t * (1 - t) + p3 * t * t * t;
@@ -275,13 +274,12 @@ public class SceneManager
         // Registered here so NpcMgr tracks it with the scene objects.
         Global.NpcMgr.AddObjectForScene.Add(itemgoods);
 
-        PickUpItem pk = itemgoods.GetComponent<PickUpItem>();
-        if (pk != null)
+        PickUpItem pickUp = itemgoods.GetComponent<PickUpItem>();
+        if (pickUp != null)
         {
-            pk.toolsIsBought = toolinfo.isBought;
+            pickUp.toolsIsBought = toolinfo.isBought;
         }
-        ItemObject io = itemgoods.AddComponent<ItemObject>();
-        io.fly(first,aim,toolinfo);
+        itemgoods.AddComponent<ItemObject>().fly(first,aim,toolinfo);
 
         Global.audioMgr.PlayAudio("Throw",true,false);
     }
@@ -304,11 +302,11 @@ public class SceneManager
 
 
     //使用排除道具
-    public void useTools(ToolsID tt, bool isBought)
+    public void useTools(ToolsID toolId, bool isBought)
     {
         if (scened != null)
         {
-            scened.useTools(tt,isBought);
+            scened.useTools(toolId,isBought);
         }
     }
 
