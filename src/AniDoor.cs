@@ -42,17 +42,17 @@ public class AniDoor : MonoBehaviour {
 
         m_Init = true;
 
-        Transform t0 = transform.FindChild("Effect");
-        if(t0 == null){return;}
-        effect = t0.gameObject;
+        Transform effectTransform = transform.FindChild("Effect");
+        if(effectTransform == null){return;}
+        effect = effectTransform.gameObject;
         
         if(effect == null){return;}
 
-        Transform t1 = transform.FindChild("Area2");
+        Transform areaTransform = transform.FindChild("Area2");
 
-        if(t1 == null){return;}
+        if(areaTransform == null){return;}
 
-        area = t1.gameObject;
+        area = areaTransform.gameObject;
 
         if(area == null){return;}
 
@@ -189,9 +189,9 @@ public class AniDoor : MonoBehaviour {
     }
 
     //设置状态
-    public void SetState(int st)
+    public void SetState(int state)
     {
-        m_State = st;
+        m_State = state;
     }
 
     //设置能不能点击

@@ -59,7 +59,7 @@ public class StealForm : MonoBehaviour {
 
     public TweenScale[] TimeItem;
     private int TimeId;
-    private UIAtlas ua;
+    private UIAtlas stealAtlas;
 
     /// <summary>
     /// Stage number selects the prefab named after it under Prefabs/Steal/; any previous stage is
@@ -93,19 +93,20 @@ public class StealForm : MonoBehaviour {
         obj.transform.localPosition = new Vector3(0, 0, 0);
         transform.localPosition = Vector3.zero;
         stealstage = obj.GetComponentInChildren<StealStage>();
-        UISprite us = obj.GetComponentInChildren<UISprite>();
-        // Prefab sprites with no atlas get the shared steal atlas, loaded once and cached in ua.
-        if (us.atlas == null)
+        UISprite sprite = obj.GetComponentInChildren<UISprite>();
+        // Prefab sprites with no atlas get the shared steal atlas, loaded once and cached in
+        // stealAtlas.
+        if (sprite.atlas == null)
         {
-            if (ua == null)
+            if (stealAtlas == null)
             {
-                ua = Resources.Load<UIAtlas>("Atlas/Atlas_Steal");
+                stealAtlas = Resources.Load<UIAtlas>("Atlas/Atlas_Steal");
             }
-            us.atlas = ua;
+            sprite.atlas = stealAtlas;
         }
-        StealGoal sg = obj.GetComponentInChildren<StealGoal>();
+        StealGoal goal = obj.GetComponentInChildren<StealGoal>();
         // The goal needs this back-reference to report success.
-        sg.sf = this;
+        goal.sf = this;
         // The countdown starts only once the stage exists, at TimeId 0 as reset in init.
         TimeOut();
     }
