@@ -115,11 +115,11 @@ public class LoadingForm : MonoBehaviour {
     public void SetProgressBar(float rate,byte id = 0)
     {
         ProgressBar.fillAmount += rate;
-        int temp = (int)((ProgressBar.fillAmount) * 100) + 1;
-        if (temp > 100)
+        int percent = (int)((ProgressBar.fillAmount) * 100) + 1;
+        if (percent > 100)
         {
-            temp = 100;
+            percent = 100;
         }
-        label.text = temp.ToString() + "%";
+        label.text = percent.ToString() + "%";
     }
 }

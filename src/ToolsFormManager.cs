@@ -31,8 +31,8 @@ public class ToolsForm : MonoBehaviour
         OnUse = false;
         Pause.isPause = false;
 
-        Transform p = transform.FindChild("Scroll View").FindChild("UIGrid");
-        foreach (Transform child in p)
+        Transform grid = transform.FindChild("Scroll View").FindChild("UIGrid");
+        foreach (Transform child in grid)
         {
             if (child.GetComponent<GridBox>().select)
             {
@@ -55,19 +55,19 @@ public class ToolsForm : MonoBehaviour
 
 	void ChangeGoodsNum()
 	{
-        Transform p = transform.FindChild("Scroll View").FindChild("UIGrid");
+        Transform grid = transform.FindChild("Scroll View").FindChild("UIGrid");
 
         // Counts are shown as sprite names, so only values that have a matching sprite display.
-        p.FindChild("box").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[0].toolsCount + "";
-		p.FindChild("money").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[1].toolsCount + "";
-		p.FindChild("snail").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[2].toolsCount + "";
-		p.FindChild("bone").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[3].toolsCount + "";
+        grid.FindChild("box").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[0].toolsCount + "";
+		grid.FindChild("money").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[1].toolsCount + "";
+		grid.FindChild("snail").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[2].toolsCount + "";
+		grid.FindChild("bone").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[3].toolsCount + "";
 	}
 
     void OnUseTools()
     {
-        Transform p = transform.FindChild("Scroll View").FindChild("UIGrid");
-        foreach (Transform child in p)
+        Transform grid = transform.FindChild("Scroll View").FindChild("UIGrid");
+        foreach (Transform child in grid)
         {
             // The !OnUse check allows only one tool at a time until it is dropped.
             if (child.gameObject.GetComponent<GridBox>().select && !OnUse)
@@ -110,8 +110,8 @@ public class ToolsForm : MonoBehaviour
 
     void OnDrop()
     {
-        Transform p = transform.FindChild("Scroll View").FindChild("UIGrid");
-        foreach (Transform child in p)
+        Transform grid = transform.FindChild("Scroll View").FindChild("UIGrid");
+        foreach (Transform child in grid)
         {
             if (child.gameObject.GetComponent<GridBox>().select && OnUse)
             {
