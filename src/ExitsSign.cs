@@ -2,18 +2,18 @@ using UnityEngine;
 
 public class ExitsSign : MonoBehaviour
 {
-    SpriteRenderer spre;
-    int c;
+    SpriteRenderer spriteRenderer;
+    int alphaPercent;
     bool isAdd = true;
 
     // Start is called before the first frame update
     void Start()
     {
-        if(spre == null)
+        if(spriteRenderer == null)
         {
-            spre = GetComponent<SpriteRenderer>();
+            spriteRenderer = GetComponent<SpriteRenderer>();
         }
-        c = 0;
+        alphaPercent = 0;
         isAdd = true;
         InvokeRepeating("GradualChange", 0, 0.005f);
     }
@@ -28,23 +28,23 @@ public class ExitsSign : MonoBehaviour
     {
         if (isAdd)
         {
-            c++;
+            alphaPercent++;
         }
         else
         {
-            c--;
+            alphaPercent--;
         }
-        Color col = spre.color;
-        // c stays within 0..100, so alpha spans 0 to 1; c = 50 gives 0.5.
-        col.a = 0.01f * c;
-        spre.color = col;
+        Color col = spriteRenderer.color;
+        // alphaPercent stays within 0..100, so alpha spans 0 to 1; alphaPercent = 50 gives 0.5.
+        col.a = 0.01f * alphaPercent;
+        spriteRenderer.color = col;
 
         // Flip after drawing, so both extremes are shown once per cycle.
-        if (c == 100)
+        if (alphaPercent == 100)
         {
             isAdd = false;
         }
-        if (c == 0)
+        if (alphaPercent == 0)
         {
             isAdd = true;
         }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class HelpFormManager
 {
-	private HelpForm pf;
+	private HelpForm hf;
 
     public HelpFormManager()
 	{
@@ -11,29 +11,29 @@ public class HelpFormManager
 
 	public void OpenForm()
 	{
-		DownLoadCallback callback = PauseCallBack;
+		DownLoadCallback callback = HelpCallBack;
         Global.UIMgr.OpenPanelView("HelpForm", callback, false);
 	}
 
 	/// <summary>
-	/// Runs after the panel loads. If the form is not registered or has no HelpForm component, pf
+	/// Runs after the panel loads. If the form is not registered or has no HelpForm component, hf
 	/// stays null and Init is skipped.
 	/// </summary>
-	void PauseCallBack(GameObject obj)
+	void HelpCallBack(GameObject obj)
 	{
 		if (Global.UIMgr.Forms.ContainsKey("HelpForm")) {
-			pf = Global.UIMgr.Forms["HelpForm"].gameObject.GetComponent<HelpForm> ();
+			hf = Global.UIMgr.Forms["HelpForm"].gameObject.GetComponent<HelpForm> ();
 		}
-		if (pf == null) {
+		if (hf == null) {
 			return;
 		}
-        pf.Init();
+        hf.Init();
 	}
 
 	public void CloseForm()
 	{
 		Global.UIMgr.ClosePanelView("HelpForm",true);
         // Dropping the reference lets the next open fetch a fresh HelpForm.
-        pf = null;
+        hf = null;
 	}
 }

@@ -38,26 +38,22 @@ public class Show : MonoBehaviour
 		{
 			if(Global.DataMgr.GetSavedData().LData[levelId - 1].BaoWu == 1)//通关获得该关卡的宝物
 			{
-				UISprite tmp = transform.GetComponent<UISprite>();
-				tmp.color = new Color32(255, 255, 255, 255);
+				transform.GetComponent<UISprite>().color = new Color32(255, 255, 255, 255);
 			}
 			else
 			{
-				UISprite tmp = transform.GetComponent<UISprite>();
-				tmp.color = new Color32(60, 60, 60, 255);
+				transform.GetComponent<UISprite>().color = new Color32(60, 60, 60, 255);
 			}
 		}
 		else
 		{
 			if(Global.DataMgr.GetSavedData().LData[levelId - 1].HideItem[goodsID - 1] == 1)//获得该物品
 			{
-				UISprite tmp = transform.GetComponent<UISprite>();
-				tmp.color = new Color32(255, 255, 255, 255);
+				transform.GetComponent<UISprite>().color = new Color32(255, 255, 255, 255);
 			}
 			else
 			{
-				UISprite tmp = transform.GetComponent<UISprite>();
-				tmp.color = new Color32(60, 60, 60, 255);
+				transform.GetComponent<UISprite>().color = new Color32(60, 60, 60, 255);
 			}
 		}
 	}

@@ -12,22 +12,21 @@ public class ShowForm : MonoBehaviour
 	{
 		foreach(Transform box in boxArray)
 		{
-			string tmpstr = box.name;
-			if(tmpstr.Length == 4)
+			string levelText = box.name;
+			if(levelText.Length == 4)
 			{
-				tmpstr = tmpstr.Substring(3,1);
+				levelText = levelText.Substring(3,1);
 			}
-			else if (tmpstr.Length == 5)
+			else if (levelText.Length == 5)
 			{
-				tmpstr = tmpstr.Substring(3,2);
+				levelText = levelText.Substring(3,2);
 			}
-			box.FindChild("level").GetComponent<UILabel>().text = string.Format(CConstString.Show_LevelName, int.Parse(tmpstr));
+			box.FindChild("level").GetComponent<UILabel>().text = string.Format(CConstString.Show_LevelName, int.Parse(levelText));
 		}
 		
-		Show[] profsList = GetComponentsInChildren<Show>();
-		foreach(Show item in profsList)
+		foreach(Show show in GetComponentsInChildren<Show>())
 		{
-			item.Init();
+			show.Init();
 		}
 	}
 

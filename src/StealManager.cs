@@ -39,15 +39,15 @@ public class StealManager  {
         {
             return;
         }
-        string tmpName = Global.SceneMgr.currMapData.MapId;
+        string stageText = Global.SceneMgr.currMapData.MapId;
         // The stage number is the MapId text before the first '-', e.g. "3-2" gives 3; a MapId
         // without '-' makes IndexOf return -1 and Substring throw.
-        tmpName = tmpName.Substring(0, tmpName.IndexOf('-'));
-        byte sceneName;
+        stageText = stageText.Substring(0, stageText.IndexOf('-'));
+        byte stage;
         // A part that does not parse as a byte leaves the form open without a stage.
-        if (byte.TryParse(tmpName, out sceneName))
+        if (byte.TryParse(stageText, out stage))
         {
-            stealForm.init(sceneName);
+            stealForm.init(stage);
 
             if (Global.SceneMgr.SceneNameNow == "0-1")
             {
