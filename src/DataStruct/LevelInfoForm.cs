@@ -75,8 +75,7 @@ namespace DataStruct
             if (levelname == "0") { levelname = "1"; }
             // A missing file under Resources/Texture/MiniMap yields null, which leaves the map
             // texture empty.
-            Texture map1 = (Texture)Resources.Load("Texture/MiniMap/" + levelname, typeof(Texture));
-            map.mainTexture = map1;
+            map.mainTexture = (Texture)Resources.Load("Texture/MiniMap/" + levelname, typeof(Texture));
 
             //欢迎界面没有分数和星星
             if (playinglevel == 0)
@@ -121,9 +120,9 @@ namespace DataStruct
 
             // A level with no stored "Score<n>" key reads as 0 and is shown as six zeros rather
             // than "0".
-            int score1 = PlayerPrefs.GetInt("Score" + playinglevel.ToString());
-            score.text = score1.ToString();
-            if (score1 == 0)
+            int bestScore = PlayerPrefs.GetInt("Score" + playinglevel.ToString());
+            score.text = bestScore.ToString();
+            if (bestScore == 0)
             {
                 score.text = "000000";
             }
