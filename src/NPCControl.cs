@@ -944,7 +944,7 @@ public class NPCControl : MonoBehaviour
         // Normal sighting: a copy is spawned to chase while the original hides and waits. 100 is
         // the chase rank used when no helper takes the fight.
         int rank = 100;
-        GameObject copy = Instantiate(gameObject);
+        GameObject copy = Instantiate(gameObject) as GameObject;
         NPCControl Control = copy.GetComponent<NPCControl>();
         Control.modelIsReally = false;
         Control.moveShake.enabled = false;
@@ -1034,7 +1034,7 @@ public class NPCControl : MonoBehaviour
     private void DogSeeRoleAcross()
     {
         Global.RoleMgr.isDogFoundState = true;
-        GameObject AgainObject = Instantiate(gameObject);
+        GameObject AgainObject = Instantiate(gameObject) as GameObject;
         AgainObject = Global.CNPCMgr.getNewModel(AgainObject);
 
         AgainObject.GetComponent<TweenPosition>().enabled = false;
@@ -1097,7 +1097,7 @@ public class NPCControl : MonoBehaviour
     {
         if (!m_isRunningUp && !isNpcStopMoving)
         {
-            GameObject gameObjFenshen = Instantiate(gameObject);
+            GameObject gameObjFenshen = Instantiate(gameObject) as GameObject;
             gameObjFenshen = Global.CNPCMgr.getNewModel(gameObjFenshen);
             gameObjFenshen.GetComponent<TweenPosition>().enabled = false;
             NPCControl Control = gameObjFenshen.GetComponent<NPCControl>();
@@ -1249,7 +1249,7 @@ public class NPCControl : MonoBehaviour
         // hides. A running copy takes it itself.
         if (!m_isRunningUp && !isNpcStopMoving)
         {
-            GameObject gameObjFenshen = Instantiate(gameObject);
+            GameObject gameObjFenshen = Instantiate(gameObject) as GameObject;
             gameObjFenshen = Global.CNPCMgr.getNewModel(gameObjFenshen);
             gameObjFenshen.GetComponent<TweenPosition>().enabled = false;
             NPCControl Control = gameObjFenshen.GetComponent<NPCControl>();
@@ -1378,7 +1378,7 @@ public class NPCControl : MonoBehaviour
         // running switches from chase to item at once.
         if (!m_isRunningUp)
         {                                                                                       //如果是本体
-            GameObject gameObjFenshen = Instantiate(gameObject);
+            GameObject gameObjFenshen = Instantiate(gameObject) as GameObject;
             gameObjFenshen = Global.CNPCMgr.getNewModel(gameObjFenshen);
             gameObjFenshen.GetComponent<TweenPosition>().enabled = false;
             NPCControl Control = gameObjFenshen.GetComponent<NPCControl>();
@@ -1848,7 +1848,7 @@ public class NPCControl : MonoBehaviour
         // plays the flower animation itself.
         if (!m_isRunningUp && !isNpcStopMoving)
         {                                                                              //如果是本体
-            FlowerNpcOther = Instantiate(gameObject);
+            FlowerNpcOther = Instantiate(gameObject) as GameObject;
             FlowerNpcOther = Global.CNPCMgr.getNewModel(FlowerNpcOther);
             FlowerNpcOther.GetComponent<TweenPosition>().enabled = false;
             NPCControl Control = FlowerNpcOther.GetComponent<NPCControl>();
