@@ -1,5 +1,5 @@
 /// <summary>
-/// HTTP method of AndriodNativeManager's requests.
+/// HTTP method of HttpRequest's requests.
 /// </summary>
 public enum RequestType
 {
