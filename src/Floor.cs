@@ -27,13 +27,13 @@ public class Floor : MonoBehaviour
 	/// <summary>
 	/// Arms this tile for a throw of the given item kind.
 	/// </summary>
-	public void useTools (List<Floor> f, ToolsID tt, bool isBought)
+	public void useTools (List<Floor> floors, ToolsID toolId, bool isBought)
 	{
 		floor = new List<Floor> ();
 		useMoney = true;
-		floor = f;
+		floor = floors;
         
-		throwToolsType = tt;
+		throwToolsType = toolId;
 		IsBought = isBought;
 	}
 	

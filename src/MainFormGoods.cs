@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
  
@@ -52,17 +51,17 @@ public class MainFormGoods : MonoBehaviour
 			return;
 		}
 
-        UInt16 levelId = 0;
+        ushort levelId = 0;
         if (Global.SceneMgr.SceneNameNow.Length == 3)
         {
             // A three-character scene name takes its first character as the level id and a
             // four-character name takes its first two, so "3ab" gives level 3 and "12ab" gives
             // level 12. Any other length leaves the id at 0.
-            levelId = (UInt16)int.Parse(Global.SceneMgr.SceneNameNow.Substring(0, 1));
+            levelId = (ushort)int.Parse(Global.SceneMgr.SceneNameNow.Substring(0, 1));
         }
         else if (Global.SceneMgr.SceneNameNow.Length == 4)
         {
-            levelId = (UInt16)int.Parse(Global.SceneMgr.SceneNameNow.Substring(0, 2));
+            levelId = (ushort)int.Parse(Global.SceneMgr.SceneNameNow.Substring(0, 2));
         }
 
         RItemData itemData = Global.ReadFormDataMgr.GetItemDataByLevelID(levelId);

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -13,7 +12,7 @@ public class NewModel
     /// <summary>
     /// 次数
     /// </summary>
-    public Byte count;
+    public byte count;
 
     /// <summary>
     /// 构造

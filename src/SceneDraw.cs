@@ -190,13 +190,13 @@ public class SceneDraw : MonoBehaviour
     }
 
     /// <summary>
-    /// Every tile waits for the throw of tt.
+    /// Every tile waits for the throw of toolId.
     /// </summary>
-    public void useTools(ToolsID tt, bool isBought)
+    public void useTools(ToolsID toolId, bool isBought)
     {
         foreach (Floor f in floor)
         {
-            f.useTools(floor, tt, isBought);
+            f.useTools(floor, toolId, isBought);
         }
     }
 

@@ -58,10 +58,10 @@ public class ToolsForm : MonoBehaviour
         Transform grid = transform.FindChild("Scroll View").FindChild("UIGrid");
 
         // Counts are shown as sprite names, so only values that have a matching sprite display.
-        grid.FindChild("box").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[0].toolsCount + "";
-		grid.FindChild("money").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[1].toolsCount + "";
-		grid.FindChild("snail").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[2].toolsCount + "";
-		grid.FindChild("bone").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[3].toolsCount + "";
+        grid.FindChild("box").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[GoodsID.BOX].toolsCount + "";
+		grid.FindChild("money").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[GoodsID.MONEY].toolsCount + "";
+		grid.FindChild("snail").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[GoodsID.SNAIL].toolsCount + "";
+		grid.FindChild("bone").FindChild("num").FindChild("number").GetComponent<UISprite>().spriteName = Global.CRole.ToolsInfo[GoodsID.BONE].toolsCount + "";
 	}
 
     void OnUseTools()
@@ -78,7 +78,7 @@ public class ToolsForm : MonoBehaviour
                         Global.RoleMgr.UseToolsByBox(false, false, false, 3);
                         // The count is taken when a tool is used. OnDrop gives it back for every
                         // tool except the box.
-                        Global.CRole.ToolsInfo[0].toolsCount--;
+                        Global.CRole.ToolsInfo[GoodsID.BOX].toolsCount--;
                         Pause.isPause = false;
                         OnUse = true;
                         BoxOnUse = true;
@@ -86,19 +86,19 @@ public class ToolsForm : MonoBehaviour
                     case "money":
                         Pause.isPause = true;
                         Global.RoleMgr.UseToolsByKind(ToolsID.money3, false);
-                        Global.CRole.ToolsInfo[1].toolsCount--;
+                        Global.CRole.ToolsInfo[GoodsID.MONEY].toolsCount--;
                         OnUse = true;
                         break;
                     case "snail":
                         Pause.isPause = true;
                         Global.RoleMgr.UseToolsByKind(ToolsID.tuding, false);
-                        Global.CRole.ToolsInfo[2].toolsCount--;
+                        Global.CRole.ToolsInfo[GoodsID.SNAIL].toolsCount--;
                         OnUse = true;
                         break;
                     case "bone":
                         Pause.isPause = true;
                         Global.RoleMgr.UseToolsByKind(ToolsID.bone, false);
-                        Global.CRole.ToolsInfo[3].toolsCount--;
+                        Global.CRole.ToolsInfo[GoodsID.BONE].toolsCount--;
                         OnUse = true;
                         break;
                 }
@@ -124,17 +124,17 @@ public class ToolsForm : MonoBehaviour
                         break;
                     case "money":
                         Global.RoleMgr.GiveUpUsingTools();
-                        Global.CRole.ToolsInfo[1].toolsCount++;
+                        Global.CRole.ToolsInfo[GoodsID.MONEY].toolsCount++;
                         OnUse = false;
                         break;
                     case "snail":
                         Global.RoleMgr.GiveUpUsingTools();
-                        Global.CRole.ToolsInfo[2].toolsCount++;
+                        Global.CRole.ToolsInfo[GoodsID.SNAIL].toolsCount++;
                         OnUse = false;
                         break;
                     case "bone":
                         Global.RoleMgr.GiveUpUsingTools();
-                        Global.CRole.ToolsInfo[3].toolsCount++;
+                        Global.CRole.ToolsInfo[GoodsID.BONE].toolsCount++;
                         OnUse = false;
                         break;
                 }
