@@ -179,20 +179,20 @@ public class HelpForm : MonoBehaviour
         SetFalse(ItemSArray[8]);
         int leve = Global.CRole.MaxLevelPass + 1;
         // Thresholds on leve: 2 unlocks 3 to 5, 4 adds 6, 9 adds 7, and 13 adds 8.
-        if (leve >= 2 && leve < 4)
+        if (leve >= ConstPreference.Box1Appear && leve < ConstPreference.FlowerAppear)
         {
             SetTrue(ItemSArray[3]);
             SetTrue(ItemSArray[4]);
             SetTrue(ItemSArray[5]);
         }
-        else if (leve >= 4 && leve < 9)
+        else if (leve >= ConstPreference.FlowerAppear && leve < ConstPreference.PowderAppear)
         {
             SetTrue(ItemSArray[3]);
             SetTrue(ItemSArray[4]);
             SetTrue(ItemSArray[5]);
             SetTrue(ItemSArray[6]);
         }
-        else if (leve >= 9 && leve < 13)
+        else if (leve >= ConstPreference.PowderAppear && leve < ConstPreference.BoneAppear)
         {
             SetTrue(ItemSArray[3]);
             SetTrue(ItemSArray[4]);
@@ -200,7 +200,7 @@ public class HelpForm : MonoBehaviour
             SetTrue(ItemSArray[6]);
             SetTrue(ItemSArray[7]);
         }
-        else if (leve >= 13)
+        else if (leve >= ConstPreference.BoneAppear)
         {
             SetTrue(ItemSArray[3]);
             SetTrue(ItemSArray[4]);
